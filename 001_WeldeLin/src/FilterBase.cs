@@ -1,0 +1,134 @@
+namespace WeldeLin
+{
+ using System;
+ using System.ComponentModel;
+ using System.Windows.Forms;
+ using System.Runtime.Serialization;
+
+ /// <summary>
+ /// Base panel for filter controls. It holds the coefficients B0, B1, B2, A1 and A2 and saves the
+ /// values of its child controls.
+ /// </summary>
+ [Serializable]
+ public class FilterBase : System.Windows.Forms.UserControl,ISerializable
+ {
+  private System.ComponentModel.Container components;
+  /// <summary>
+  /// Setting a coefficient does not raise CoefficientChanged. Callers must call
+  /// OnCoefficientChanged themselves.
+  /// </summary>
+  public double B0 { get { return b0; } set { b0 = value; } }
+  public double B1 { get { return b1; } set { b1 = value; } }
+  public double B2 { get { return b2; } set { b2 = value; } }
+  public double A1 { get { return a1; } set { a1 = value; } }
+  public double A2 { get { return a2; } set { a2 = value; } }
+  private double b0;
+  private double b1;
+  private double b2;
+  private double a1;
+  private double a2;
+  #region CoefficientUpdated
+  public event System.EventHandler CoefficientChanged;
+  protected virtual void OnCoefficientChanged()
+  {
+   EventHandler handler = CoefficientChanged;
+   if (handler != null)
+   {
+    EventArgs e = new System.EventArgs();
+    handler(this, e);
+   }
+
+  }
+  #endregion
+
+  public FilterBase()
+  {
+   // This call is required by the Windows.Forms Form Designer.
+   InitializeComponent();
+
+  }
+
+  /// <summary> 
+  /// Clean up any resources being used.
+  /// </summary>
+  protected override void Dispose( bool disposing )
+  {
+   if( disposing )
+   {
+    if(components != null)
+    {
+     components.Dispose();
+    }
+   }
+   base.Dispose( disposing );
+  }
+
+  #region Component Designer generated code
+  /// <summary> 
+  /// Required method for Designer support - do not modify 
+  /// the contents of this method with the code editor.
+  /// </summary>
+  private void InitializeComponent()
+  {
+   components = new System.ComponentModel.Container();
+  }
+  #endregion
+  #region SerializationHandling
+
+
+  
+  /// <summary>
+  /// Keys are built from the child's index in Controls plus this control's Name. Reordering the
+  /// children or renaming the control therefore changes the keys. Types are matched exactly, so
+  /// subclasses of these controls are not saved. The coefficients themselves are not written.
+  /// </summary>
+  public virtual void GetObjectData(SerializationInfo info,StreamingContext context)
+  {
+   for (int i=0;i<Controls.Count;i++)
+   {
+    if (Controls[i].GetType()==typeof(newknob))
+    {
+     double newctrl=((newknob)Controls[i]).Value;
+     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+    }
+    if (Controls[i].GetType()==typeof(DoubleKnob))
+    {
+     double newctrl=((DoubleKnob)Controls[i]).SumValue;
+     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+    }
+    if (Controls[i].GetType()==typeof(MySpinText))
+    {
+     double newctrl=((MySpinText)Controls[i]).CurrentValue;
+     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+    }
+    if(Controls[i].GetType()==typeof(MyCombo))
+    {
+     int newctrl=((MyCombo)Controls[i]).SelectedIndex;
+     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+    }
+    if(Controls[i].GetType()==typeof(MyNumericUpDown))
+    {
+     decimal newctrl=((MyNumericUpDown)Controls[i]).Value;
+     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+    }
+    // A slider stores two entries, one for XPosition and one for Value. They use an "x" or "y"
+    // prefix so they don't clash with the single-value key.
+    if(Controls[i].GetType()==typeof(MySlider))
+    {
+     double newctrl=((MySlider)Controls[i]).XPosition;
+     info.AddValue("ArrayCtrlValuex"+i+this.Name,newctrl);
+     double newctrl2=((MySlider)Controls[i]).Value;
+     info.AddValue("ArrayCtrlValuey"+i+this.Name,newctrl2);
+
+    }
+
+
+
+
+   }
+
+
+  }
+  #endregion
+ }
+}

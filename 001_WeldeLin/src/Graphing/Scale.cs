@@ -1,0 +1,9 @@
+namespace WeldeLin.Graphing
+{
+    public enum scale
+    {
+        Linear,
+        Log,
+        Arbitrary
+    }
+}

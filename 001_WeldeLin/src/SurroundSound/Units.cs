@@ -1,0 +1,8 @@
+namespace WeldeLin.SurroundSound
+{
+    public enum Units
+    {
+        Meters,
+        Feet
+    }
+        }

@@ -1,0 +1,12 @@
+namespace WeldeLin
+{
+	/// <summary>
+	/// Summary description for TypeSignature.
+	/// </summary>
+	public class TypeSignature
+	{
+		public TypeSignature()
+		{
+		}
+	}
+}

@@ -1,0 +1,15 @@
+namespace Analog.Data.Persistor
+{
+    public enum ContentSelection
+    {
+        /// <summary>
+        /// Chooses which parts of the data are written when saving.
+        /// </summary>
+        UIData,
+        HirachyNameValues,
+        HirachyName,
+        NameValues,
+        Values,
+        Custom
+    }
+}

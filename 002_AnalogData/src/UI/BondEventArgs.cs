@@ -1,0 +1,7 @@
+namespace Analog.Data.UI
+{
+    /// <summary>
+    /// Handler for binding events between a source and a control.
+    /// </summary>
+    public delegate void BondEventHandler(object sender, BondEventArgs args);
+}
