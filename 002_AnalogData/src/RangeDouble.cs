@@ -216,7 +216,7 @@ namespace Analog.Data
         }
         public static explicit operator RangeDouble(RangeData range)
         {
-            return new RangeDouble(range.Min, range.Max);
+            return new RangeDouble(Convert.ToDouble(range.Min), Convert.ToDouble(range.Max));
         }
         public static explicit operator RangeDouble(RangeInt32 range)
         {

@@ -326,13 +326,13 @@ namespace Analog.Data.Persistor
 			int     serparatorIndex = historyName.IndexOf(_separator);
 			if(locationIndex>=0)
 			{	
-				if (_historyNamesSize == HistoryName.Full)	return	historyName;
+				if (_historyNamesSize == HistoryName.Long)	return	historyName;
 				// The +1 skips the separator after the location.
 				return	historyName.Substring(locationIndex+1+_location.Length);
 			}
 			if(serparatorIndex>0)
 				return historyName;
-			if (_historyNamesSize == HistoryName.Full)	return	_location+_separator+historyName;
+			if (_historyNamesSize == HistoryName.Long)	return	_location+_separator+historyName;
 			return	historyName;
 		}
 

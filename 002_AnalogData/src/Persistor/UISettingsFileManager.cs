@@ -205,7 +205,7 @@ namespace Analog.Data.Persistor {
 			mnuSaveAs.Enabled=canSave;
 			settingsMenu.MenuItems.Add(mnuSaveAs);
 
-			if(_options!=null && _options.OverWrite==SettingsFileOptionsOverWrite.Never) {
+			if(_options!=null && _options.OverWrite==PersistorOverWrite.AutoIncrement) {
 				settingsMenu.MenuItems.Add(new MenuItem("-"));
 				MenuItem mnuSaveAsNext=new MenuItem("Save AutoName",new EventHandler(fileSaveAsNext)); 
 				settingsMenu.MenuItems.Add(mnuSaveAsNext);
