@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using GARLENOR.Filter;
 using System.Drawing.Design;
 using WeldeLin;
 

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Media;
 using WeldeLin;
 using WeldeLin.Graphing;
-using DataLib;
 
 namespace WeldeLin
 {

@@ -50,14 +50,15 @@ namespace WeldeLin
 
     public enum shadow
     {
-        Raised,
+        Extrude,
         Indent
     }
 
     public enum ticks
     {
         linear,
-        arbitrary 
+        arbitrary,
+        none
     }
 
     public enum ticks2

@@ -16,8 +16,8 @@ namespace WeldeLin
 		/// <summary>
 		/// The text box is public, so callers can also reach its Value directly besides LGain.
 		/// </summary>
-		public AudioSignalProcessorLibrary.AudioSignalProcessing_lib.NumericTextBox numericTextBox1;
-		private AudioSignalProcessorLibrary.AudioSignalProcessing_lib.AlphaPictureBox alphaPictureBox1;
+		public NumericTextBox numericTextBox1;
+		private AlphaPictureBox alphaPictureBox1;
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
@@ -77,8 +77,8 @@ namespace WeldeLin
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.numericTextBox1 = new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.NumericTextBox();
-			this.alphaPictureBox1 = new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.AlphaPictureBox();
+			this.numericTextBox1 = new NumericTextBox();
+			this.alphaPictureBox1 = new AlphaPictureBox();
 			this.SuspendLayout();
 			// 
 			// numericTextBox1

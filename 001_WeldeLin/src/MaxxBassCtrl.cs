@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using DataLib;
 using Analog.Data;
 
 namespace WeldeLin

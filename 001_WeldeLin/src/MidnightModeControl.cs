@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Reflection;
 using Analog;
-using Analog.ControlsLib;
 using Analog.Data;
 
 using System.IO;

@@ -7,8 +7,6 @@ using WeldeLin.Graphing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using Analog.ComplexN;
-using Analog.Tools;
-using BaseLib;
 
 namespace WeldeLin
 {
@@ -173,7 +171,7 @@ namespace WeldeLin
 			{	
 				// Every slot starts with a zero response on the shared grid, so composite can read
 				// any slot before its filter exists.
-				this.warr = new wArray(this.FS,this.numofpoints,wArrayType.linspace,this.xminvalue,Math.Floor((this.FS-1)/2));					
+				this.warr = new wArray(this.FS,this.numofpoints,wArrayType.linear,this.xminvalue,Math.Floor((this.FS-1)/2));					
 				this.compositedata[i] = new ComplexArr(warr,0.0);
 				this.b[i] = 1;
 				// Raw-coefficient filters start with B0 set to 1 and the other coefficients at 0.
@@ -322,7 +320,7 @@ namespace WeldeLin
 			// 44100 Hz it ends at Math.Floor(44099 / 2) = 22049. The z^-1 and z^-2 arrays depend
 			// on the grid, so they must be reset together with it.
 			if(this.warr==null)
-				this.warr = new wArray(FS,this.numofpoints,wArrayType.linspace,xminvalue,Math.Floor((FS-1)/2));
+				this.warr = new wArray(FS,this.numofpoints,wArrayType.linear,xminvalue,Math.Floor((FS-1)/2));
 			if(this.zminusone==null)
 				this.zminusone = new ComplexArr(this.warr,-1.0);
 			if(this.zminustwo == null)
@@ -353,7 +351,7 @@ namespace WeldeLin
 			fc2 = FilterMath.FirstOrderFilters(Frequencyarray[index],first1type,FrequencyNextarray[index],first2type,Gain1,Gain2,false,Active2,FS);
 
 			if(this.warr==null)
-				this.warr = new wArray(FS,this.numofpoints,wArrayType.linspace,xminvalue,Math.Floor((FS-1)/2));
+				this.warr = new wArray(FS,this.numofpoints,wArrayType.linear,xminvalue,Math.Floor((FS-1)/2));
 			if(this.zminusone==null)
 				this.zminusone = new ComplexArr(this.warr,-1.0);
 			if(this.zminustwo == null)
@@ -390,7 +388,7 @@ namespace WeldeLin
 		//This function is used to intialize the wArray, zminusone & zminustwo arrays.
 		private void InitTransferFunction()
 		{
-			this.warr = new wArray(Frequency,100,wArrayType.linspace,this.XMinimumValue,Math.Floor((Frequency-1)/2));
+			this.warr = new wArray(Frequency,100,wArrayType.linear,this.XMinimumValue,Math.Floor((Frequency-1)/2));
 			this.zminusone = new ComplexArr(warr,-1);
 			this.zminustwo = new ComplexArr(warr,-2);
 			

@@ -140,17 +140,17 @@ namespace WeldeLin
 			Lblarr.Add(new Label());
 			// Frequency limits are 3 to 20000 with whole-number steps; the second frequency box
 			// starts at 100 and is disabled until something else enables it.
-			frequencyarr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
+			frequencyarr.Add(new MySpinText());
 			// Bandwidth starts at 0.71 within 0.05 to 15, and ripple starts at 1 within 0.1 to 5
 			// but is disabled.
-			BWarr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
-			ripplearr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
+			BWarr.Add(new MySpinText());
+			ripplearr.Add(new MySpinText());
 			// Boost is limited to -30 to 30 in 0.01 steps, and both gain boxes to -96 to 10 in 0.1
 			// steps.
-			Boostarr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
-			Gainarr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
-			frequency2arr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
-			Gain2arr.Add(new AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText());
+			Boostarr.Add(new MySpinText());
+			Gainarr.Add(new MySpinText());
+			frequency2arr.Add(new MySpinText());
+			Gain2arr.Add(new MySpinText());
 			// The first combo box lists thirteen filter types; callers treat its SelectedIndex as
 			// the filter type, so the order of those strings matters.
 			filtertypearr.Add(new ComboBox());
@@ -176,69 +176,69 @@ namespace WeldeLin
 			//
 			//Frequency
 			//
-			(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=3;
+			(frequencyarr[i] as MySpinText).SetMin=3;
 				
-			(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=20000;
+			(frequencyarr[i] as MySpinText).SetMax=20000;
 			
-			(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=0;
-			(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=1;
-			(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;
-			(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(frequencyarr[i] as MySpinText).Decimals=0;
+			(frequencyarr[i] as MySpinText).Increment=1;
+			(frequencyarr[i] as MySpinText).ForeColor=Color.SlateGray;
+			(frequencyarr[i] as MySpinText).Anchor=AnchorStyles.None;
 			//
 			//BW
 			//
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=2;
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).CurrentValue=0.71;
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=15;
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=0.05;			
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=0.01;			
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;	
-			(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(BWarr[i] as MySpinText).Decimals=2;
+			(BWarr[i] as MySpinText).CurrentValue=0.71;
+			(BWarr[i] as MySpinText).SetMax=15;
+			(BWarr[i] as MySpinText).SetMin=0.05;			
+			(BWarr[i] as MySpinText).Increment=0.01;			
+			(BWarr[i] as MySpinText).ForeColor=Color.SlateGray;	
+			(BWarr[i] as MySpinText).Anchor=AnchorStyles.None;
 			//
 			//Ripple
 			//
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=2;
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).CurrentValue=1;
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=5;
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=0.1;			
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=0.01;			
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Enabled=false;
-			(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(ripplearr[i] as MySpinText).Decimals=2;
+			(ripplearr[i] as MySpinText).CurrentValue=1;
+			(ripplearr[i] as MySpinText).SetMax=5;
+			(ripplearr[i] as MySpinText).SetMin=0.1;			
+			(ripplearr[i] as MySpinText).Increment=0.01;			
+			(ripplearr[i] as MySpinText).ForeColor=Color.SlateGray;
+			(ripplearr[i] as MySpinText).Enabled=false;
+			(ripplearr[i] as MySpinText).Anchor=AnchorStyles.None;
 
 			
-			(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=30;
-			(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=-30;			
-			(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=2;	
-			(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=0.01;
-			(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;
-			(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(Boostarr[i] as MySpinText).SetMax=30;
+			(Boostarr[i] as MySpinText).SetMin=-30;			
+			(Boostarr[i] as MySpinText).Decimals=2;	
+			(Boostarr[i] as MySpinText).Increment=0.01;
+			(Boostarr[i] as MySpinText).ForeColor=Color.SlateGray;
+			(Boostarr[i] as MySpinText).Anchor=AnchorStyles.None;
 
-			(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=10;
-			(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=-96;			
-			(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=1;	
-			(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=0.1;
-			(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;
-			(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(Gainarr[i] as MySpinText).SetMax=10;
+			(Gainarr[i] as MySpinText).SetMin=-96;			
+			(Gainarr[i] as MySpinText).Decimals=1;	
+			(Gainarr[i] as MySpinText).Increment=0.1;
+			(Gainarr[i] as MySpinText).ForeColor=Color.SlateGray;
+			(Gainarr[i] as MySpinText).Anchor=AnchorStyles.None;
 
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=3;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=20000;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).CurrentValue=100;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=0;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=1;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Enabled=false;
-			(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(frequency2arr[i] as MySpinText).SetMin=3;
+			(frequency2arr[i] as MySpinText).SetMax=20000;
+			(frequency2arr[i] as MySpinText).CurrentValue=100;
+			(frequency2arr[i] as MySpinText).Decimals=0;
+			(frequency2arr[i] as MySpinText).Increment=1;
+			(frequency2arr[i] as MySpinText).ForeColor=Color.SlateGray;
+			(frequency2arr[i] as MySpinText).Enabled=false;
+			(frequency2arr[i] as MySpinText).Anchor=AnchorStyles.None;
 			// 
 			// Gain2
 			// 
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMax=10;
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).SetMin=-96;			
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Decimals=1;	
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Increment=0.1;
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).ForeColor=Color.SlateGray;
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Enabled=false;
-			(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText).Anchor=AnchorStyles.None;
+			(Gain2arr[i] as MySpinText).SetMax=10;
+			(Gain2arr[i] as MySpinText).SetMin=-96;			
+			(Gain2arr[i] as MySpinText).Decimals=1;	
+			(Gain2arr[i] as MySpinText).Increment=0.1;
+			(Gain2arr[i] as MySpinText).ForeColor=Color.SlateGray;
+			(Gain2arr[i] as MySpinText).Enabled=false;
+			(Gain2arr[i] as MySpinText).Anchor=AnchorStyles.None;
 			// 
 			// filtertypearr
 			// 
@@ -312,13 +312,13 @@ namespace WeldeLin
 			// Controls are added in the same order as the column styles, so with automatic cell
 			// placement each control fills the next cell from left to right.
 			this.Controls.Add(Lblarr[i] as Label);
-			this.Controls.Add(frequencyarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);	
-			this.Controls.Add(BWarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);	
-			this.Controls.Add(ripplearr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);	
-			this.Controls.Add(Boostarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);	
-			this.Controls.Add(Gainarr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);	
-			this.Controls.Add(frequency2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);	
-			this.Controls.Add(Gain2arr[i] as AudioSignalProcessorLibrary.AudioSignalProcessing_lib.MySpinText);
+			this.Controls.Add(frequencyarr[i] as MySpinText);	
+			this.Controls.Add(BWarr[i] as MySpinText);	
+			this.Controls.Add(ripplearr[i] as MySpinText);	
+			this.Controls.Add(Boostarr[i] as MySpinText);	
+			this.Controls.Add(Gainarr[i] as MySpinText);	
+			this.Controls.Add(frequency2arr[i] as MySpinText);	
+			this.Controls.Add(Gain2arr[i] as MySpinText);
 			this.Controls.Add(filtertypearr[i] as System.Windows.Forms.ComboBox);
 			this.Controls.Add(filtertypearrnew[i] as System.Windows.Forms.ComboBox);
 			this.Controls.Add(active1arr[i] as System.Windows.Forms.CheckBox);

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Analog.Data;
 using Analog;
-using ActiproSoftware.SyntaxEditor;
-using BaseLib;
 
 namespace WeldeLin
 {
@@ -991,7 +989,7 @@ namespace WeldeLin
 			// Tick travel is the line length minus 8. The tick for value i sits at 20 + 194 - 1.86
 			// * i, so 0 is at y 214 and 100 is at y 28.
 			int tickheight=points[2].Y-points[0].Y-8;
-			if (tickstyle==ticks.regular && majorticks==true)
+			if (tickstyle==ticks.linear && majorticks==true)
 			{
 				for (double i=0;i<=scale;i=i+tickinterval)
 				{

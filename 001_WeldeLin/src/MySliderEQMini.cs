@@ -186,7 +186,7 @@ namespace WeldeLin
             incrementd = (points[2].Y - points[0].Y - 16) / (scale);
             int workheight = (points[2].Y - points[0].Y) - 8;
 
-            if ((ticks)TickStyle1 == ticks.center && MajorTicks
+            if ((ticks)TickStyle1 == ticks.linear && MajorTicks
                 )
             {
                 // MajorTickFrequency must be positive, or this loop never ends.

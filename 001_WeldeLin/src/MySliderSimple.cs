@@ -226,7 +226,7 @@ namespace WeldeLin
             // 136 and toppad 5, ticks run from y 133 up to y 13.
             int workheight = (points[2].Y - points[0].Y) - 8;
 
-            if ((ticks)TickStyle1 == ticks.center && MajorTicks)
+            if ((ticks)TickStyle1 == ticks.linear && MajorTicks)
             {
                 // MajorTickFrequency must be positive, or this loop never ends.
                 for (double D = 0; D <= scale; D += MajorTickFrequency)

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using newknob;
 
 namespace WeldeLin
 {
@@ -17,14 +16,14 @@ namespace WeldeLin
 		private Arrow arrow2;
 		private Line line1;
 		private Arrow arrow1;
-		public newknob.newknob newknob3;
-		public newknob.newknob newknob1;
-		public newknob.newknob newknob2;
+		public newknob newknob3;
+		public newknob newknob1;
+		public newknob newknob2;
 
 		//Public Accessors
-		public newknob.newknob Knob1 {get{return newknob1;}}
-		public newknob.newknob Knob2 {get{return newknob2;}}
-		public newknob.newknob Knob3 {get{return newknob3;}}
+		public newknob Knob1 {get{return newknob1;}}
+		public newknob Knob2 {get{return newknob2;}}
+		public newknob Knob3 {get{return newknob3;}}
 
 		public double Knob1Value {get{return newknob1.Value;} set{newknob1.Value = value;}}
 		public double Knob2Value {get{return newknob2.Value;} set{newknob2.Value = value;}}
@@ -125,9 +124,9 @@ namespace WeldeLin
 			this.arrow2 = new WeldeLin.Arrow();
 			this.line1 = new WeldeLin.Line();
 			this.arrow1 = new WeldeLin.Arrow();
-			this.newknob3 = new newknob.newknob();
-			this.newknob1 = new newknob.newknob();
-			this.newknob2 = new newknob.newknob();
+			this.newknob3 = new newknob();
+			this.newknob1 = new newknob();
+			this.newknob2 = new newknob();
 			this.SuspendLayout();
 			// 
 			// line2
@@ -195,7 +194,7 @@ namespace WeldeLin
 			this.newknob3.ThumbRadiusFactor = 0.285F;
 			this.newknob3.ThumbWidthFactor = 0.15F;
 			this.newknob3.TickLengthRatio = 11;
-			this.newknob3.TickStyle = newknob.newknob.ticks.linear;
+			this.newknob3.TickStyle = newknob.ticks.linear;
 			this.newknob3.Value = -30;
 			// 
 			// newknob1
@@ -227,7 +226,7 @@ namespace WeldeLin
 			this.newknob1.ThumbRadiusFactor = 0.285F;
 			this.newknob1.ThumbWidthFactor = 0.15F;
 			this.newknob1.TickLengthRatio = 11;
-			this.newknob1.TickStyle = newknob.newknob.ticks.linear;
+			this.newknob1.TickStyle = newknob.ticks.linear;
 			this.newknob1.Value = -30;
 			// 
 			// newknob2
@@ -259,7 +258,7 @@ namespace WeldeLin
 			this.newknob2.ThumbRadiusFactor = 0.285F;
 			this.newknob2.ThumbWidthFactor = 0.15F;
 			this.newknob2.TickLengthRatio = 11;
-			this.newknob2.TickStyle = newknob.newknob.ticks.linear;
+			this.newknob2.TickStyle = newknob.ticks.linear;
 			this.newknob2.Value = -30;
 			// 
 			// ThreeChanXMixerCtrl

@@ -1,6 +1,6 @@
 using System;
 
-namespace ComplexN
+namespace Analog.ComplexN
 {
     /// <summary>
     /// Struct for complex numbers.

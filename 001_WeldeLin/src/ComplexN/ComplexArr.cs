@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ComplexN
+namespace Analog.ComplexN
 {
 	/// <summary>
 	/// ComplexArr is a class that represents Complex vector/array(cArr) and the corresponding frequency vector/array(w).
@@ -47,6 +47,14 @@ namespace ComplexN
 			{
 				cArr[i] = new Complex(0,0);
 			}
+		}
+		/// <summary>
+		/// Constructor on the frequency array war. The array is filled with zeros.
+		/// </summary>
+		public ComplexArr(wArray war)
+		{
+			wArr = war;
+			cArr = new Complex[wArr.Size];
 		}
 		/// <summary>
 		/// wArray- Sampling frequency and array information
@@ -338,6 +346,15 @@ namespace ComplexN
 				ComplexArr z = new ComplexArr();
 				return z;
 			}
+		}
+		/// <summary>
+		/// Biquad response H(z) = (b0 + b1 z^-1 + b2 z^-2) / (1 + a1 z^-1 + a2 z^-2) over the array,
+		/// with z1 and z2 the arrays of z^-1 and z^-2. Fills this array and returns it.
+		/// </summary>
+		public ComplexArr Polinomial(double a1, double a2, double b0, double b1, double b2, ComplexArr z1, ComplexArr z2)
+		{
+			Value = (b0 + b1*z1 + b2*z2) / (1 + a1*z1 + a2*z2);
+			return this;
 		}
 		#region Properties
 		/// <summary>

@@ -1,4 +1,4 @@
-namespace ComplexN
+namespace Analog.ComplexN
 {
     // type = logarithmic, linear, useful for determining the spacing of values of w
     #region enumerations

@@ -179,7 +179,7 @@ namespace WeldeLin.Compressor
 			if (editor == null)
 			{
 				editor = new TableEditorRMS(values, this);
-				editor.TableChanged += new WeldeLin.TableEditorRMS.TableChangeHandler(editor_TableChanged);
+				editor.TableChanged += new TableEditorRMS.TableChangeHandler(editor_TableChanged);
 				System.Drawing.Point pp = Graph.PointToScreen(new System.Drawing.Point(2,2));
 				
                 editor.Location = new System.Drawing.Point(pp.X-2,pp.Y-2+Graph.Height);

@@ -11,8 +11,8 @@ namespace WeldeLin.Compressor
 	public class PeakEnvCtrl : System.Windows.Forms.UserControl
 	{
 		private System.ComponentModel.IContainer components;
-		private CustomControls.MySpinText mySpinText2;
-		private CustomControls.MySpinText mySpinText3;
+		private MySpinText mySpinText2;
+		private MySpinText mySpinText3;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label label4;
 		private string ownername;
@@ -36,15 +36,15 @@ namespace WeldeLin.Compressor
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.mySpinText2 = new CustomControls.MySpinText();
-			this.mySpinText3 = new CustomControls.MySpinText();
+			this.mySpinText2 = new MySpinText();
+			this.mySpinText3 = new MySpinText();
 			this.label3 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
 			// mySpinText2
 			// 
-			this.mySpinText2.ButtonPosition = CustomControls.MySpinText.ButtonPos.left;
+			this.mySpinText2.ButtonPosition = MySpinText.ButtonPos.left;
 			this.mySpinText2.CurrentValue = 0;
 			this.mySpinText2.Decimals = 0;
 			this.mySpinText2.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -52,7 +52,7 @@ namespace WeldeLin.Compressor
 			this.mySpinText2.Increment = 1;
 			this.mySpinText2.Location = new System.Drawing.Point(-1, 10);
 			this.mySpinText2.Name = "mySpinText2";
-			this.mySpinText2.SetArrowDirection = CustomControls.MySpinText.Directions.updown;
+			this.mySpinText2.SetArrowDirection = MySpinText.Directions.updown;
 			this.mySpinText2.SetButtonColor = System.Drawing.Color.CornflowerBlue;
 			this.mySpinText2.SetInitialValue = 0;
 			this.mySpinText2.SetMax = 2000;
@@ -66,7 +66,7 @@ namespace WeldeLin.Compressor
 			// 
 			// mySpinText3
 			// 
-			this.mySpinText3.ButtonPosition = CustomControls.MySpinText.ButtonPos.left;
+			this.mySpinText3.ButtonPosition = MySpinText.ButtonPos.left;
 			this.mySpinText3.CurrentValue = 0;
 			this.mySpinText3.Decimals = 0;
 			this.mySpinText3.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -74,7 +74,7 @@ namespace WeldeLin.Compressor
 			this.mySpinText3.Increment = 1;
 			this.mySpinText3.Location = new System.Drawing.Point(-1, 40);
 			this.mySpinText3.Name = "mySpinText3";
-			this.mySpinText3.SetArrowDirection = CustomControls.MySpinText.Directions.updown;
+			this.mySpinText3.SetArrowDirection = MySpinText.Directions.updown;
 			this.mySpinText3.SetButtonColor = System.Drawing.Color.CornflowerBlue;
 			this.mySpinText3.SetInitialValue = 0;
 			this.mySpinText3.SetMax = 1000;

@@ -13,7 +13,7 @@ namespace WeldeLin.Compressor
 		private TableEditorRMS editor;
 		private TableEditorRMS editor2;
 		private System.Windows.Forms.Button Graph;
-		private CustomControls.MySpinText mySpinText1;
+		private MySpinText mySpinText1;
 		private System.Windows.Forms.Label label2;
 		private double[] values;
 		private double[] values2;
@@ -105,7 +105,7 @@ namespace WeldeLin.Compressor
 		private void InitializeComponent()
 		{
 			this.Graph = new System.Windows.Forms.Button();
-			this.mySpinText1 = new CustomControls.MySpinText();
+			this.mySpinText1 = new MySpinText();
 			this.label2 = new System.Windows.Forms.Label();
 			this.Graph2 = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
@@ -125,7 +125,7 @@ namespace WeldeLin.Compressor
 			// 
 			// mySpinText1
 			// 
-			this.mySpinText1.ButtonPosition = CustomControls.MySpinText.ButtonPos.left;
+			this.mySpinText1.ButtonPosition = MySpinText.ButtonPos.left;
 			this.mySpinText1.CurrentValue = 125;
 			this.mySpinText1.Decimals = 0;
 			this.mySpinText1.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -133,7 +133,7 @@ namespace WeldeLin.Compressor
 			this.mySpinText1.Increment = 1;
 			this.mySpinText1.Location = new System.Drawing.Point(5, 15);
 			this.mySpinText1.Name = "mySpinText1";
-			this.mySpinText1.SetArrowDirection = CustomControls.MySpinText.Directions.updown;
+			this.mySpinText1.SetArrowDirection = MySpinText.Directions.updown;
 			this.mySpinText1.SetButtonColor = System.Drawing.Color.CornflowerBlue;
 			this.mySpinText1.SetInitialValue = 125;
 			this.mySpinText1.SetMax = 1000;

@@ -4,8 +4,6 @@ namespace WeldeLin.Compressor
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-	using TransactionMessages;
-    using BaseLib;
 
     /// <summary>
     /// Panel for a level detector's time constant, hold and decay, with a button that toggles a

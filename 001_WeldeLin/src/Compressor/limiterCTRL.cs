@@ -9,10 +9,10 @@ namespace WeldeLin.Compressor
 	/// </summary>
 	public class limiterCTRL : System.Windows.Forms.UserControl
 	{
-		private CustomControls.MySpinText mySpinRMS;
-		private CustomControls.MySpinText mySpinThresh;
+		private MySpinText mySpinRMS;
+		private MySpinText mySpinThresh;
 		private System.Windows.Forms.Label labelThresh;
-		private CustomControls.MySpinText mySpinDecay;
+		private MySpinText mySpinDecay;
 		protected System.Windows.Forms.Label label2;
 		protected System.Windows.Forms.Label label4;
 		/// <summary> 
@@ -55,9 +55,9 @@ namespace WeldeLin.Compressor
 		private void InitializeComponent()
 		{
 			this.labelThresh = new System.Windows.Forms.Label();
-			this.mySpinRMS = new CustomControls.MySpinText();
-			this.mySpinThresh = new CustomControls.MySpinText();
-			this.mySpinDecay = new CustomControls.MySpinText();
+			this.mySpinRMS = new MySpinText();
+			this.mySpinThresh = new MySpinText();
+			this.mySpinDecay = new MySpinText();
 			this.label2 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
 			this.SuspendLayout();
@@ -74,14 +74,14 @@ namespace WeldeLin.Compressor
 			// 
 			// mySpinRMS
 			// 
-			this.mySpinRMS.ButtonPosition = CustomControls.MySpinText.ButtonPos.left;
+			this.mySpinRMS.ButtonPosition = MySpinText.ButtonPos.left;
 			this.mySpinRMS.CurrentValue = 50;
 			this.mySpinRMS.Decimals = 0;
 			this.mySpinRMS.ForeColor = System.Drawing.SystemColors.ControlDark;
 			this.mySpinRMS.Increment = 1;
 			this.mySpinRMS.Location = new System.Drawing.Point(1, 12);
 			this.mySpinRMS.Name = "mySpinRMS";
-			this.mySpinRMS.SetArrowDirection = CustomControls.MySpinText.Directions.updown;
+			this.mySpinRMS.SetArrowDirection = MySpinText.Directions.updown;
 			this.mySpinRMS.SetButtonColor = System.Drawing.Color.CornflowerBlue;
 			this.mySpinRMS.SetInitialValue = 50;
 			this.mySpinRMS.SetMax = 10000;
@@ -95,14 +95,14 @@ namespace WeldeLin.Compressor
 			// 
 			// mySpinThresh
 			// 
-			this.mySpinThresh.ButtonPosition = CustomControls.MySpinText.ButtonPos.left;
+			this.mySpinThresh.ButtonPosition = MySpinText.ButtonPos.left;
 			this.mySpinThresh.CurrentValue = 0;
 			this.mySpinThresh.Decimals = 2;
 			this.mySpinThresh.ForeColor = System.Drawing.SystemColors.ControlDark;
 			this.mySpinThresh.Increment = 1;
 			this.mySpinThresh.Location = new System.Drawing.Point(2, 75);
 			this.mySpinThresh.Name = "mySpinThresh";
-			this.mySpinThresh.SetArrowDirection = CustomControls.MySpinText.Directions.updown;
+			this.mySpinThresh.SetArrowDirection = MySpinText.Directions.updown;
 			this.mySpinThresh.SetButtonColor = System.Drawing.Color.CornflowerBlue;
 			this.mySpinThresh.SetInitialValue = 0;
 			this.mySpinThresh.SetMax = 24;
@@ -116,14 +116,14 @@ namespace WeldeLin.Compressor
 			// 
 			// mySpinDecay
 			// 
-			this.mySpinDecay.ButtonPosition = CustomControls.MySpinText.ButtonPos.left;
+			this.mySpinDecay.ButtonPosition = MySpinText.ButtonPos.left;
 			this.mySpinDecay.CurrentValue = 12;
 			this.mySpinDecay.Decimals = 0;
 			this.mySpinDecay.ForeColor = System.Drawing.SystemColors.ControlDark;
 			this.mySpinDecay.Increment = 1;
 			this.mySpinDecay.Location = new System.Drawing.Point(2, 43);
 			this.mySpinDecay.Name = "mySpinDecay";
-			this.mySpinDecay.SetArrowDirection = CustomControls.MySpinText.Directions.updown;
+			this.mySpinDecay.SetArrowDirection = MySpinText.Directions.updown;
 			this.mySpinDecay.SetButtonColor = System.Drawing.Color.CornflowerBlue;
 			this.mySpinDecay.SetInitialValue = 12;
 			this.mySpinDecay.SetMax = 23;

@@ -123,7 +123,7 @@ namespace WeldeLin.CustomGrid
 			gp2.AddLine(rect.X+3,rect.Y+rect.Height,rect.X+size.Width-6,rect.Y+rect.Height);
 			lgb2=new LinearGradientBrush(ClientRectangle,Color.Gainsboro,Color.DimGray,90);
 			lgb3=new LinearGradientBrush(ClientRectangle,Color.Gray,Color.Gainsboro,90);
-			lgb=new LinearGradientBrush(ClientRectangle,Color.Yellow,Color.Red,0);
+			lgb=new LinearGradientBrush(ClientRectangle,Color.Yellow,Color.Red,0f);
 			ColorBlend cb=new ColorBlend(4);
 			// Positions must start at 0 and end at 1 and match the colour count, or assigning the
 			// blend fails.

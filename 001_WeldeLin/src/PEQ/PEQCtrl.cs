@@ -18,7 +18,7 @@ namespace WeldeLin.PEQ
 		/// Public so a host can reach the icon box directly; the designer fills only its first
 		/// bitmap and leaves the other eight null.
 		/// </summary>
-		public bitmapbox.BitmapBox bitmapBox1;
+		public BitmapBox bitmapBox1;
 
 		public PEQCtrl()
 		{
@@ -47,7 +47,7 @@ namespace WeldeLin.PEQ
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PEQCtrl));
-            this.bitmapBox1 = new bitmapbox.BitmapBox();
+            this.bitmapBox1 = new BitmapBox();
             this.SuspendLayout();
             // 
             // bitmapBox1

@@ -182,7 +182,7 @@ namespace ParametricEQControl
             {
                 // The axis runs from the graph's minimum X to just under Nyquist, for example
                 // floor((44100 - 1) / 2) = 22049 Hz at FS 44100.
-                warr = new Analog.ComplexN.wArray(FS, numofpoints, Analog.ComplexN.wArrayType.Log, this.xminvalue, Math.Floor((FS - 1.0) / 2.0));
+                warr = new Analog.ComplexN.wArray(FS, numofpoints, Analog.ComplexN.wArrayType.logarithmic, this.xminvalue, Math.Floor((FS - 1.0) / 2.0));
                 compositedata[i] = new Analog.ComplexN.ComplexArr(warr, 0.0);
                  b[i] = 1;
                  coeffb0arr[i] = 1;
@@ -348,7 +348,7 @@ namespace ParametricEQControl
             // has no effect until they are set to null.
             if (warr == null)
             {
-                warr = new Analog.ComplexN.wArray(FS, numofpoints, Analog.ComplexN.wArrayType.Log, this.xminvalue, Math.Floor((FS - 1.0) / 2.0));
+                warr = new Analog.ComplexN.wArray(FS, numofpoints, Analog.ComplexN.wArrayType.logarithmic, this.xminvalue, Math.Floor((FS - 1.0) / 2.0));
             }
             if (zminusone == null)
             {
@@ -396,7 +396,7 @@ namespace ParametricEQControl
 
             if (warr == null)
             {
-                warr = new Analog.ComplexN.wArray(FS, numofpoints, Analog.ComplexN.wArrayType.Log, this.xminvalue, Math.Floor((FS - 1.0) / 2.0));
+                warr = new Analog.ComplexN.wArray(FS, numofpoints, Analog.ComplexN.wArrayType.logarithmic, this.xminvalue, Math.Floor((FS - 1.0) / 2.0));
             }
             if (zminusone == null)
             {
@@ -449,7 +449,7 @@ namespace ParametricEQControl
         {
             // Unlike the other builders, this one sizes the axis from Frequency with 100 points,
             // which does not match the 325 used for net.
-            warr = new Analog.ComplexN.wArray(Frequency, 100, Analog.ComplexN.wArrayType.Log, this.XMinimumValue, Math.Floor((Frequency - 1.0) / 2.0));
+            warr = new Analog.ComplexN.wArray(Frequency, 100, Analog.ComplexN.wArrayType.logarithmic, this.XMinimumValue, Math.Floor((Frequency - 1.0) / 2.0));
             zminusone = new Analog.ComplexN.ComplexArr(warr, -1);
             zminustwo = new Analog.ComplexN.ComplexArr(warr, -2);
             result = new Analog.ComplexN.ComplexArr();

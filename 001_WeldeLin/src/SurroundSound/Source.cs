@@ -15,7 +15,7 @@ namespace WeldeLin.SurroundSound
 		/// Changing RoomDim or RoomSize does not move the icon. The new scale applies at the next
 		/// Location, TrueLocation or SourceSize set.
 		/// </summary>
-		DataLib.Dimensions	roomdim		= new DataLib.Dimensions(5, 5, DataLib.Units.Feet);
+		Dimensions	roomdim		= new Dimensions(5, 5, Units.Feet);
  
 		/// <summary>
 		/// Since width/length and half width/length are in terms of feet, the location
@@ -64,7 +64,7 @@ namespace WeldeLin.SurroundSound
 		}
 		#endregion
 		#region properties
-		public DataLib.Dimensions RoomDim
+		public Dimensions RoomDim
 		{
 			get
 			{

@@ -5,4 +5,11 @@ namespace WeldeLin.SurroundSound
         Meters,
         Feet
     }
+
+    // the coordinate system of the room view, as PositionWindow's combo lists it
+    public enum Coordinate
+    {
+        cartesian = 0,
+        polar = 1
+    }
         }
