@@ -37,6 +37,10 @@ namespace ActiproSoftware.SyntaxEditor
 			textBox.BorderStyle = BorderStyle.None;
 			textBox.TextChanged += delegate { Document.Text = textBox.Text; Invalidate(); };
 			Document.TextChanged += delegate { if (textBox.Text != Document.Text) textBox.Text = ToEditorLineEnds(Document.Text); };
+			// A text box tells nothing of its scrolling: the margin follows after keys and mouse.
+			textBox.KeyUp += delegate { Invalidate(); };
+			textBox.MouseUp += delegate { Invalidate(); };
+			textBox.MouseWheel += delegate { Invalidate(); };
 			Controls.Add(textBox);
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
 		}
@@ -100,13 +104,17 @@ namespace ActiproSoftware.SyntaxEditor
 			base.OnPaint(e);
 			if (MarginWidth == 0) return;
 			string[] lines = Document.SplitLines(textBox.Text);
-			int lineHeight = Font.Height;
-			int first = textBox.Text.Length == 0 ? 0 : textBox.GetLineFromCharIndex(textBox.GetCharIndexFromPosition(new Point(1, 1)));
+			// Lines are placed from where the text box shows its first and second line, so scrolling moves them too.
+			int top = textBox.Text.Length == 0 ? 0 : textBox.GetPositionFromCharIndex(0).Y;
+			int second = lines.Length < 2 ? -1 : textBox.GetFirstCharIndexFromLine(1);
+			int lineHeight = second > 0 && second < textBox.TextLength ? textBox.GetPositionFromCharIndex(second).Y - top : 0;
+			if (lineHeight <= 0) lineHeight = Font.Height;
+			int first = Math.Max(0, -top / lineHeight);
 			using (Brush numbers = new SolidBrush(SystemColors.GrayText))
 			{
-				for (int line = first; line < lines.Length && (line - first) * lineHeight < Height; line++)
+				for (int line = first; line < lines.Length && top + line * lineHeight < Height; line++)
 				{
-					int y = (line - first) * lineHeight;
+					int y = top + line * lineHeight;
 					e.Graphics.DrawString((line + 1).ToString(), Font, numbers, 0, y);
 					if (LineModificationMarkingEnabled && (line >= unmodifiedLines.Length || lines[line] != unmodifiedLines[line]))
 						e.Graphics.FillRectangle(Brushes.Gold, MarginWidth - 4, y, 3, lineHeight);
