@@ -1,6 +1,7 @@
 using System;
 using Analog.Data;
 using Analog.FixInt;
+using Analog.BaseLib.IC;
 
 namespace USBi
 {

@@ -1,5 +1,6 @@
 using Analog.Data;
 using Analog.FixInt;
+using Analog.BaseLib.IC;
 
 namespace USBi_Sample
 {
