@@ -135,7 +135,6 @@ namespace USBi_Sample
                 else if (field is IntListField)
                 {
                     ComboBox combo = new ComboBox();
-                    combo.DropDownStyle = ComboBoxStyle.DropDownList;
                     combo.Width = 220;
                     ((IntListField)field).BindDataName(combo);
                     ctrl = combo;
