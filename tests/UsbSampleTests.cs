@@ -58,7 +58,7 @@ namespace Tests
                 Find<ComboBox>(form, "RVOLCTRL_D5D0_VOLUME").SelectedItem = "101000 = 21dB";
                 Find<ComboBox>(form, "SDWN_D0_STDNL").SelectedItem = "0 = Power Up";
                 Find<Button>(form, "writeAll").PerformClick();
-                Assert.Equal("Write all: done", form.Controls[form.Controls.Count - 1].Text);
+                Assert.Equal("Write all: done", Find<Label>(form, "status").Text);
             }
             SSM2380_Registers fresh = new SSM2380_Registers();
             using (MainForm form = NewForm(fresh))

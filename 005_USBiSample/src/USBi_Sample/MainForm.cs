@@ -51,6 +51,7 @@ namespace USBi_Sample
             _list.Width = 220;
             _list.Font = new Font(FontFamily.GenericMonospace, 9);
             _fields.Dock = DockStyle.Fill;
+            _status.Name = "status";
             _status.Dock = DockStyle.Bottom;
             Controls.Add(_fields);
             Controls.Add(_list);
