@@ -52,7 +52,7 @@ namespace Analog.Data
         IComparable n = (IComparable) num;
         int max = n.CompareTo(range.Min);
         int min = n.CompareTo(range.Max);
-        return max > 0 & min < 0;
+        return max < 0 | min > 0;
       }
       catch{throw new System.InvalidCastException(num.ToString() + " doesn't have ICompare interface");} 
     }
@@ -442,10 +442,10 @@ namespace Analog.Data
     /// <summary>Overloading Method</summary>
     /// <param name="num">A Int32 Value</param>
     /// <param name="range">A RangeInt32</param>
-    /// <returns>if Range Doesn't Contain whole value range</returns>
+    /// <returns>if num is outside the range</returns>
     public static bool operator != (int num, RangeInt32 range)
     {
-      return (range.Min < num & num < range.Max);
+      return (num < range.Min | range.Max < num);
     }
     /// <summary>Overloading Method</summary>
     /// <param name="num">A Int32 Value</param>

@@ -661,7 +661,8 @@ namespace Analog.FixInt
 			//full raw binary over array width
 			int fraction=intFrac;
 			//fit integer to raw and then resize to get signed / truncated integer.
-			BitMover.BitsForce(ref integer,32-size.UsedBitsCount,true);  //fit source size signed to int32 , in C Integer
+			// The high bits copy the word's sign bit, so a positive word stays positive.
+			BitMover.BitsForce(ref integer,32-size.UsedBitsCount,((intFrac>>(size.UsedBitsCount-1))&1)!=0);  //fit source size signed to int32 , in C Integer
 			//move integer to int32 integer position , in C not necessary...built in
 			BitMover.Shift(ref integer,size.Fraction);//<<_fixIntFracBitSize
 			//now fit integer to its width again - if vlaues not fits unusefull higher bits will be cut

@@ -41,8 +41,8 @@ namespace Analog.FixInt
 			word = new BitArray(fieldBitsCounter);
 			_bitPosRange = new RangeInt32(0 , fieldBitsCounter - 1);
 			
-			// The last field gets the lowest bits, so with fields of 3 and 5 bits the second field
-			// takes bits 0..4 and the first takes bits 5..7.
+			// The first field gets the lowest bits, so with fields of 3 and 5 bits the first field
+			// takes bits 0..2 and the second takes bits 3..7.
 			for (int fieldIndex = fields.Length - 1; fieldIndex >= 0; fieldIndex--)
 			{
 				fieldBitsCounter -= _fields[fieldIndex].BitCount;

@@ -130,6 +130,8 @@ namespace Analog.FixInt {
 				// rewritten so it holds the kept value. For example, with range 0..100, bits
 				// reading 120 give Data 100 and the bits are set back to 100.
 				int wordValInt = BitMover.SetBitsSigned(word, this._bitPosRange.Min, this.BitCount, true);
+				// A signed range reads the field's top bit as its sign: 3 bits 101 give -3.
+				if (Range.Min < 0) wordValInt = wordValInt << (32 - BitCount) >> (32 - BitCount);
 				if (wordValInt != this.Data) {
 					this.Data = wordValInt;	// will check zone, and test for stuckness
 					if (this.Data == wordValInt) {

@@ -45,20 +45,20 @@ namespace Analog.FixInt
 		public Register(object owner, string name, MemoryField memField, params BaseBitsField[] fields)
 			: base(name, fields)
 		{
-			Init(name, owner);
-			// Init has already set _owner through SetOwner.
-			_owner = owner;
+			// The memory field is set before Init adds the register to its owner's group, which
+			// merges the register's range into the group's.
 			_memField = memField;
 			_index = 0;
+			Init(name, owner);
 		}
 		
 		public Register(object owner, string name, MemoryField memField, int index, params BaseBitsField[] fields)
 			: base(name, fields)
 		{
 
-			Init(name, owner);
 			_memField = memField;
 			_index = index;
+			Init(name, owner);
 		}
 
 

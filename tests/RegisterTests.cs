@@ -1,0 +1,63 @@
+using System;
+using Analog.BaseLib.IC;
+using Analog.Data;
+using Analog.FixInt;
+using Xunit;
+
+namespace Tests
+{
+    public class RegisterTests
+    {
+        static MemoryField Mem(uint address) { return new MemoryField(address, 1, 1, "R" + address); }
+
+        [Fact]
+        public void FieldsPackIntoBytesAndReadBack()
+        {
+            BoolField mute = new BoolField("Mute");
+            IntField gain = new IntField("Gain", true, 3);
+            IntListField mode = new IntListField("Mode", false, "A", "B", "C");
+            Register reg = new Register("Ctrl", Mem(0x10), mute, gain, mode);
+            mute.PerformChange(true, false, false);
+            gain.Data = -3;
+            mode.DataString = "B";
+            Assert.Equal(1, mode.Data);
+            byte[] bytes = new byte[1];
+            reg.GetBytes(ref bytes, 0);
+            Assert.Equal(0x1B, bytes[0]);   // the first field takes the lowest bits: 01 101 1
+
+            reg.DataReady(new PackageReturn { ReturnBytes = new byte[] { 0x2C } });   // 10 110 0
+            Assert.Equal(0, mute.Data);
+            Assert.Equal(-2, gain.Data);
+            Assert.Equal("C", mode.DataString);
+        }
+
+        [Fact]
+        public void FixInt32FieldReadsBackPositiveWord()
+        {
+            FixInt32Field coef = new FixInt32Field("Coef", FixIntSize.Fix5s23);
+            Register reg = new Register("Coef", new MemoryField(0x20, 4, 4, "Coef"), coef);
+            reg.SetBytes(new byte[] { 0x00, 0x80, 0x00, 0x00 }, 0);
+            Assert.Equal(1.0, coef.Data);
+            reg.SetBytes(new byte[] { 0xFF, 0x40, 0x00, 0x00 }, 0);
+            Assert.Equal(-1.5, coef.Data);
+        }
+
+        [Fact]
+        public void OwnedRegistersGiveGroupRangeAndBlockPackage()
+        {
+            RegisterGroup group = new RegisterGroup(null, "Amp");
+            IntField a = new IntField("A", false, 8), b = new IntField("B", false, 8);
+            new Register(group, "R1", Mem(0x10), a);
+            new Register(group, "R2", Mem(0x11), b);
+            a.Data = 5; b.Data = 7;
+            Assert.Equal(0x10u, group.MemField.Start);
+            Assert.Equal(0x11u, group.MemField.Stop);
+            Assert.True(group.Contiguous);
+            Package pack = group.CreatePack("Chip", true);
+            Assert.Equal(0x10u, pack.address);
+            Assert.Equal(new byte[] { 5, 7 }, pack.values);
+            Package[] packs = group.CreatePackArray("Chip", true);
+            Assert.Equal(0x11u, packs[1].address);
+        }
+    }
+}
