@@ -20,7 +20,7 @@ namespace WeldeLin
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		public WeldeLin.DoubleKnob doubleKnob1;
-		public WeldeLin.MySlider myslider1;
+		public WeldeLin.MySliderEQ myslider1;
 		public System.Windows.Forms.CheckBox checkBox1;
 		/// <summary>
 		/// Required designer variable.
@@ -75,10 +75,10 @@ namespace WeldeLin
 				{
 					((WeldeLin.MySpinText)(Controls[i])).CurrentValue = (double)info.GetValue("ArrayCtrlValue" + i + Name, typeof(double));
 				}
-				if (Controls[i].GetType() == typeof(WeldeLin.MySlider))
+				if (Controls[i].GetType() == typeof(WeldeLin.MySliderEQ))
 				{
-					((WeldeLin.MySlider)(Controls[i])).Value = (double)info.GetValue("ArrayCtrlValuey" + i + Name, typeof(double));
-					((WeldeLin.MySlider)(Controls[i])).XPosition = (double)info.GetValue("ArrayCtrlValuex" + i + Name, typeof(double));
+					((WeldeLin.MySliderEQ)(Controls[i])).Value = (double)info.GetValue("ArrayCtrlValuey" + i + Name, typeof(double));
+					((WeldeLin.MySliderEQ)(Controls[i])).XPosition = (double)info.GetValue("ArrayCtrlValuex" + i + Name, typeof(double));
 				}
 			}
 		}
@@ -116,7 +116,7 @@ namespace WeldeLin
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.doubleKnob1 = new WeldeLin.DoubleKnob();
-			this.myslider1 = new WeldeLin.MySlider();
+			this.myslider1 = new WeldeLin.MySliderEQ();
 			this.checkBox1 = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
 			// 
