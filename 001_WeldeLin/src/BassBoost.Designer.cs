@@ -72,7 +72,7 @@ namespace WeldeLin
 		#endregion // of events stuff
 
 
-		public MySlider mySlider1;
+		public MySliderEQ mySlider1;
 		private RatioView ratioView1;
 		public MySpinText lowpass;
 		public MySpinText timeconstant;
@@ -154,7 +154,7 @@ namespace WeldeLin
 		{
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BassBoost));
             this.lowpass = new MySpinText();
-            this.mySlider1 = new MySlider();
+            this.mySlider1 = new MySliderEQ();
             this.timeconstant = new MySpinText();
             this.threshold = new MySpinText();
             this.mingain = new MySpinText();

@@ -72,11 +72,11 @@ namespace WeldeLin {
                                                  + i + this.Name, typeof(decimal));
                 }
 
-                if (this.Controls[i].GetType() == typeof(WeldeLin.MySlider)) {
-                    ((WeldeLin.MySlider)this.Controls[i]).Value
+                if (this.Controls[i].GetType() == typeof(WeldeLin.MySliderEQ)) {
+                    ((WeldeLin.MySliderEQ)this.Controls[i]).Value
                         = (double)info.GetValue("ArrayCtrlValuey" + i
                                                 + this.Name, typeof(double));
-                    ((WeldeLin.MySlider)this.Controls[i]).XPosition
+                    ((WeldeLin.MySliderEQ)this.Controls[i]).XPosition
                         = (double)info.GetValue("ArrayCtrlValuex" + i
                                                 + this.Name, typeof(double));
                 }

@@ -113,11 +113,11 @@ namespace WeldeLin
     }
     // A slider stores two entries, one for XPosition and one for Value. They use an "x" or "y"
     // prefix so they don't clash with the single-value key.
-    if(Controls[i].GetType()==typeof(MySlider))
+    if(Controls[i].GetType()==typeof(MySliderEQ))
     {
-     double newctrl=((MySlider)Controls[i]).XPosition;
+     double newctrl=((MySliderEQ)Controls[i]).XPosition;
      info.AddValue("ArrayCtrlValuex"+i+this.Name,newctrl);
-     double newctrl2=((MySlider)Controls[i]).Value;
+     double newctrl2=((MySliderEQ)Controls[i]).Value;
      info.AddValue("ArrayCtrlValuey"+i+this.Name,newctrl2);
 
     }

@@ -497,10 +497,10 @@ namespace WeldeLin
 				{
 					((MyNumericUpDown)p1.Controls[i]).Value = ((MyNumericUpDown)p2.Controls[i]).Value;
 				}
-				if(p1.Controls[i].GetType() == typeof(MySlider))
+				if(p1.Controls[i].GetType() == typeof(MySliderEQ))
 				{
-					((MySlider)p1.Controls[i]).Value = ((MySlider)p2.Controls[i]).Value;
-					((MySlider)p1.Controls[i]).XPosition = ((MySlider)p2.Controls[i]).XPosition;
+					((MySliderEQ)p1.Controls[i]).Value = ((MySliderEQ)p2.Controls[i]).Value;
+					((MySliderEQ)p1.Controls[i]).XPosition = ((MySliderEQ)p2.Controls[i]).XPosition;
 				}
 			}
 		}

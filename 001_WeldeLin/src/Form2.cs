@@ -45,7 +45,7 @@ namespace WeldeLin
 			System.Drawing.Region region1 = new System.Drawing.Region();
 			System.Drawing.Region region2 = new System.Drawing.Region();
 			System.Drawing.Region region3 = new System.Drawing.Region();
-			this.mySlider1 = new WeldeLin.MySlider();
+			this.mySlider1 = new WeldeLin.MySliderEQ();
 			this.numericTextBox1 = new WeldeLin.NumericTextBox();
 			this.SuspendLayout();
 			// 
@@ -115,7 +115,7 @@ namespace WeldeLin
 		}
 		#endregion
 
-		private MySlider mySlider1;
+		private MySliderEQ mySlider1;
 		private NumericTextBox numericTextBox1;
 	}
 }

@@ -89,10 +89,10 @@ namespace WeldeLin
 				{
 					((MyNumericUpDown)(Controls[i])).Value = (decimal)info.GetValue("ArrayCtrlValue" + i + Name, typeof(decimal));
 				}
-				if(Controls[i].GetType() == typeof(MySlider))
+				if(Controls[i].GetType() == typeof(MySliderEQ))
 				{
-					((MySlider)(Controls[i])).Value = (double)info.GetValue("ArrayCtrlValuey" + i + Name, typeof(double));
-					((MySlider)(Controls[i])).XPosition = (double)info.GetValue("ArrayCtrlValuex" + i + Name, typeof(double));
+					((MySliderEQ)(Controls[i])).Value = (double)info.GetValue("ArrayCtrlValuey" + i + Name, typeof(double));
+					((MySliderEQ)(Controls[i])).XPosition = (double)info.GetValue("ArrayCtrlValuex" + i + Name, typeof(double));
 				}
 			}
 		}

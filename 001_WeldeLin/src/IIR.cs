@@ -63,10 +63,10 @@ namespace WeldeLin
 				{
 					((MyNumericUpDown)this.Controls[i]).Value = (decimal)info.GetValue("ArrayCtrlValue"+i.ToString()+this.Name, typeof(decimal));;
 				}
-				if(this.Controls[i].GetType()==typeof(MySlider))
+				if(this.Controls[i].GetType()==typeof(MySliderEQ))
 				{
-					((MySlider)this.Controls[i]).Value = (double)info.GetValue("ArrayCtrlValuey"+i.ToString()+this.Name, typeof(double));;
-					((MySlider)this.Controls[i]).XPosition = (double)info.GetValue("ArrayCtrlValuex"+i.ToString()+this.Name, typeof(double));;
+					((MySliderEQ)this.Controls[i]).Value = (double)info.GetValue("ArrayCtrlValuey"+i.ToString()+this.Name, typeof(double));;
+					((MySliderEQ)this.Controls[i]).XPosition = (double)info.GetValue("ArrayCtrlValuex"+i.ToString()+this.Name, typeof(double));;
 				}
 
 			}

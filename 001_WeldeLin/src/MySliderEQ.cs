@@ -76,7 +76,7 @@ namespace WeldeLin
 		protected Point hrznhitpoint;
 		private static System.Windows.Forms.Timer myTimer=new System.Windows.Forms.Timer();
 		protected bool exitflag1=false;
-		protected TextBox textbox1;
+		public TextBox textbox1;
 		protected NewButton button1;
 		public int xdist;
 		protected bool centerclicked=false;
@@ -929,6 +929,28 @@ namespace WeldeLin
 			points[2].Y=this.Size.Height-btmpad;
 			points[3].X=Size.Width/2-1;
 			points[3].Y=this.Size.Height-btmpad;
+		}
+
+		/// <summary>
+		/// Rounded rectangle path clockwise from the top edge; radius must be at most half the
+		/// width and height or the arcs overlap.
+		/// </summary>
+		protected GraphicsPath GetRoundRect(RectangleF rect, float radius)
+		{
+			float Width = rect.Width;
+			float Height = rect.Height;
+			GraphicsPath gp = new GraphicsPath();
+			gp.AddLine(rect.X + radius, rect.Y + 0f, rect.X + Width - radius, rect.Y + 0f);
+			gp.AddArc( rect.X + Width -2 * radius, rect.Y + 0f, radius * 2, radius * 2, 270, 90 );
+			gp.AddLine( rect.X + Width, rect.Y + radius, rect.X + Width, rect.Y + Height- radius );
+			gp.AddArc( rect.X + Width - 2 * radius, rect.Y + Height - radius * 2, radius * 2, radius * 2, 0, 90 );
+			gp.AddLine( rect.X + Width - radius, rect.Y + Height, rect.X + radius, rect.Y + Height);
+			gp.AddArc( rect.X + 0f, rect.Y + Height - radius * 2, radius * 2, radius * 2, 90, 90 );
+			gp.AddLine( rect.X, rect.Y + Height - radius, rect.X, rect.Y + radius );
+			gp.AddArc( rect.X + 0f, rect.Y + 0f, radius * 2, radius * 2, 180, 90);
+			gp.CloseFigure();
+
+			return gp;
 		}
 
 		protected virtual void PaintLine(Graphics g)

@@ -10,7 +10,7 @@ namespace WeldeLin
     /// <summary>
     /// Summary description for MySliderSimple.
     /// </summary>
-    public class MySliderSimple : MySlider
+    public class MySliderSimple : MySliderEQ
     {
 
         private System.ComponentModel.IContainer components = null;

@@ -96,10 +96,10 @@ namespace WeldeLin
                 {
                     ((MyNumericUpDown)Controls[i]).Value = (decimal)info.GetValue("ArrayCtrlValue" + i + this.Name, typeof(decimal));
                 }
-                if (Controls[i].GetType() == typeof(MySlider))
+                if (Controls[i].GetType() == typeof(MySliderEQ))
                 {
-                    ((MySlider)Controls[i]).Value = (double)info.GetValue("ArrayCtrlValuey" + i + this.Name, typeof(double));
-                    ((MySlider)Controls[i]).XPosition = (double)info.GetValue("ArrayCtrlValuex" + i + this.Name, typeof(double));
+                    ((MySliderEQ)Controls[i]).Value = (double)info.GetValue("ArrayCtrlValuey" + i + this.Name, typeof(double));
+                    ((MySliderEQ)Controls[i]).XPosition = (double)info.GetValue("ArrayCtrlValuex" + i + this.Name, typeof(double));
                 }
             }
         }

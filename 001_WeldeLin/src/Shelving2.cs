@@ -17,7 +17,7 @@ namespace WeldeLin
         public WeldeLin.MyCombo comboBox1;
         private System.Windows.Forms.Label label3;
 		public WeldeLin.newknob newknob1;
-        public WeldeLin.MySlider myslider1;
+        public WeldeLin.MySliderEQ myslider1;
 		public System.Windows.Forms.CheckBox checkBox1;
 		/// <summary>
 		/// Required designer variable.
@@ -113,10 +113,10 @@ namespace WeldeLin
                 // The slider stores two keys, "y" for Value and "x" for XPosition; for myslider1
                 // at index 1 these are "ArrayCtrlValuey1Shelving2" and
                 // "ArrayCtrlValuex1Shelving2".
-                if (Controls[i].GetType() == typeof(WeldeLin.MySlider))
+                if (Controls[i].GetType() == typeof(WeldeLin.MySliderEQ))
                 {
-                    ((WeldeLin.MySlider)(Controls[i])).Value = (double)info.GetValue("ArrayCtrlValuey" + i + Name, typeof(double));
-                    ((WeldeLin.MySlider)(Controls[i])).XPosition = (double) info.GetValue("ArrayCtrlValuex" + i + Name, typeof(double));
+                    ((WeldeLin.MySliderEQ)(Controls[i])).Value = (double)info.GetValue("ArrayCtrlValuey" + i + Name, typeof(double));
+                    ((WeldeLin.MySliderEQ)(Controls[i])).XPosition = (double) info.GetValue("ArrayCtrlValuex" + i + Name, typeof(double));
                 }
             }
         }
@@ -195,7 +195,7 @@ namespace WeldeLin
             this.comboBox1 = new WeldeLin.MyCombo();
             this.label3 = new System.Windows.Forms.Label();
             this.newknob1 = new WeldeLin.newknob();
-            this.myslider1 = new WeldeLin.MySlider();
+            this.myslider1 = new WeldeLin.MySliderEQ();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             // 
