@@ -1,0 +1,75 @@
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using WeldeLin;
+using Xunit;
+
+namespace Tests
+{
+    public class WindowsApplication2Tests
+    {
+        [Fact]
+        public void Form1ComesUpWithItsDesignerValuesAndKnobTicks()
+        {
+            using (Form1Shown f = new Form1Shown())
+            {
+                Assert.Equal(20, f.Form.Controls.Count);
+                newknob knob = (newknob)f.Form.Controls["newknob1"];
+                ArrayList positions = knob.MajorTickPositions;
+                Assert.Equal(11, positions.Count);
+                Assert.Equal(0.5, (double)positions[5]);
+                Assert.Equal("100", (string)knob.MajorTickValues[10]);
+                Assert.Empty(knob.MinorTickPositions);
+                Assert.Equal(100, knob.Maximum);
+
+                MySliderEQ slider = (MySliderEQ)f.Form.Controls["mySliderEQ2"];
+                Assert.Equal(-10, slider.MinimumY);
+                Assert.Equal(10, slider.MaximumY);
+                Assert.Equal(50, slider.YPosition);
+                Assert.Equal("1000", slider.textbox1.Text);
+                MySpinText spin = (MySpinText)f.Form.Controls["mySpinText1"];
+                Assert.Equal(10000, spin.SetMax);
+                Assert.Equal("0", spin.textbox1.Text);
+            }
+        }
+
+        [Fact]
+        public void RightClickOpensSliderSettingsWhoseMaximumReachesTheSlider()
+        {
+            using (Form1Shown f = new Form1Shown())
+            {
+                MySliderEQ slider = (MySliderEQ)f.Form.Controls["mySliderEQ2"];
+                Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 20, 100, 0));
+                SliderSettings settings = Application.OpenForms.OfType<SliderSettings>().Single();
+                try
+                {
+                    NumericTextBox maxtext = (NumericTextBox)settings.Controls["maxtext"];
+                    Assert.Equal(10, maxtext.Value);
+                    maxtext.Text = "20";
+                    Raise(maxtext, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Assert.Equal(20, slider.MaximumY);
+                }
+                finally
+                {
+                    settings.Close();
+                }
+            }
+        }
+
+        private static void Raise(Control c, string method, object args)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { args });
+        }
+
+        /// <summary>
+        /// Form1 as Main creates it, shown.
+        /// </summary>
+        private sealed class Form1Shown : System.IDisposable
+        {
+            public readonly Form Form = new WindowsApplication2.Form1();
+            public Form1Shown() { Form.Show(); Application.DoEvents(); }
+            public void Dispose() { Form.Close(); Form.Dispose(); }
+        }
+    }
+}
