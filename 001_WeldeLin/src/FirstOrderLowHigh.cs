@@ -153,7 +153,7 @@ namespace WeldeLin
             this.checkBox1.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.checkBox1.Location = new System.Drawing.Point(7, 6);
             this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(52, 18);
+            this.checkBox1.Size = new System.Drawing.Size(64, 18);
             this.checkBox1.TabIndex = 0;
             this.checkBox1.Text = "Filter 1";
             this.checkBox1.CheckedChanged += new System.EventHandler(this.ParamChange);
@@ -165,9 +165,9 @@ namespace WeldeLin
                                                            "Low Pass",
                                                            "High Pass",
                                                            "All Pass"});
-            this.comboBox1.Location = new System.Drawing.Point(60, 4);
+            this.comboBox1.Location = new System.Drawing.Point(72, 4);
             this.comboBox1.Name = "comboBox1";
-            this.comboBox1.Size = new System.Drawing.Size(88, 21);
+            this.comboBox1.Size = new System.Drawing.Size(76, 21);
             this.comboBox1.TabIndex = 1;
             this.comboBox1.Text = "Filter Type";
             this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.ParamChange);
@@ -240,7 +240,7 @@ namespace WeldeLin
             this.checkBox2.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.checkBox2.Location = new System.Drawing.Point(7, 90);
             this.checkBox2.Name = "checkBox2";
-            this.checkBox2.Size = new System.Drawing.Size(52, 18);
+            this.checkBox2.Size = new System.Drawing.Size(64, 18);
             this.checkBox2.TabIndex = 6;
             this.checkBox2.Text = "Filter 2";
             this.checkBox2.CheckedChanged += new System.EventHandler(this.ParamChange);
@@ -252,9 +252,9 @@ namespace WeldeLin
                                                            "Low Pass",
                                                            "High Pass",
                                                            "All Pass"});
-            this.comboBox2.Location = new System.Drawing.Point(60, 88);
+            this.comboBox2.Location = new System.Drawing.Point(72, 88);
             this.comboBox2.Name = "comboBox2";
-            this.comboBox2.Size = new System.Drawing.Size(88, 21);
+            this.comboBox2.Size = new System.Drawing.Size(76, 21);
             this.comboBox2.TabIndex = 7;
             this.comboBox2.Text = "Filter Type";
             this.comboBox2.SelectedIndexChanged += new System.EventHandler(this.ParamChange);

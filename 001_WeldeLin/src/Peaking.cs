@@ -179,7 +179,6 @@ namespace WeldeLin
 			this.doubleKnob1.Name = "doubleKnob1";
 			this.doubleKnob1.Padding = 10;
 			this.doubleKnob1.Position = 3;
-			this.doubleKnob1.Resolution = 20;
 			this.doubleKnob1.ShowLabels = true;
 			this.doubleKnob1.Size = new System.Drawing.Size(88, 88);
 			this.doubleKnob1.SumValue = 1.41;
