@@ -20,7 +20,7 @@ namespace Analog.Data
                 _data = -1;
                 return;
             }
-            int count = 0;
+            int count = nameData.Length;
             _data = Header.NumberOut(nameData, ref count);
             char c = nameData[count - 1];
             while (c == ' ')

@@ -575,10 +575,10 @@ namespace Analog.Data
             }
             if (sourceOffset < source.Length)
             {
-                // Conversion writes straight into _data and bypasses CheckSet, so no change event
-                // is raised. The result is false even when the value changed.
-                Type valType = this._data.GetType();
-                Analog.Data.UI.UIConverterHelper.ConvertFromString(ref this._data, source.Substring(sourceOffset), this._defaultFormat, provider);
+                // Converts a copy, typed like the current data, and sets it through CheckSet.
+                object val = this._data;
+                Analog.Data.UI.UIConverterHelper.ConvertFromString(ref val, source.Substring(sourceOffset), this._defaultFormat, provider);
+                return this.CheckSet(val);
             }
             return false;
         }

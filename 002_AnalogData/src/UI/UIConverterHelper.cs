@@ -28,7 +28,7 @@ namespace Analog.Data.UI
         {
             if (destinationType == typeof(string))
             { destination = source; return true; }
-            object number = ConvertFromStringNumber(destinationType, source, NumberStyles.None, provider);
+            object number = ConvertFromStringNumber(destinationType, source, NumberStyles.Float, provider);
             if (number == null)
                 return false;
             destination = number;

@@ -600,8 +600,7 @@ namespace Analog.Data.UI {
 		}
 
 		/// <summary>
-		/// The getter can only return false: it exits early on a false child and otherwise still
-		/// returns false.
+		/// True when every child is at its preset.
 		/// </summary>
 		public virtual bool Preset {
 			get {
@@ -617,7 +616,7 @@ namespace Analog.Data.UI {
 						}
 					}
 				}
-				return false;
+				return true;
 			}
 			set {
 				foreach(object ui in List) {
@@ -645,7 +644,7 @@ namespace Analog.Data.UI {
 						}
 					}
 				}
-				return false;
+				return true;
 			}
 			set {
 				foreach(object ui in List) {
@@ -673,7 +672,7 @@ namespace Analog.Data.UI {
 						}
 					}
 				}
-				return false;
+				return true;
 			}
 			set {
 				foreach(object ui in List) {
@@ -719,8 +718,7 @@ namespace Analog.Data.UI {
 				}
 			}
 			else {
-				// With onChild false, nothing is raised while the group is frozen; as coded,
-				// Freeze only reads true for an empty list.
+				// With onChild false, nothing is raised while the group is frozen.
 				if (Freeze) {
 					return result;
 				}

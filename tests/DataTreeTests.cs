@@ -1,0 +1,65 @@
+using Analog.Data;
+using Analog.Data.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class DataTreeTests
+    {
+        [Fact]
+        public void DottedNamesMakeSubgroupsAndChangesReachTheRoot()
+        {
+            UIGroup root = new UIGroup(null, "Root");
+            IUIData gain = root.AddUIData(false, "Amp.Gain", 1.0);
+            int changes = 0;
+            root.DataChanged += delegate { changes++; };
+            gain.Data = 2.0;
+            Assert.True(root["Amp"] is IUIGroup);
+            Assert.Same(gain, root["Amp.Gain"]);
+            Assert.Equal(1, changes);
+            Assert.Equal(1, root.FlatCount);
+            Assert.Equal("Amp.Gain", root.GetLocalName(gain));
+        }
+
+        [Fact]
+        public void DataStringParsesADecimalPoint()
+        {
+            UIData level = new UIData(null, "Level", 0.0);
+            int changes = 0;
+            level.DataChanged += delegate { changes++; };
+            level.DataString = "1.5";
+            Assert.Equal(1.5, level.Data);
+            Assert.Equal(1, changes);
+        }
+
+        [Fact]
+        public void AutoNamingGivesASecondGroupOfTheSameNameAFreeName()
+        {
+            Assert.Equal("Amp", new NameInt("Amp").Name);
+            Assert.Equal(4, new NameInt("channel 4").Data);
+            UIGroup root = new UIGroup(null, "Root");
+            UIGroup first = new UIGroup(root, "Amp");
+            UIGroup second = new UIGroup(root, "Amp");
+            Assert.Equal(2, root.Count);
+            Assert.NotEqual("Amp", second.Name);
+            Assert.StartsWith("Amp", second.Name);
+        }
+
+        [Fact]
+        public void GroupPresetAndFreezeReachEveryItem()
+        {
+            UIGroup root = new UIGroup(null, "Root");
+            UIData a = new UIData(root, "A", 1);
+            UIData b = new UIData(root, "B", 2);
+            a.PresetValue = 10;
+            b.PresetValue = 20;
+            root.Preset = true;
+            Assert.Equal(10, a.Data);
+            Assert.True(root.Preset);
+            root.Freeze = true;
+            Assert.True(root.Freeze);
+            b.Data = 3;
+            Assert.Equal(20, b.Data);
+        }
+    }
+}
