@@ -312,10 +312,9 @@ namespace Analog.Data.UI
 	        // A null control list means every bond of the data source is affected.
 	        if(ctrls == null)
 	        {
-                // Indexing forward while RemoveBond may shrink the list can skip entries.
-                for (int i = 0; i < uibonds.Count;i++)
+                while (uibonds.Count > 0)
                 {
-			        uibonds.RemoveBond(uibonds[i]);
+			        uibonds.RemoveBond(uibonds[0]);
 		        }
 	        }
 	        else

@@ -1,0 +1,96 @@
+using System.Windows.Forms;
+using Analog.Data;
+using Analog.Data.UI;
+using Analog.FixInt;
+using Xunit;
+
+namespace Tests
+{
+    public class BindingTests
+    {
+        [Fact]
+        public void BindDataCarriesValuesBothWaysUntilUnbound()
+        {
+            UIData gain = new UIData(null, "Gain", 3m);
+            NumericUpDown upDown = new NumericUpDown();
+            upDown.ValueChanged += gain.BindData(upDown, "Value");
+            Assert.Equal(3m, upDown.Value);
+            gain.Data = 5m;
+            Assert.Equal(5m, upDown.Value);
+            upDown.Value = 7m;
+            Assert.Equal(7m, gain.Data);
+            gain.Unbind(upDown);
+            gain.Data = 9m;
+            Assert.Equal(7m, upDown.Value);
+        }
+
+        [Fact]
+        public void BindDataStringWritesTypedTextToTheItem()
+        {
+            UIData level = new UIData(null, "Level", 1.5);
+            TextBox box = new TextBox();
+            level.BindDataString(box);
+            Assert.Equal("1.5", box.Text);
+            box.Text = "2.5";
+            Assert.Equal(2.5, level.Data);
+        }
+
+        [Fact]
+        public void UnbindWithNoControlsRemovesEveryBond()
+        {
+            UIData gain = new UIData(null, "Gain", 3m);
+            NumericUpDown first = new NumericUpDown(), second = new NumericUpDown();
+            gain.BindData(first, "Value");
+            gain.BindData(second, "Value");
+            gain.Unbind(null);
+            Assert.Equal(0, gain.GetBonds().Count);
+            gain.Data = 4m;
+            Assert.Equal(3m, second.Value);
+        }
+
+        [Fact]
+        public void RegisterFieldsBindToTheirControls()
+        {
+            BoolField mute = new BoolField("Mute");
+            IntField gain = new IntField("Gain", false, 3);
+            IntListField mode = new IntListField("Mode", false, "Off", "Low", "High");
+            RadioButton button = new RadioButton();
+            NumericUpDown upDown = new NumericUpDown();
+            ComboBox combo = new ComboBox();
+            mute.BindDataBool(button);
+            gain.BindDataDecimal(upDown);
+            mode.BindDataName(combo);
+            button.Checked = true;
+            Assert.True(mute.DataBool);
+            upDown.Value = 5;
+            Assert.Equal(5, gain.Data);
+            mode.Data = 2;
+            Assert.Equal("High", combo.Text);
+        }
+
+        [Fact]
+        public void WinFormsBindingsFollowTheItem()
+        {
+            Form form = new Form();
+            UIData gain = new UIData(null, "Gain", 3m);
+            UIData level = new UIData(null, "Level", 0.25);
+            NumericUpDown upDown = new NumericUpDown();
+            TextBox box = new TextBox();
+            RadioButton preset = new RadioButton();
+            form.Controls.AddRange(new Control[] { upDown, box, preset });
+            form.Show();
+            new CtrlBinding("Value", gain, "Data").EventAddBind(upDown);
+            new FormatBinding("Text", level, "DataString", "F3").EventAddBind(box);
+            IntField mode = new IntField("Mode", false, 3);
+            Binding presetBinding = PresetBinding.Bind(preset, 6, mode);
+            Assert.Equal(3m, upDown.Value);
+            Assert.Equal("0.250", box.Text);
+            gain.Data = 6m;
+            Assert.Equal(6m, upDown.Value);
+            mode.Data = 6;
+            presetBinding.ReadValue(); // Mono's PropertyManager.ResumeBinding does not re-read the source
+            Assert.True(preset.Checked);
+            form.Close();
+        }
+    }
+}
