@@ -43,13 +43,13 @@ namespace Analog.Data.Persistor {
 
 		public override Stream Save(string name, object mode) {
 			Stream stream=new MemoryStream();
-			persistor.Save(stream,new StreamingContext(StreamingContextStates.Clone));
+			persistor.Save(stream,new StreamingContext(StreamingContextStates.Clone,new SettingsFileOptions("Presets",uisName)));
+			presets.Add(navigator.GetUIPreset(name,false,PersistorContent.Default));
 			return stream;
 		}
 		public override Stream Recall(string name) {
-			Stream stream = new MemoryStream();
-			persistor.Recall(stream,new StreamingContext(StreamingContextStates.Clone));
-			return stream;
+			navigator.SetToUIPreset(presets.Find(p => p.Name==name));
+			return null;
 		}
 	}
 }

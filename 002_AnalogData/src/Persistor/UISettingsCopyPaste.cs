@@ -63,11 +63,11 @@ namespace Analog.Data.Persistor {
 			Stream stream=new MemoryStream();
 
 			persistor.Save(stream,new StreamingContext(StreamingContextStates.Clone,new SettingsFileOptions("ClipBoard",uisName)));
-			Clipboard.SetData(UIFormat.Name,stream);
+			Clipboard.SetData(UIFormat.Name,((MemoryStream)stream).ToArray());
 			return stream;
 		}
 		public override Stream Recall(string name) {
-			Stream stream = (Stream)Clipboard.GetData(UIFormat.Name);
+			Stream stream = new MemoryStream((byte[])Clipboard.GetData(UIFormat.Name));
 
 			persistor.Recall(stream,new StreamingContext(StreamingContextStates.Clone,new SettingsFileOptions("ClipBoard",uisName)));
 

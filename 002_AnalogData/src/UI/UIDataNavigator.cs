@@ -285,12 +285,23 @@ namespace Analog.Data.UI
             return (i >= 10) ? i + name : "0" + i + name;
         }
 
+        /// <summary>
+        /// Name under which a data item is stored: its dotted name below the top node, its own
+        /// name (NameValues), its position i (Values), or null for groups, for inactive items
+        /// when ActiveOnly is set, and for names missing from a Custom list.
+        /// </summary>
         protected virtual string LocalUIName(PersistorContent content, object key, int i)
         {
             ContentSelection sel = content.Selection;
             if (key is UIDataKey)
             {
-                return null;
+                IUIData uiData = (IUIData)this[key].Node;
+                if (content.ActiveOnly && !uiData.Active) return null;
+                string local = key.ToString().Substring(_topKey.ToString().Length);
+                if (sel == ContentSelection.NameValues) return uiData.Name;
+                if (sel == ContentSelection.Values) return "Value" + i;
+                if (sel == ContentSelection.Custom && Array.IndexOf(content.CustomList, local) < 0) return null;
+                return local;
             }
 
             return null;
@@ -363,22 +374,24 @@ namespace Analog.Data.UI
         public virtual UIPreset GetUIPreset(string presetName, bool isFront, PersistorContent content)
         {
             HybridDictionary localUIs = GetLocalUIs(content);
-            int CountLocals = localUIs.Count;
-            return new UIPreset(presetName, isFront);
+            DictionaryEntry[] entries = new DictionaryEntry[localUIs.Count];
+            localUIs.CopyTo(entries, 0);
+            for (int i = 0; i < entries.Length; i++)
+                entries[i].Value = ((IUIData)entries[i].Value).Data;
+            return new UIPreset(presetName, isFront, entries);
         }
 
         public virtual void SetToUIPreset(UIPreset preset)
         {
             DictionaryEntry[] names = preset.UINameValues;
+            HybridDictionary localUIs = GetLocalUIs(PersistorContent.Default);
             string name;
             object uiData;
             foreach (DictionaryEntry val in names)
             {
                 name = (string)val.Key;
-                // The string indexer resolves to this[object key], so preset names must be equal
-                // to the stored keys. This returns a NodeInfo, never an IUIData, so the check
-                // below fails for every entry.
-                uiData = this[name];
+                // Preset names are the local dotted names, as GetUIPreset and UIPreset.SetUINames give.
+                uiData = localUIs[name];
                 if (uiData != null && uiData is IUIData)
                 {
                     ((IUIData)uiData).Data = val.Value;
@@ -456,27 +469,15 @@ namespace Analog.Data.UI
         /// <param name="info"></param>
         protected virtual void RecallUIGroup(XmlTextReader xmlTxt, NodeInfo info)
         {
-            // An empty element has no children or end tag to consume.
-            if (xmlTxt.IsEmptyElement)
-                return;
-
-            if (xmlTxt.NodeType == XmlNodeType.EndElement)
-            {
-                xmlTxt.ReadEndElement();
-                return;
-            }
-
+            xmlTxt.MoveToContent();
             if (info.Node is IUIGroup)
             {
                 IUIGroup uiGroup = (IUIGroup)info.Node;
                 int count = info.Count;
                 // Expects the reader to be positioned on this group's start element. The group is
                 // read in the same pre-order that Save wrote it.
+                bool empty = xmlTxt.IsEmptyElement;
                 xmlTxt.ReadStartElement("UIGroup");
-                xmlTxt.Read();
-                string name = xmlTxt.GetAttribute("Name");
-                int count2 = Int32.Parse(xmlTxt.GetAttribute("Count"));
-                xmlTxt.MoveToElement();
 
                 NodeInfo subInfo;
                 order = info.Order;
@@ -488,20 +489,18 @@ namespace Analog.Data.UI
                     subInfo = infoOrdered[order];
                     this.RecallUIGroup(xmlTxt, subInfo);
                 }
+                if (!empty)
+                    xmlTxt.ReadEndElement();
             }
             else
             {
                 IUIData uiData = (IUIData)info.Node;
-                xmlTxt.ReadStartElement("UIData");
-                if (xmlTxt.IsEmptyElement)
-                    return;
-                xmlTxt.Read();
                 string name = xmlTxt.GetAttribute("Name");
-                xmlTxt.MoveToElement();
-                if ((object)name != uiData.Data)
+                if (name != uiData.Name)
                     throw new Exception("DeSerialization pb");
-                if (xmlTxt.NodeType == XmlNodeType.EndElement)
-                    xmlTxt.ReadEndElement();
+                if (xmlTxt.GetAttribute("Data") != null)
+                    uiData.DataString = xmlTxt.GetAttribute("Data");
+                xmlTxt.Skip();
             }
 
         }
