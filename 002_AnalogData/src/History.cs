@@ -285,7 +285,7 @@ namespace Analog.Data
 					movedInPast=false;
 					_infinite = false;
 					_hasForwardPast = false;
-					for(int i=1;i<=inBuffer.Count-extra;i++)
+					while(inBuffer.Count>extra)
 						inBuffer.Dequeue();
 					inBuffer.TrimToSize();
 					_hasBackPast = (inBuffer.Count>1);

@@ -182,7 +182,7 @@ namespace Analog.Data
                 else
                 {
                     movedInPast = false; _infinite = false; _hasForwardPast = false;
-                    for (int i = 1; i <= inBuffer.Count - newSize; i++) { inBuffer.Dequeue(); }
+                    while (inBuffer.Count > newSize) { inBuffer.Dequeue(); }
                     inBuffer.TrimExcess(); _hasBackPast = (inBuffer.Count > 1);
                 }
                 _size = newSize;

@@ -1,0 +1,115 @@
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using Analog.Data;
+using Analog.Data.Persistor;
+using Analog.Data.UI;
+using Analog.FixInt;
+using Xunit;
+
+namespace Tests
+{
+    public class PresetHistoryTests
+    {
+        static T Copy<T>(T value)
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, value);
+            stream.Position = 0;
+            return (T)formatter.Deserialize(stream);
+        }
+
+        [Fact]
+        public void PresetOfATreeSetsItBack()
+        {
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData gain = root.AddUIData(false, "Gain", 1.5);
+            IUIData mode = root.AddUIData(false, "Out.Mode", 2);
+            UIDataNavigator nav = new UIDataNavigator(false, root);
+            UIPresetList list = new UIPresetList();
+            list.Add(nav.GetUIPreset("Loud", true, PersistorContent.Default));
+            Assert.Equal(2, list[0].UINameValues.Length);
+            gain.Data = 0.0;
+            mode.Data = 0;
+            nav.SetToUIPreset(list[0]);
+            Assert.Equal(1.5, gain.Data);
+            Assert.Equal(2, mode.Data);
+            nav.SetToUIPreset(new UIPreset("Quiet", false, new object[] { 0.5, 1 }).SetUINames(root));
+            Assert.Equal(0.5, gain.Data);
+            Assert.Equal(1, mode.Data);
+        }
+
+        [Fact]
+        public void SnapShotsKeepTheirValues()
+        {
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData gain = root.AddUIData(false, "Gain", 1.5);
+            UIDataNavigator nav = new UIDataNavigator(false, root);
+            UIGroupSnapShot snap = Copy(new UIGroupSnapShot(new UIGroupInfo("Amp"), nav.GetLocalUIs(PersistorContent.UISerialization)));
+            gain.Data = 0.0;
+            nav.SetToLocalUIs(snap.LocalUIs, PersistorContent.UISerialization);
+            Assert.Equal(1.5, gain.Data);
+            Assert.Equal("Amp", snap.Info.Name);
+
+            IntField level = new IntField("Level", false, 4);
+            Register reg = new Register("Ctrl", new MemoryField(0x10, 1, 1, "Ctrl"), level);
+            level.Data = 5;
+            RegisterSnapShot regSnap = Copy(reg.GetSnapShot());
+            Assert.Equal(5, regSnap.Value);
+            Assert.Equal("Ctrl", regSnap.Info.Name);
+        }
+
+        [Fact]
+        public void HistoryBrowsesBackAndForthAndShrinks()
+        {
+            History history = new History(10, false);
+            HistoryGen<int> gen = new HistoryGen<int>(10, false);
+            for (int i = 1; i <= 10; i++) { history.Update(i, false); gen.Update(i, false); }
+            Assert.Equal(9, history.BackInPast());
+            Assert.Equal(8, history.BackInPast());
+            Assert.Equal(9, history.ForwardInPast());
+            Assert.Equal(7, gen.BackInPast(3));
+            history.Size = 3;
+            gen.Size = 3;
+            Assert.Equal(new object[] { 8, 9, 10 }, history.GetArray());
+            Assert.Equal(new[] { 8, 9, 10 }, gen.GetArray());
+            History cyclical = new History(3, true, 1, 2, 3);
+            Assert.Equal(2, cyclical.BackInPast());
+            Assert.Equal(1, cyclical.BackInPast());
+            Assert.Equal(3, cyclical.BackInPast());
+        }
+
+        [Fact]
+        public void StringCollectionEditorClosesOnlyOnVerifiedText()
+        {
+            WinStringCollectionEditor editor = new WinStringCollectionEditor();
+            editor.SetText(new[] { "Low", "High" });
+            Assert.Equal(new[] { "Low", "High" }, editor.GetLines());
+            string[] seen = null;
+            editor.CheckText = delegate (object sender, string[] text) { seen = text; return false; };
+            editor.Show();
+            ((Button)editor.AcceptButton).PerformClick();
+            Assert.True(editor.Visible);
+            Assert.Equal(new[] { "Low", "High" }, seen);
+            editor.CheckText = null;
+            ((Button)editor.AcceptButton).PerformClick();
+            Assert.False(editor.Visible);
+        }
+
+        [Fact]
+        public void FixWordGridPopupListsFieldsOfAnExpandedWord()
+        {
+            Register reg = new Register("Ctrl", new MemoryField(0x10, 1, 1, "Ctrl"), new BoolField("Mute"), new IntField("Gain", true, 3));
+            FixWordGridPopup popup = new FixWordGridPopup(new FixWord[] { reg });
+            TreeView tree = popup.Controls.OfType<TreeView>().First();
+            ListBox list = popup.Controls.OfType<ListBox>().First();
+            Assert.Equal(1, list.Items.Count);
+            tree.Nodes[0].Expand();
+            Assert.Equal(3, list.Items.Count);
+            tree.Nodes[0].Collapse();
+            Assert.Equal(1, list.Items.Count);
+        }
+    }
+}
