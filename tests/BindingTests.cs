@@ -92,5 +92,24 @@ namespace Tests
             Assert.True(preset.Checked);
             form.Close();
         }
+
+        [Fact]
+        public void ComboAndTextBindingsWriteTheControlIntoTheItem()
+        {
+            Form form = new Form();
+            IntListField mode = new IntListField("Mode", false, "Off", "Low", "High");
+            UIData level = new UIData(null, "Level", 0.25);
+            ComboBox combo = new ComboBox();
+            TextBox box = new TextBox();
+            form.Controls.AddRange(new Control[] { combo, box });
+            form.Show();
+            new ComboBinding(combo, mode, mode.GetIntList(), "DataName", "", false).EventAddBind(combo);
+            new TextBinding(box, level, "DataString", "").EventAddBind(box);
+            combo.SelectedIndex = 2;
+            Assert.Equal(2, mode.Data);
+            box.Text = "0.5";
+            Assert.Equal(0.5, level.Data);
+            form.Close();
+        }
     }
 }

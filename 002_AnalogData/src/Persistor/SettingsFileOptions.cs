@@ -31,7 +31,7 @@ namespace Analog.Data.Persistor
 		#region Constuctor - Destructor
 		public SettingsFileOptions(string defaultLocation,string defaultName)
 		{
-			_separator = "\\";
+			_separator = System.IO.Path.DirectorySeparatorChar.ToString();
 			_header = true;
 			_suffix = "_Set";
 			SetName(defaultLocation,defaultName);
@@ -45,11 +45,11 @@ namespace Analog.Data.Persistor
 		}
 
 		/// <summary>
-		/// Separator is not serialized and is always restored as a backslash.
+		/// Separator is not serialized and is always restored as this system's directory separator.
 		/// </summary>
 		public SettingsFileOptions(SerializationInfo info,StreamingContext context)
 		{
-			_separator = "\\";
+			_separator = System.IO.Path.DirectorySeparatorChar.ToString();
 			_header = info.GetBoolean("Header");
 			_location = info.GetString("CurrentLocation");
 			_nameID = (NameInt)info.GetValue("CurrentNameInt",typeof(NameInt));
