@@ -29,8 +29,8 @@ namespace Tests
         {
             UIData level = new UIData(null, "Level", 1.5);
             TextBox box = new TextBox();
-            level.BindDataString(box);
-            Assert.Equal("1.5", box.Text);
+            level.BindDataString(box, "F3");
+            Assert.Equal("1.500", box.Text);
             box.Text = "2.5";
             Assert.Equal(2.5, level.Data);
         }

@@ -55,8 +55,7 @@ namespace Analog.Data.UI
 
 	        try{
                 PropertyDescriptor pDesc = TypeDescriptor.GetProperties(_ctrl)[_property];
-                // The flag is true when the control property is not a string.
-                _propertyIsString = !(pDesc.PropertyType == typeof(string));
+                _propertyIsString = pDesc.PropertyType == typeof(string);
             }catch{
                 throw(new Exception("The Control "+_ctrl.ToString() + " doesn't have a "+_property + " Property"));
 	        }
