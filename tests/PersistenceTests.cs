@@ -45,6 +45,23 @@ namespace Tests
         }
 
         [Fact]
+        public void CustomContentKeepsOnlyTheListedItems()
+        {
+            IUIData gain, mode;
+            FlatBinary persistor = new FlatBinary(new UIDataNavigator(false, Tree(out gain, out mode)));
+            SettingsFileOptions options = new SettingsFileOptions(Path.GetTempPath(), "Amp");
+            options.Content = new PersistorContent(ContentSelection.Custom, false, "Out.Mode");
+            StreamingContext context = new StreamingContext(StreamingContextStates.File, options);
+            MemoryStream stream = new MemoryStream();
+            persistor.Save(stream, context);
+            gain.Data = 0.0;
+            mode.Data = 0;
+            persistor.Recall(new MemoryStream(stream.ToArray()), context);
+            Assert.Equal(0.0, gain.Data);
+            Assert.Equal(2, mode.Data);
+        }
+
+        [Fact]
         public void FileMenuSavesAutoNamedFilesAndRecallsTheLast()
         {
             string dir = Path.Combine(Path.GetTempPath(), "libb_" + Guid.NewGuid().ToString("N"));

@@ -118,6 +118,7 @@ namespace Analog.Data.UI
                     // and SetObjectData has no case to restore it.
                     switch (op.Content.Selection)
                     {
+                        case ContentSelection.Custom:
                         case ContentSelection.HirachyNameValues:
                             info.AddValue(name, ((IUIData)uiData).Data);
                             break;
@@ -188,6 +189,7 @@ namespace Analog.Data.UI
                     uiData = this[key].Node;
                     switch (onlyContent.Selection)
                     {
+                        case ContentSelection.Custom:
                         case ContentSelection.HirachyNameValues:
                             // The target type is taken from the current Data value, so Data must
                             // not be null before restore.
