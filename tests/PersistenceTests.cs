@@ -61,23 +61,28 @@ namespace Tests
             Assert.Equal(2, mode.Data);
         }
 
-        [Fact]
-        public void FileMenuSavesAutoNamedFilesAndRecallsTheLast()
+        [Theory]
+        [InlineData(PersistorFormat.FlatBinary, "bin")]
+        [InlineData(PersistorFormat.HirachyXML, "xml")]
+        public void FileMenuSavesAutoNamedFilesAndRecallsTheLast(PersistorFormat format, string extension)
         {
             string dir = Path.Combine(Path.GetTempPath(), "libb_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             IUIData gain, mode;
             UIGroup root = Tree(out gain, out mode);
             SettingsFileOptions options = new SettingsFileOptions(dir, "Amp");
+            options.Format = format;
             UISettingsFileManager files = new UISettingsFileManager("Amp", options);
             MenuItem menu = files.SettingsSubMenus(new MenuItem("Settings"), root, null);
             Assert.Equal(new[] { "Open", "Save", "SaveAs", "-", "Save AutoName", "Recall Last", "-", "Options" },
                 menu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray());
             menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Save AutoName").PerformClick();
-            Assert.Equal(new[] { "Amp_Set0.bin" }, Directory.GetFiles(dir).Select(Path.GetFileName).ToArray());
+            Assert.Equal(new[] { "Amp_Set0." + extension }, Directory.GetFiles(dir).Select(Path.GetFileName).ToArray());
             gain.Data = 0.0;
             menu = files.SettingsSubMenus(new MenuItem("Settings"), root, null);
-            menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Recall Last").PerformClick();
+            MenuItem recallLast = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Recall Last");
+            Assert.True(recallLast.Enabled);
+            recallLast.PerformClick();
             Assert.Equal(1.5, gain.Data);
             Directory.Delete(dir, true);
         }

@@ -61,7 +61,7 @@ namespace Analog.Data.Persistor {
 					return false;
 				case PersistorFormat.HirachyXML:
 					persistor=new HirachyXml(navigator);
-					return false;
+					return true;
 				case PersistorFormat.HirachySpreadSheet:
 					persistor=null;
 					return false;
