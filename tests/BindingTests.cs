@@ -94,15 +94,20 @@ namespace Tests
         }
 
         [Fact]
-        public void ComboAndTextBindingsWriteTheControlIntoTheItem()
+        public void RadioComboAndTextBindingsWriteTheControlIntoTheItem()
         {
             Form form = new Form();
             IntListField mode = new IntListField("Mode", false, "Off", "Low", "High");
             UIData level = new UIData(null, "Level", 0.25);
             ComboBox combo = new ComboBox();
             TextBox box = new TextBox();
-            form.Controls.AddRange(new Control[] { combo, box });
+            BoolField mute = new BoolField("Mute");
+            RadioButton button = new RadioButton();
+            form.Controls.AddRange(new Control[] { combo, box, button });
             form.Show();
+            new RadioButtonBinding(button, mute, "DataBool").EventAddBind(button);
+            button.Checked = true;
+            Assert.True(mute.DataBool);
             new ComboBinding(combo, mode, mode.GetIntList(), "DataName", "", false).EventAddBind(combo);
             new TextBinding(box, level, "DataString", "").EventAddBind(box);
             combo.SelectedIndex = 2;
