@@ -442,10 +442,10 @@ namespace Analog.Data
     /// <summary>Overloading Method</summary>
     /// <param name="num">A Int32 Value</param>
     /// <param name="range">A RangeInt32</param>
-    /// <returns>if num is outside the range</returns>
+    /// <returns>if num lies strictly inside the range, both bounds excluded</returns>
     public static bool operator != (int num, RangeInt32 range)
     {
-      return (num < range.Min | range.Max < num);
+      return (range.Min < num & num < range.Max);
     }
     /// <summary>Overloading Method</summary>
     /// <param name="num">A Int32 Value</param>

@@ -28,7 +28,7 @@ namespace Analog.Data.UI
         {
             if (destinationType == typeof(string))
             { destination = source; return true; }
-            object number = ConvertFromStringNumber(destinationType, source, NumberStyles.None, provider);
+            object number = ConvertFromStringNumber(destinationType, source, NumberStyles.Float, provider);
             if (number == null)
                 return false;
             destination = number;
@@ -99,11 +99,11 @@ namespace Analog.Data.UI
             if (destination is IList)
             {
                 IList dList = (IList)destination;
-                for (int i = 0; i < dList.Count; i++)
+                string[] items = source.Trim(new char[]{'{', '}'}).Split(',');
+                for (int i = 0; i < dList.Count && i < items.Length; i++)
                 {
                     object dList_i = dList[i];
-                    source = source.Trim(new char[]{'{', ',', '}'});
-                    uiTypeDesc = ConvertFromString(uiTypeDesc, ref dList_i, source, format, provider);
+                    uiTypeDesc = ConvertFromString(uiTypeDesc, ref dList_i, items[i], format, provider);
                     dList[i] = dList_i;
                 }
             }

@@ -1,0 +1,46 @@
+using System;
+using Analog.BaseLib.IC;
+using Analog.FixInt;
+using Xunit;
+
+namespace Tests
+{
+    public class FixedPointTests
+    {
+        [Fact]
+        public void FixInt32RoundTripsBytesAndText()
+        {
+            FixIntSize size = FixIntSize.Fix5s23;
+            byte[] bytes = new byte[4];
+            new FixInt32(size, 0.5).GetBytes(ref bytes, 0);
+            Assert.Equal("00-40-00-00", BitConverter.ToString(bytes));
+            new FixInt32(size, -1.5).GetBytes(ref bytes, 0);
+            Assert.Equal("FF-40-00-00", BitConverter.ToString(bytes));
+            FixInt32 back = new FixInt32(size);
+            back.SetBytes(new byte[] { 0x00, 0x80, 0x00, 0x00 }, 0);
+            Assert.Equal(1.0, back.DataFloat);
+            Assert.Equal(1.0, FixInt32.IntFracToTruncated(size, 0x00800000));
+            Assert.Equal(-1.5, FixInt32.IntFracToTruncated(size, 0x0F400000));
+            FixInt32 parsed = FixInt32.Parse("s5^23 0.75");
+            Assert.Equal(size, parsed.Size);
+            Assert.Equal(0.75, parsed.DataFloat);
+            Assert.Equal("0.75", parsed.ToString());
+        }
+
+        [Fact]
+        public void PackagesEncodeAndReadBack()
+        {
+            FixInt32Package pack = new FixInt32Package(null, null, 0x40u, 5, 23);
+            pack.DoubleValue = -1.5;
+            Assert.Equal("FF-40-00-00", BitConverter.ToString(pack.values));
+            pack.ChipCallback(new byte[] { 0x00, 0x80, 0x00, 0x00 }, 0, 0);
+            Assert.Equal(1.0, pack.TruncatedValue);
+
+            FixInt32ArrayPackage arr = new FixInt32ArrayPackage(null, null, 0x40u, 5, 23, 2);
+            arr.DoubleValues = new double[] { 0.5, -1.5 };
+            Assert.Equal("00-40-00-00-FF-40-00-00", BitConverter.ToString(arr.values));
+            arr.SetBytes(new byte[] { 0x00, 0x80, 0x00, 0x00, 0x0F, 0xC0, 0x00, 0x00 }, 0, 0);
+            Assert.Equal(new double[] { 1.0, -0.5 }, arr.TruncatedValues);
+        }
+    }
+}

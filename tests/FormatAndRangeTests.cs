@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+using Analog.Data;
+using Analog.Data.UI;
+using Analog.FixInt;
+using Xunit;
+
+namespace Tests
+{
+    public class FormatAndRangeTests
+    {
+        [Fact]
+        public void BitFormatsWriteAndRead()
+        {
+            BitArray word = new BitArray(16);
+            BitMover.GetBits(ref word, 0, 0xA5C3, 0, 16);
+            Func<string, string> show = f => { int at = 0; return BitMover.ConvertToString(f, ref at, word); };
+            Assert.Equal("x A5-C3", show("X_-_"));
+            Assert.Equal("b15:4 10100101.1100", show("B_._[15:4]"));
+            Assert.Equal("b19:12 ~~~~1010", show("B[19:12]~"));
+            Assert.Equal("0011", show("B[3:0]!"));
+            BitArray back = new BitArray(16);
+            int used = 0;
+            Assert.True(BitMover.ConvertFromString("x A5-C3", 0, ref back, ref used, new RangeInt32(0, 15)));
+            Assert.Equal(0xA5, BitMover.SetBitsSigned(back, 8, 8, true));
+            int value = 0;
+            used = 0;
+            Assert.True(BitMover.ConvertFromString("b[11:4] 11110000", 0, ref value, ref used, new RangeInt32(0, 15)));
+            Assert.Equal(0xF00, value);
+
+            IntField a = new IntField("A", false, 4), b = new IntField("B", false, 4);
+            FixWord w = new FixWord("W", a, b);
+            w.DataString = "W = x C3";
+            Assert.Equal("W = b 11000011", w.ToString("TB", null));
+            w.DataString = "b 0101;1100;";
+            Assert.Equal(12, a.Data);
+            Assert.Equal("W = 0101;1100;", w.ToString("TB;", null));
+
+            object number = 0.0, list = new int[2];
+            UIConverterHelper.ConvertFromString(ref number, "1.5", null, null);
+            UIConverterHelper.ConvertFromString(ref list, "{3,-4}", null, null);
+            Assert.Equal(1.5, number);
+            Assert.Equal(new[] { 3, -4 }, list);
+        }
+    }
+}
