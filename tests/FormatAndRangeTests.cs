@@ -42,5 +42,37 @@ namespace Tests
             Assert.Equal(1.5, number);
             Assert.Equal(new[] { 3, -4 }, list);
         }
+
+        [Fact]
+        public void RangesTestClipJoinAndParse()
+        {
+            RangeInt32 r = new RangeInt32(2, 5);
+            Assert.True(5 == r);
+            Assert.False(6 == r);
+            int v = 9;
+            Assert.True(r.Clip(ref v));
+            Assert.Equal(5, v);
+            Assert.Equal("9:2", (r + new RangeInt32(8, 9)).ToString());
+            Assert.Equal("5:4", (r - new RangeInt32(4, 9)).ToString());
+            Assert.Equal("8:-1", (r * 3).ToString());
+            int used = 0;
+            Assert.Equal(new RangeInt32(8, 15), RangeInt32.ConvertFromString("15:8]", 0, 5, ref used, new RangeInt32(0, 31)));
+            Assert.Equal(new RangeInt32(3, 31), RangeInt32.ConvertFromString(":3", 0, 2, ref used, new RangeInt32(0, 31)));
+
+            RangeDouble d = new RangeDouble(-1.5, 2.5);
+            Assert.True(2.5 == d);
+            Assert.False(10.0 >= d);
+            Assert.True(-1.5 >= d);
+            Assert.Equal(new RangeDouble(-3.5, 4.5), d * 2.0);
+            double x = -7;
+            Assert.True(d.Clip(ref x));
+            Assert.Equal(-1.5, x);
+            RangeData data = d;
+            Assert.True((object)3.0 != data);
+            Assert.False((object)2.5 != data);
+            object o = 5.0;
+            Assert.True(data.Clip(ref o));
+            Assert.Equal(2.5, o);
+        }
     }
 }

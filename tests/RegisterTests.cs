@@ -58,6 +58,46 @@ namespace Tests
             Assert.Equal(new byte[] { 5, 7 }, pack.values);
             Package[] packs = group.CreatePackArray("Chip", true);
             Assert.Equal(0x11u, packs[1].address);
+
+            RegisterLooseGroup gap = new RegisterLooseGroup("Gap");
+            gap.Add(new Register("R3", Mem(0x13), new IntField("C", false, 8)));
+            Assert.True(group.Add(gap));
+            Assert.Equal(0x13u, group.MemField.Stop);
+            Assert.False(group.Contiguous);
+            Assert.ThrowsAny<Exception>(() => group.CreatePack("Chip", true));
+        }
+
+        public class Map : BaseSpiSpecMap
+        {
+            public MemoryField Coefs = new MemoryField(0x0, 0x3, 4, 4, "CoefRam");
+            public MemoryField Ctrl = new MemoryField(0x10, 2, 2, "CtrlRegister");
+            public MemoryField Other = new MemoryField(0x20, 0x2F, 4, 4, "OtherRam");
+        }
+
+        [Fact]
+        public void SpecMapFindsFieldsAndOverlaps()
+        {
+            Map map = new Map();
+            Assert.Equal("CoefRam", map.GetMemoryField(0x2).Name);
+            Assert.Equal("CtrlRegister", map.GetMemoryField(0x10).Name);
+            Assert.False(map.GetMemoryField(0x11).IsNotEmpty);
+            map.CheckForOverlap();
+            // [0x2:0x5] overlaps CoefRam [0x0:0x3] in part.
+            Assert.ThrowsAny<Exception>(() => new Map { Other = new MemoryField(0x2, 0x5, 4, 4, "OtherRam") }.CheckForOverlap());
+        }
+
+        [Fact]
+        public void PackageCopiesAndComparesWithReadBack()
+        {
+            Package sent = new Package(null, null, 0x10u, 2);
+            sent.values[1] = 0x35;
+            Package copy = new Package(sent);
+            Assert.Equal("", Package.Compare(sent, copy));
+            copy.values[0] = 0x01;
+            Assert.Equal(0x00, sent.values[0]);
+            Assert.Contains("index :0", Package.Compare(sent, copy));
+            Assert.Equal("", Package.Compare(sent, new PackageReturn { ReturnBytes = new byte[] { 0x00, 0x35 } }));
+            Assert.Contains("index :1", Package.Compare(sent, new PackageReturn { ReturnBytes = new byte[] { 0x00, 0x36 } }));
         }
     }
 }

@@ -522,7 +522,7 @@ namespace Analog.Data
       double scaleMin = (1d - scale) / 2;
       // With the range on the left, Min is floored and Max ceiled. The scale-first overloads round
       // the opposite way.
-      int min = (int)Math.Floor((range.Min + range.Max) * scaleMax);
+      int min = (int)Math.Floor(range.Min * scaleMax + range.Max * scaleMin);
       int max = (int)Math.Ceiling(range.Max * scaleMax + range.Min * scaleMin);
       return new RangeInt32(min, max);
     }
@@ -535,7 +535,7 @@ namespace Analog.Data
       double scaleMax = (1d + scale) / 2;
       double scaleMin = (1d - scale) / 2;
       // With the scale on the left, Min is ceiled and Max floored.
-      int min = (int)Math.Ceiling((range.Min + range.Max) * scaleMax);
+      int min = (int)Math.Ceiling(range.Min * scaleMax + range.Max * scaleMin);
       int max = (int)Math.Floor(range.Max * scaleMax + range.Min * scaleMin);
       return new RangeInt32(min, max);
     }
@@ -547,7 +547,7 @@ namespace Analog.Data
     {
       double scaleMax = (1d + scale) / 2;
       double scaleMin = (1d - scale) / 2;
-      int min = (int)Math.Floor((range.Min + range.Max) * scaleMax);
+      int min = (int)Math.Floor(range.Min * scaleMax + range.Max * scaleMin);
       int max = (int)Math.Ceiling(range.Max * scaleMax + range.Min * scaleMin);
       return new RangeInt32(min, max);
     }
@@ -559,7 +559,7 @@ namespace Analog.Data
     {
       double scaleMax = (1d + scale) / 2;
       double scaleMin = (1d - scale) / 2;
-      int min = (int)Math.Ceiling((range.Min + range.Max) * scaleMax);
+      int min = (int)Math.Ceiling(range.Min * scaleMax + range.Max * scaleMin);
       int max = (int)Math.Floor(range.Max * scaleMax + range.Min * scaleMin);
       return new RangeInt32(min, max);
     }

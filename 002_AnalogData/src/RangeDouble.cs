@@ -58,7 +58,7 @@ namespace Analog.Data
         }
         public static bool operator >=(double num, RangeDouble range)
         {
-            return (range.Min <= num) | (num < range.Max);
+            return (range.Min <= num) & (num < range.Max);
         }
         public static bool operator >(double num, RangeDouble range)
         {
@@ -96,7 +96,7 @@ namespace Analog.Data
         {
             double increment = (1 + scale) / 2;
             double decrement = (1 - scale) / 2;
-            double temp = (range.Min + range.Max) * increment;
+            double temp = range.Min * increment + range.Max * decrement;
             double max = range.Max * increment + range.Min * decrement;
             return new RangeDouble(temp, max);
         }
@@ -104,7 +104,7 @@ namespace Analog.Data
         {
             double increment = (1 + scale) / 2;
             double decrement = (1 - scale) / 2;
-            double temp = (range.Min + range.Max) * increment;
+            double temp = range.Min * increment + range.Max * decrement;
             double max = range.Max * increment + range.Min * decrement;
             return new RangeDouble(temp, max);
         }

@@ -65,9 +65,9 @@ namespace Analog.BaseLib.IC
 				int j = 0;
 				foreach(MemoryField memfield2 in memlist)
 				{
-					// Flags a pair only when one field wholly contains the other's start and stop;
-					// a partial overlap is not caught here.
-					if (memfield.Contain(memfield2.Start) && memfield.Contain(memfield2.Stop) && (j!=i) 
+					// Flags a pair when one field contains the other's start or stop, which catches
+					// partial overlaps as well as a field lying wholly inside another.
+					if ((memfield.Contain(memfield2.Start) || memfield.Contain(memfield2.Stop)) && (j!=i) 
 						&& memfield.IsNotEmpty && memfield2.IsNotEmpty) 
 						throw new System.Exception("Field" + i.ToString() + " " + memfield.ToString()
 							+ " and Field" + j.ToString() + " " +memfield2.ToString() + " overlap");
