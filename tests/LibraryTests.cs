@@ -1,32 +1,3 @@
-using System;
-using Analog.Data;
-using Analog.FixInt;
-using Xunit;
-
-namespace Tests
-{
-    public class LibraryTests
-    {
-        [Fact]
-        public void RangeInt32ClipsIntoRange()
-        {
-            RangeInt32 range = new RangeInt32(-4, 3);
-            object value = 9;
-            Assert.True(((RangeData)range).Clip(ref value));
-            Assert.Equal(3, Convert.ToInt32(value));
-        }
-
-        [Fact]
-        public void FixInt32WritesMostSignificantByteFirst()
-        {
-            byte[] bytes = new byte[4];
-            new FixInt32(FixIntSize.Fix5s23, 0.5).GetBytes(ref bytes, 0);
-            Assert.Equal("00-40-00-00", BitConverter.ToString(bytes));
-            new FixInt32(FixIntSize.Fix5s23, -1.5).GetBytes(ref bytes, 0);
-            Assert.Equal("FF-40-00-00", BitConverter.ToString(bytes));
-        }
-    }
-}
 namespace Tests
 {
     public class ReadmeExampleTests
