@@ -13,6 +13,20 @@ static class DpInst
         string log = Environment.GetEnvironmentVariable("DPINST_LOG");
         if (string.IsNullOrEmpty(log))
             log = Path.Combine(Path.GetDirectoryName(self), "dpinst.log");
-        File.AppendAllText(log, (self + " " + string.Join(" ", args)).TrimEnd() + Environment.NewLine);
+        byte[] line = System.Text.Encoding.UTF8.GetBytes((self + " " + string.Join(" ", args)).TrimEnd() + Environment.NewLine);
+        // Install and Commit start their dpinst without waiting, so two may log at once: a lock file
+        // made with CreateNew (atomic) lets one append at a time.
+        string lockFile = log + ".lock";
+        for (int tries = 0; ; tries++)
+        {
+            try { new FileStream(lockFile, FileMode.CreateNew).Dispose(); break; }
+            catch (IOException) when (tries < 250) { System.Threading.Thread.Sleep(20); }
+        }
+        try
+        {
+            using (FileStream stream = new FileStream(log, FileMode.Append, FileAccess.Write))
+                stream.Write(line, 0, line.Length);
+        }
+        finally { File.Delete(lockFile); }
     }
 }
