@@ -8,7 +8,7 @@ namespace WeldeLin
 	/// Picture box that draws Image at its top left corner with every pixel of TransparentColor
 	/// left out, so the parent's background shows through there.
 	/// </summary>
-	public class AlphaPictureBox : Control
+	public class AlphaPictureBox : Control, System.ComponentModel.ISupportInitialize
 	{
 	
 		private System.ComponentModel.Container components;
@@ -42,6 +42,10 @@ namespace WeldeLin
 			get{return transparentcolor;}
 			set{transparentcolor = value; Invalidate();}
 		}
+
+		// TSXTCtrl's designer code brackets its set-up with these, as for a PictureBox; nothing waits on them.
+		public void BeginInit() {}
+		public void EndInit() {}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
