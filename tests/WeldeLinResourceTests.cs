@@ -9,8 +9,7 @@ namespace Tests
 {
     public class WeldeLinResourceTests
     {
-        // Every control that loads an embedded bitmap or a .resx resource; those whose class is still left
-        // out of the build (README) are looked up by name and skipped until they come in.
+        // Every control that loads an embedded bitmap or a .resx resource.
         static readonly string[] Controls =
         {
             "AllPass", "BassBoost", "ClipperCtrl", "DCInput", "DeEmphasis", "EQPlus", "FilterGroupPlus", "FirstOrder",
@@ -36,7 +35,7 @@ namespace Tests
             foreach (string name in Controls)
             {
                 Type type = weldeLin.GetType("WeldeLin." + name);
-                if (type == null) continue;
+                if (type == null) { failed.Add(name + ": no such control"); continue; }
                 ConstructorInfo ctor = type.GetConstructors()[0];
                 try
                 {
