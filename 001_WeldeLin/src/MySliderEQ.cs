@@ -1224,6 +1224,8 @@ namespace WeldeLin
 		protected virtual void myslider_Resize(object sender, System.EventArgs e)
 		{
 			UpdateParams();
+			// UpdateParams leaves the thumb at the bottom; it goes back to the current step.
+			YPosition=position;
 			Invalidate();
 		}
 

@@ -136,6 +136,8 @@ namespace WeldeLin
 
             // The track is drawn after the border so it sits on top of it.
             PaintLine(g);
+            // The thumb goes back from its resting place to the current step.
+            YPosition = YPosition;
             this.Invalidate();
         }
 

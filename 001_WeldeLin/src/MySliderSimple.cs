@@ -174,6 +174,8 @@ namespace WeldeLin
             // Recomputed now that SetPoints has run, so sheight matches the points that MouseMove
             // maps values against.
             sheight = (this.Size.Height - (this.Size.Height - points[2].Y) - 16) - toppad + 1;
+            // The thumb goes back from its resting place to the current step.
+            YPosition = YPosition;
             this.Invalidate();
         }
 

@@ -1,0 +1,87 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using WeldeLin;
+using Xunit;
+
+namespace Tests
+{
+    public class SliderKnobTests
+    {
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        static MouseEventArgs Mouse(int x, int y) { return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0); }
+
+        static Form Show(Form f, params Control[] controls)
+        {
+            f.Controls.AddRange(controls);
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        // Grabs the slider's thumb in the middle, where it is drawn, and drags it dy pixels.
+        static void DragThumb(MySliderEQ s, int dy)
+        {
+            int x = (int)s.TPos.X + 18, y = (int)s.TPos.Y + 8;
+            Raise(s, "OnMouseDown", Mouse(x, y));
+            Raise(s, "OnMouseMove", Mouse(x, y + dy));
+            Raise(s, "OnMouseUp", Mouse(x, y + dy));
+        }
+
+        // Enters text in one of the slider's boxes as the user does: typed, then Enter.
+        static void Type(TextBox box, string text)
+        {
+            box.Text = text;
+            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        }
+
+        static TextBox OpenLabel(MySliderEQ s, int x, int y)
+        {
+            Raise(s, "OnMouseDown", Mouse(x, y));
+            return s.Controls.OfType<TextBox>().Single(t => t.Visible && t != s.textbox1);
+        }
+
+        [Fact]
+        public void EqSliderThumbArrowsFrequencyBoxAndMaximumLabel()
+        {
+            using (Form f = Show(new WindowsApplication2.Form1()))
+            {
+                MySliderEQ s = (MySliderEQ)f.Controls["mySliderEQ2"];   // -10..10 dB, 152 px of travel, 1000 Hz
+                int gains = 0, freqs = 0, maxes = 0;
+                s.YValueChanged += delegate { gains++; };
+                s.XValueChanged += delegate { freqs++; };
+                s.MaxChanged += delegate { maxes++; };
+
+                DragThumb(s, -38);                      // a quarter of the travel up from 0 dB
+                Assert.Equal(5, s.Value, 9);
+                Assert.Equal(1, gains);
+
+                s.XPosition = 19990;
+                freqs = 0;
+                bool held = true;
+                s.XValueChanged += delegate { if (s.XPosition == s.MaximumX) { held = false; Raise(s, "OnMouseUp", Mouse(76, 0)); } };
+                Timer move = new Timer { Interval = 10 };
+                move.Tick += delegate { move.Stop(); Raise(s, "OnMouseMove", Mouse(76, 0)); };   // 50 px right: 5 Hz a tick
+                move.Start();
+                Raise(s, "OnMouseDown", Mouse((int)s.TPos.X + 29, (int)s.TPos.Y + 8));     // the right arrow
+                for (int i = 0; held && i < 3000; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(1); }
+                Assert.Equal(20000, s.XPosition);
+                Assert.Equal(2, freqs);
+
+                Type(s.textbox1, "440");
+                Assert.Equal(440, s.XPosition);
+
+                Type(OpenLabel(s, 40, 27), "15");
+                Assert.Equal(15, s.MaximumY);
+                Assert.Equal(1, maxes);
+                Assert.Equal(5, s.Value, 9);
+            }
+        }
+    }
+}
