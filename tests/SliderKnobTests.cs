@@ -83,5 +83,54 @@ namespace Tests
                 Assert.Equal(5, s.Value, 9);
             }
         }
+            [Fact]
+        public void MiniSimpleAndEQPlusSlidersFollowTheirThumbAndEQPlusPicksItsFilterType()
+        {
+            EQPlus eq = new EQPlus { Location = new Point(650, 0), MinimumY = -10, MaximumY = 10 };
+            eq.Value = 0;
+            Form form = new WindowsApplication2.Form1();
+            ((MySliderEQ)form.Controls["mySliderSimple1"]).Value = 50;
+            using (Form f = Show(form, eq))
+            {
+                // Each thumb sits at its value, mid-travel, whatever the resizes on showing; half a travel up is the top.
+                foreach (MySliderEQ s in new[] { f.Controls["mySliderEQMini13"], f.Controls["mySliderSimple1"], eq })
+                {
+                    int gains = 0;
+                    s.YValueChanged += delegate { gains++; };
+                    DragThumb(s, -67);
+                    Assert.Equal(s.MaximumY, s.Value);
+                    Assert.Equal(1, gains);
+                }
+                int types = 0, doubles = 0;
+                eq.FilterTypeChanged += delegate { types++; };
+                eq.DoubleClicked += delegate { doubles++; };
+                Raise(eq.bbox1, "OnDoubleClick", EventArgs.Empty);
+                eq.Index = 2;                           // high shelf
+                Assert.Equal(new[] { 1, 1, 2 }, new[] { doubles, types, eq.bbox1.Index });
+
+                Raise(f.Controls["mySliderSimple1"], "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0));
+                Application.OpenForms.OfType<SliderSettings>().Single().Close();
+            }
+        }
+
+        [Fact]
+        public void EqSliderQuantisesToItsResolutionAndItsBoxesRefuseBadEntries()
+        {
+            using (Form f = Show(new WindowsApplication2.Form1()))
+            {
+                MySliderEQ s = (MySliderEQ)f.Controls["mySliderEQ2"];
+                s.SetResolution(2.5);
+                Assert.Equal(8, s.Resolution);
+                DragThumb(s, -20);                      // 2.6 dB up: the nearest step
+                Assert.Equal(2.5, s.Value, 9);
+
+                Type(OpenLabel(s, 40, 27), "-20");      // a maximum below the minimum
+                Assert.Equal(10, s.MaximumY);
+                Type(OpenLabel(s, 40, 178), "-500");    // a minimum past MinMin
+                Assert.Equal(-100, s.MinimumY);
+                Type(s.textbox1, "abc");
+                Assert.Equal("1000", s.textbox1.Text);
+            }
+        }
     }
 }
