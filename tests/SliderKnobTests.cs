@@ -132,5 +132,58 @@ namespace Tests
                 Assert.Equal("1000", s.textbox1.Text);
             }
         }
+            [Fact]
+        public void KnobTurnsOverItsArcAndStopsAtItsEnd()
+        {
+            using (Form f = Show(new WindowsApplication2.Form1()))
+            {
+                newknob k = (newknob)f.Controls["newknob1"];    // 0..100 in 100 steps, no padding
+                int c = k.Width / 2, r = (int)(k.Width * 0.285);
+                int changes = 0;
+                k.ValueChanged += delegate
+                {
+                    changes++;
+                    if (k.Position == 17) Raise(k, "OnMouseMove", Mouse(c + 1, 2 * c - 2));   // on to the gap below the middle
+                    if (k.Position == 100) Raise(k, "OnMouseUp", Mouse(c + 1, 2 * c - 2));
+                };
+                Raise(k, "OnMouseDown", Mouse(2, c));         // pressed at 180 degrees, 50 of the 280 round
+                Assert.Equal(new[] { 100.0, 100 }, new[] { k.Value, changes });
+                using (Bitmap b = new Bitmap(k.Width, k.Height))
+                {
+                    k.DrawToBitmap(b, new Rectangle(0, 0, k.Width, k.Height));
+                    // The thumb's middle is r px out from the centre at the arc's end, 410 degrees.
+                    Color thumb = b.GetPixel(c + (int)(r * 0.64), c + (int)(r * 0.77));
+                    Assert.Contains(thumb.ToArgb(), new[] { k.ActiveColor.ToArgb(), k.InactiveColor.ToArgb() });
+                }
+            }
+        }
+
+        [Fact]
+        public void DoubleKnobSumsCoarseAndFineAndKnobPlusTextKeepsKnobAndTextInStep()
+        {
+            DoubleKnob dk = new DoubleKnob { Maximum = 15, Padding = 10, Size = new Size(88, 88) };
+            dk.SetResolution(1);                         // as its hosts set it up
+            KnobPlusText kt = new KnobPlusText { Location = new Point(100, 0) };
+            using (Form f = Show(new Form(), dk, kt))
+            {
+                dk.SumValue = 2.37;
+                Assert.Equal(new[] { 2, 0.37 }, new[] { dk.Value, dk.newknob1.Value });
+                int sums = 0;
+                dk.DoubleValueChanged += delegate { if (++sums > 0 && dk.Value == 7) Raise(dk, "OnMouseUp", Mouse(44, 14)); };
+                Raise(dk, "OnMouseDown", Mouse(44, 14));     // the top of the coarse dial: 7 of 15
+                Assert.Equal(7.37, dk.SumValue, 9);
+                Assert.Equal(5, sums);                  // a step at a time
+
+                int changes = 0;
+                kt.ValueChanged += delegate { changes++; };
+                kt.numericTextBox1.Text = "150";
+                Raise(kt.numericTextBox1, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                newknob knob = kt.Controls.OfType<newknob>().Single();
+                Assert.Equal(new[] { 100.0, 100, 1 }, new[] { kt.Value, knob.Value, changes });
+                kt.ValueChanged += delegate { if (kt.Value == 17) Raise(knob, "OnMouseUp", Mouse(1, 19)); };
+                Raise(knob, "OnMouseDown", Mouse(1, 19));      // 180 degrees
+                Assert.Equal("17 dB", kt.numericTextBox1.Text);
+            }
+        }
     }
 }

@@ -582,9 +582,7 @@ namespace WeldeLin
 			range = maximum - minimum;
 
 			relpos = 280/range; // number of degrees in a division -- for the ticks
-			// Integer division: 280 divided by an int resolution truncates. Resolution 100 gives
-			// 2, not 2.8, so the thumb covers only 200 of the 280 degrees.
-			degperpos = 280/resolution; // number of degrees in a pos
+			degperpos = 280.0/resolution; // number of degrees in a pos
 			
 			width = this.Size.Width-2*padding;
 			centerpoint = this.Size.Width/2;
