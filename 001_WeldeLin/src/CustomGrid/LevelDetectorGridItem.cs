@@ -88,6 +88,15 @@ namespace WeldeLin.CustomGrid
             this.ChildFields.Add(child2);
             this.ChildFields.Add(child3);
             this.ChildFields.Add(child4);
+            child2.ValueChanged += new EventHandler(this.child_ValueChanged);
+            child3.ValueChanged += new EventHandler(this.child_ValueChanged);
+            child4.ValueChanged += new EventHandler(this.child_ValueChanged);
+            FilterType = type;
+        }
+
+        private void child_ValueChanged(object sender, EventArgs e)
+        {
+            OnChangesMade();
         }
 
         private void child1_SelectedIndexChanged(object sender, EventArgs e)
@@ -109,6 +118,7 @@ namespace WeldeLin.CustomGrid
                 default:
                     break;
             }
+            OnChangesMade();
         }
 
         

@@ -114,6 +114,9 @@ namespace WeldeLin.CustomGrid
 		public MyDataGrid()
 		{
 			InitializeComponent();
+			// OnPaint tests rows against the region, which Resize keeps; a grid left at its first
+			// size needs it too.
+			this.Region = new Region(this.ClientRectangle);
 			try
 			{
 				this.SetStyle(ControlStyles.ResizeRedraw, true);
