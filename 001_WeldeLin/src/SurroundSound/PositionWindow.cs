@@ -1223,7 +1223,7 @@ namespace WeldeLin.SurroundSound
 				
 				this.SurroundControl.Invalidate();
 			}
-			
+			this.SurroundControl.CalculateGain();
 		}
 
 		private void HeadPositionsChanged(object sender, System.EventArgs e)
@@ -1234,7 +1234,7 @@ namespace WeldeLin.SurroundSound
 			
 			else 
 				this.SurroundControl.Head1.PolarLocation = new PolarPoint((float)this.xhead.Value, (double)this.yhead.Value);
-			
+			this.SurroundControl.CalculateGain();
 			this.SurroundControl.Invalidate();
 		}
 

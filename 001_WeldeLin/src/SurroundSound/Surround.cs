@@ -183,8 +183,8 @@ namespace WeldeLin.SurroundSound
 			foreach (Source src1 in this.sourcelist)
 			{
 				src1.RoomDim = this.RoomDim;
-				src1.SourceSize = new Size(sourcesize, sourcesize);
 				src1.RoomSize = this.RoomSize;
+				src1.SourceSize = new Size(sourcesize, sourcesize);
 			}
 			// ActiveView is reset to the full client area here. A non-square RoomDim only reshapes
 			// it when the RoomDim setter runs.
@@ -261,6 +261,7 @@ namespace WeldeLin.SurroundSound
 					// been refitted.
 					this.PW.SetCurrentValues(this);
 				}
+				this.CalculateGain();
 				this.Invalidate();
 			}
 		}
@@ -355,8 +356,8 @@ namespace WeldeLin.SurroundSound
 				}
 				//redraw the contorl
 				this.Invalidate();
-				this.OnPositionChanged();
 				CalculateGain();
+				this.OnPositionChanged();
 			}
 
 			//Same as above
@@ -384,8 +385,8 @@ namespace WeldeLin.SurroundSound
 						src.TrueLocation = new PointF(src.TrueLocation.X, ActiveView.Bottom-src.SourceSize.Height);
 					}
 					this.Invalidate();
-					this.OnPositionChanged();
 					CalculateGain();
+					this.OnPositionChanged();
 				}
 			}
 		}
@@ -659,7 +660,7 @@ namespace WeldeLin.SurroundSound
 		}
 
 		//Controls the calculation of the distance-to-gain relationship 
-		private void CalculateGain()
+		internal void CalculateGain()
 		{
 			double dist;
 			foreach (Source src in this.SourceList)
@@ -704,9 +705,9 @@ namespace WeldeLin.SurroundSound
 		//What happens when they change the gain knob, call CalculateGain() so the sources can update themselves
 		private void KnobChange(object sender, System.EventArgs e)
 		{
-			OnPositionChanged();
-			t1.SetToolTip(knob1, Math.Round((decimal)knob1.Value,2).ToString()+"dB");
 			CalculateGain();
+			t1.SetToolTip(knob1, Math.Round((decimal)knob1.Value,2).ToString()+"dB");
+			OnPositionChanged();
 		}
 
 		//return the distance between the source and the head.
