@@ -549,9 +549,9 @@ namespace WeldeLin.Graphing
 					
 					int divs=(int)Math.Round(Math.Log10(toval/fromval),0);
 
-					double per1=Math.Log10(xminvalue)%1;
+					double per1=(Math.Log10(xminvalue)%1+1)%1;
 					double per2=1-per1;
-					double per3=Math.Log10(xmaxvalue)%1;
+					double per3=(Math.Log10(xmaxvalue)%1+1)%1;
 					if(per3==0)
 					{
 						// An exact power of ten has a fractional log of 0; it is treated as a full
@@ -653,9 +653,9 @@ namespace WeldeLin.Graphing
 					
 					int divs=(int)Math.Round(Math.Log10(toval/fromval),0);
 
-					double per1=Math.Log10(yminvalue)%1;
+					double per1=(Math.Log10(yminvalue)%1+1)%1;
 					double per2=1-per1;
-					double per3=Math.Log10(ymaxvalue)%1;
+					double per3=(Math.Log10(ymaxvalue)%1+1)%1;
 					if(per3==0)
 					{
 						per3=1;
@@ -910,17 +910,17 @@ namespace WeldeLin.Graphing
 					// counts.
 					int divs=(int)Math.Log10(toval/fromval);
 
-					double per1=Math.Log10(xminvalue)%1;
+					double per1=(Math.Log10(xminvalue)%1+1)%1;
 					double per2=1-per1;
-					double per3=Math.Log10(xmaxvalue)%1;
+					double per3=(Math.Log10(xmaxvalue)%1+1)%1;
 					if(per3==0)
 					{
 						per3=1;
 					}
 					double per4=(double)(per2+per3+divs-2);
 					double dspace=this.drawspace.Width/(per4/divs)*(1-per4/divs);
-					int totalspace=(int)dspace+this.drawspace.Width;
-					int splace=totalspace/divs;
+					double totalspace=dspace+this.drawspace.Width;
+					double splace=totalspace/divs;
 					
 					xpix=drawspace.X+((System.Math.Log10(val)-System.Math.Log10(xminvalue))*splace);
 
@@ -948,17 +948,17 @@ namespace WeldeLin.Graphing
 					double toval=GetClosestLogHigh(ymaxvalue);
 					int divs=(int)Math.Log10(toval/fromval);
 
-					double per1=Math.Log10(yminvalue)%1;
+					double per1=(Math.Log10(yminvalue)%1+1)%1;
 					double per2=1-per1;
-					double per3=Math.Log10(ymaxvalue)%1;
+					double per3=(Math.Log10(ymaxvalue)%1+1)%1;
 					if(per3==0)
 					{
 						per3=1;
 					}
 					double per4=(double)(per2+per3+divs-2);
 					double dspace=(this.drawspace.Height)/(per4/divs)*(1-per4/divs);
-					int totalspace=(int)dspace+this.drawspace.Height;
-					int splace=totalspace/divs;
+					double totalspace=dspace+this.drawspace.Height;
+					double splace=totalspace/divs;
 					
 					ypix=drawspace.Y+drawspace.Height-((System.Math.Log10(val)-System.Math.Log10(yminvalue))*splace);
 				}
@@ -1233,9 +1233,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(xmaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=Math.Log10(xminvalue)%1;
+				double per1=(Math.Log10(xminvalue)%1+1)%1;
 				double per2=1-per1;
-				double per3=Math.Log10(xmaxvalue)%1;
+				double per3=(Math.Log10(xmaxvalue)%1+1)%1;
 				if(per3==0)
 				{
 					per3=1;
@@ -1267,9 +1267,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(ymaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=Math.Log10(yminvalue)%1;
+				double per1=(Math.Log10(yminvalue)%1+1)%1;
 				double per2=1-per1;
-				double per3=Math.Log10(ymaxvalue)%1;
+				double per3=(Math.Log10(ymaxvalue)%1+1)%1;
 				if(per3==0)
 				{
 					per3=1;
@@ -1309,9 +1309,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(xmaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=Math.Log10(xminvalue)%1;
+				double per1=(Math.Log10(xminvalue)%1+1)%1;
 				double per2=1-per1;
-				double per3=Math.Log10(xmaxvalue)%1;
+				double per3=(Math.Log10(xmaxvalue)%1+1)%1;
 				if(per3==0)
 				{
 					per3=1;
@@ -1343,9 +1343,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(ymaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=Math.Log10(yminvalue)%1;
+				double per1=(Math.Log10(yminvalue)%1+1)%1;
 				double per2=1-per1;
-				double per3=Math.Log10(ymaxvalue)%1;
+				double per3=(Math.Log10(ymaxvalue)%1+1)%1;
 				if(per3==0)
 				{
 					per3=1;
