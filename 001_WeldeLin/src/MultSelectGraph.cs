@@ -526,6 +526,7 @@ namespace WeldeLin
 				this.points[ctr] = ValueToPixelPosition(new DataPoint(this.compositedata[0].wArray[ctr],this.net[ctr]));
 			}									
 			this.compositecurve.Points = c;			
+			this.AddCurve(this.compositecurve);
 			if(this.compositeflag)
 			{
 				this.compositecurve.CurveColor = Color.Black;
@@ -583,6 +584,7 @@ namespace WeldeLin
 			{
 				dp1.Y = yValue;		
 				this.Boost = dp1.Y;				
+				this.Boostarray[movingindex] = this.Boost;
 				dp1.Y= dp1.Y + Gainarray[movingindex];
 				((DragPoint)this.dragpoints[movingindex]).Center=ValueToPixelPosition(dp1);				
 				
@@ -591,6 +593,7 @@ namespace WeldeLin
 			{
 				yValue = 0;
 				this.Boost = 0;
+				this.Boostarray[movingindex] = 0;
 				dp1.Y = yValue;
 				dp1.Y= dp1.Y + Gainarray[movingindex];
 				((DragPoint)dragpoints[movingindex]).Center=ValueToPixelPosition(dp1);
@@ -733,6 +736,9 @@ namespace WeldeLin
 				AddCurve((MyCurve)filtercurve[addedindex]);
 				this.firstordercurve1[addedindex] = new WeldeLin.Graphing.MyCurve("graph",new WeldeLin.Graphing.PointCollection(), WeldeLin.Graphing.MyCurve.PointType.None, Color.Transparent, System.Drawing.Drawing2D.DashStyle.Dash, 0.5f, .975f);
 				this.firstordercurve2[addedindex] = new WeldeLin.Graphing.MyCurve("graph",new WeldeLin.Graphing.PointCollection(), WeldeLin.Graphing.MyCurve.PointType.None, Color.Transparent, System.Drawing.Drawing2D.DashStyle.Dash, 0.5f, .975f);							
+				curves.Add(filtercurve[addedindex]);
+				curves1.Add(firstordercurve1[addedindex]);
+				curves2.Add(firstordercurve2[addedindex]);
 			}
 			PaintCurves(i);
 			this.RemoveCurve(this.compositecurve);
@@ -822,8 +828,8 @@ namespace WeldeLin
 				if(this.Typearray[i] == 11)
 				{
 					FirstorderCurvePoints(i);
-					firstordercurve1[i].Points = points1[i];
-					firstordercurve2[i].Points = points2[i];
+					((MyCurve)curves1[i]).Points = points1[i];
+					((MyCurve)curves2[i]).Points = points2[i];
 				}
 			}
 		}

@@ -700,6 +700,7 @@ namespace ParametricEQControl
                 yValue = 0;
                 Boost = 0;
             }
+            Boostarray[movingindex] = Boost;
             dp1.Y = yValue;
 
             dp1.Y = dp1.Y + Gainarray[movingindex];
@@ -830,7 +831,7 @@ namespace ParametricEQControl
         /// <summary>
         /// Recreates band i from saved settings. Slot 0 already exists from the constructor, so
         /// only i &gt; 0 adds a point and a handle. The curves go into filtercurve and
-        /// firstordercurve, not the curves lists.
+        /// firstordercurve, and into the curves lists that PaintCurves and Repaintcurves draw.
         /// </summary>
         public void External_AddFilter(double Frequency, double Boost,int Type, int i)
         {
@@ -868,6 +869,9 @@ namespace ParametricEQControl
             new WeldeLin.Graphing.PointCollection(),
             WeldeLin.Graphing.MyCurve.PointType.None,
             Color.Transparent, DashStyle.Dash, 0.5F, 0.975F);
+                curves.Add(filtercurve[addedindex]);
+                curves1.Add(firstordercurve1[addedindex]);
+                curves2.Add(firstordercurve2[addedindex]);
                     }
                 PaintCurves(i);
                 RemoveCurve(compositecurve);
@@ -948,8 +952,8 @@ namespace ParametricEQControl
                 if (Typearray[i] == 11)
                 {
                     FirstorderCurvePoints(i);
-                    firstordercurve1[i].Points = points1[i];
-                    firstordercurve2[i].Points = points2[i];
+                    ((WeldeLin.Graphing.MyCurve)curves1[i]).Points = points1[i];
+                    ((WeldeLin.Graphing.MyCurve)curves2[i]).Points = points2[i];
                 }
             }
         }

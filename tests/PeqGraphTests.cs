@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using ParametricEQControl;
+using WeldeLin;
+using MySpinText = ParametricEQControl.MySpinText;
+using WeldeLin.Graphing;
+using Xunit;
+
+namespace Tests
+{
+    public class PeqGraphTests
+    {
+        // |H| in dB of a biquad at f, H(z) = (b0 + b1 z^-1 + b2 z^-2) / (1 + a1 z^-1 + a2 z^-2).
+        static double MagnitudeDb(FilterCoefficients c, double f, double fs)
+        {
+            double w = 2 * Math.PI * f / fs;
+            double nr = c.B0 + c.B1 * Math.Cos(w) + c.B2 * Math.Cos(2 * w), ni = -c.B1 * Math.Sin(w) - c.B2 * Math.Sin(2 * w);
+            double dr = 1 + c.A1 * Math.Cos(w) + c.A2 * Math.Cos(2 * w), di = -c.A1 * Math.Sin(w) - c.A2 * Math.Sin(2 * w);
+            return 10 * Math.Log10((nr * nr + ni * ni) / (dr * dr + di * di));
+        }
+
+        // Each band's curve is its filter's response over the graph's frequencies; the composite is their sum in dB.
+        static void AssertResponses(Graph g, IList curves, MyCurve composite, params FilterCoefficients[] filters)
+        {
+            Assert.Contains(composite, g.Curves.Cast<MyCurve>());
+            for (int n = 0; n < composite.Points.Count; n += 7)
+            {
+                double f = composite.Points[n].X, sum = 0;
+                for (int i = 0; i < filters.Length; i++)
+                {
+                    DataPoint p = ((MyCurve)curves[i]).Points[n];
+                    Assert.Equal(f, p.X);
+                    Assert.Equal(MagnitudeDb(filters[i], f, 44100), p.Y, 6);
+                    sum += p.Y;
+                }
+                Assert.Equal(sum, composite.Points[n].Y, 6);
+            }
+        }
+
+        // Presses the band's handle, lets the graph's move timer tick, and drags the handle to (hz, db).
+        static void Drag(Graph g, DragPoint handle, double hz, double db)
+        {
+            GraphTests.Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
+            Thread.Sleep(150);
+            Application.DoEvents();
+            Point to = g.ValueToPixelPosition(new DataPoint(hz, db));
+            GraphTests.Mouse(g, "MouseMove", to.X, to.Y);
+            GraphTests.Mouse(g, "MouseUp", to.X, to.Y);
+        }
+
+        [Fact]
+        public void BandsAddedDraggedAndEditedInTheTableAreDrawnWithTheirFiltersResponses()
+        {
+            PEQGraph g = new PEQGraph();
+            g.XMaximumValue = 20000;
+            g.Size = new Size(424, 200);
+            TableLayout table = new TableLayout();
+            for (int i = 0; i < 3; i++)
+                table.RedrawTablelayout(i);
+            // The host copies an edited row into the band's arrays and redraws.
+            MySpinText freq = (MySpinText)table.frequencyarr[2], boost = (MySpinText)table.Boostarr[2], q = (MySpinText)table.BWarr[2];
+            EventHandler edited = delegate
+            {
+                g.Frequencyarray[2] = freq.CurrentValue;
+                g.Boostarray[2] = boost.CurrentValue;
+                g.Qarray[2] = q.CurrentValue;
+                g.Repaintcurves();
+                g.composite();
+            };
+            freq.ValueChanged += edited;
+            boost.ValueChanged += edited;
+            q.ValueChanged += edited;
+
+            g.addfilter(0, 0);
+            g.addfilter(0, 0);
+            Assert.Equal(new[] { 100.0, 200 }, new[] { g.Frequencyarray[1], g.Frequencyarray[2] });
+            Drag(g, (DragPoint)g.dragpoints[1], 1000, 6);
+            Assert.Equal(1000, g.Frequencyarray[1], 1000 * 0.015);
+            Assert.Equal(6, g.Boostarray[1], 0.15);
+            freq.CurrentValue = 5000;
+            q.CurrentValue = 2;
+            boost.CurrentValue = -4;
+
+            Assert.Equal(new[] { 5000.0, -4, 2 }, new[] { g.Frequencyarray[2], g.Boostarray[2], g.Qarray[2] });
+            AssertResponses(g, g.curves, g.compositecurve, FilterMath.Peaking(0, 0, 0.71, 0, 44100),
+                FilterMath.Peaking(g.Boostarray[1], g.Frequencyarray[1], 0.71, 0, 44100), FilterMath.Peaking(-4, 5000, 2, 0, 44100));
+        }
+
+        [Fact]
+        public void SavedBandsOfEveryKindAreReloadedAndDrawn()
+        {
+            PEQGraph g = new PEQGraph();
+            MultSelectGraph m = new MultSelectGraph();
+            foreach (Graph graph in new Graph[] { g, m })
+            {
+                graph.XMaximumValue = 20000;
+                graph.Size = new Size(424, 200);
+            }
+            // A low/high pair of first-order sections in the first slot, a Butterworth low pass, a low shelf.
+            g.Typearray[0] = m.Typearray[0] = 11;
+            g.TypeNextarray[0] = m.TypeNextarray[0] = 1;
+            g.Frequencyarray[0] = m.Frequencyarray[0] = 100;
+            g.FrequencyNextarray[0] = m.FrequencyNextarray[0] = 50;
+            g.FirstActive[0] = m.FirstActive[0] = g.SecondActive[0] = m.SecondActive[0] = true;
+            g.Typearray[1] = m.Typearray[1] = 5;
+            g.Frequencyarray[1] = m.Frequencyarray[1] = 2000;
+            g.Typearray[2] = m.Typearray[2] = 1;
+            g.Frequencyarray[2] = m.Frequencyarray[2] = 300;
+            g.Boostarray[2] = m.Boostarray[2] = 6;
+            g.Qarray[2] = m.Qarray[2] = 1;
+            for (int i = 0; i < 3; i++)
+            {
+                g.External_AddFilter(g.Frequencyarray[i], g.Boostarray[i], g.Typearray[i], i);
+                m.External_AddFilter(m.Frequencyarray[i], m.Boostarray[i], m.Typearray[i], i);
+            }
+            g.Repaintcurves();
+            g.composite();
+            m.Repaintcurves();
+            m.composite();
+
+            FilterCoefficients[] filters =
+            {
+                FilterMath.FirstOrderFilters(100, FirstOrderType.lowpass, 50, FirstOrderType.highpass, 0, 0, true, true, 44100),
+                FilterMath.ButterWorthLowPass(2000, 0, 44100), FilterMath.LowShelf(6, 300, 1, 0, 44100),
+            };
+            AssertResponses(g, g.curves, g.compositecurve, filters);
+            AssertResponses(m, m.curves, m.compositecurve, filters);
+
+            // The reloaded shelf's handle drags like an added band's.
+            Drag(m, (DragPoint)m.dragpoints[2], 300, -3);
+            Assert.Equal(-3, m.Boostarray[2], 0.15);
+        }
+    }
+}
