@@ -53,12 +53,12 @@ namespace Tests
         public void CurvesAddedUpdatedAndRemovedAreDrawnOnALogAxisAndListedInTheKey()
         {
             Graph g = LogGraph();
-            GraphKey key = new GraphKey();
-            g.GraphKey = key;
             MyCurve rising = new MyCurve("rising", Line(10000, -8, 10000, 8)) { Width = 3 };
             MyCurve flat = new MyCurve("flat", Line(20, 5, 20000, 5), MyCurve.PointType.None, Color.Blue, default, 0, 3);
             g.AddCurve(rising);
             g.AddCurve(flat);
+            GraphKey key = new GraphKey();
+            g.GraphKey = key;
             Assert.Equal(new[] { rising, flat }, key.Curves.Cast<MyCurve>());
             Assert.Equal(Color.OrangeRed, rising.CurveColor);
 

@@ -258,7 +258,7 @@ namespace WeldeLin.Graphing
 		public GraphKey GraphKey
 		{
 			get{return gkey;}
-			set{gkey=value;}
+			set{gkey=value; if(gkey!=null) gkey.Curves=curves;}
 		}
 		/// <summary>
 		/// Barva pozadí
