@@ -224,12 +224,14 @@ namespace WeldeLin.Compressor
 		
 		/// <summary>
 		/// The editor's array replaces the stored one, so the editor and this control may hold the
-		/// same array.
+		/// same array. The editor's array can hold more than its lines (e.g. when it saves again on
+		/// closing after fewer lines were typed), so the table is cut to the count of lines.
 		/// </summary>
 		private void editor_TableChanged(object sender, double[] vals, int numValues)
 		{
 			values = vals;
 			NumValues = numValues;
+			ChangeNumberOfValues(numValues);
 			OnCurveChanged();
 		}
 

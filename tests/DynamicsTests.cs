@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActiproSoftware.SyntaxEditor;
+using WeldeLin;
+using WeldeLin.Compressor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The user's input as a control receives it: typed text with Enter, clicks, mouse presses, child events.</summary>
+    static class UserInput
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Any).GetValue(owner);
+
+        public static void Raise(object target, string onEvent, EventArgs e) =>
+            target.GetType().GetMethod(onEvent, Any, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
+
+        public static void Type(TextBox box, string text)
+        {
+            box.Text = text;
+            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        }
+
+        public static void Type(MySpinText spin, string text) => Type(spin.textbox1, text);
+
+        public static void Type(object owner, string spinField, string text) => Type(Field<MySpinText>(owner, spinField), text);
+
+        public static void Click(object owner, string buttonField) => Raise(Field<Control>(owner, buttonField), "OnClick", EventArgs.Empty);
+
+        public static void Press(Control c, int x, int y) => Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+    }
+
+    public class DynamicsTests
+    {
+        static TableEditorRMS OpenEditor() => Application.OpenForms.OfType<TableEditorRMS>().Single();
+
+        static SyntaxEditor TextOf(TableEditorRMS editor) => editor.Controls.OfType<SyntaxEditor>().Single();
+
+        static string[] Lines(TableEditorRMS editor)
+        {
+            DocumentLineCollection lines = TextOf(editor).Document.Lines;
+            return Enumerable.Range(0, lines.Count).Select(i => lines[i].Text).ToArray();
+        }
+
+        [Fact]
+        public void ShowTableEditsTheValuesAndSaveAndLoadGoThroughATextFile()
+        {
+            LookUpTableCTRL table = new LookUpTableCTRL();
+            table.Values = new[] { 1, 2.5, 3 };
+            int curves = 0;
+            table.CurveChanged += delegate { curves++; };
+
+            UserInput.Click(table, "Graph");
+            TableEditorRMS editor = OpenEditor();
+            Assert.Equal(new[] { "1", "2.5", "3" }, Lines(editor));
+
+            string file = Path.GetTempFileName();
+            try
+            {
+                TextOf(editor).Text = "4\n-0.5\n6\n7";
+                SaveFileDialog save = UserInput.Field<SaveFileDialog>(editor, "saveFileDialog1");
+                save.FileName = file;
+                UserInput.Raise(save, "OnFileOk", new System.ComponentModel.CancelEventArgs());
+                Assert.Equal(new[] { "4", "-0.5", "6", "7" }, File.ReadAllLines(file));
+
+                File.WriteAllText(file, "8\n9");
+                OpenFileDialog open = UserInput.Field<OpenFileDialog>(editor, "openFileDialog1");
+                open.FileName = file;
+                UserInput.Raise(open, "OnFileOk", new System.ComponentModel.CancelEventArgs());
+                UserInput.Click(table, "Graph");
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Empty(Application.OpenForms.OfType<TableEditorRMS>());
+            Assert.True(curves > 0);
+            Assert.Equal(new[] { 8.0, 9 }, table.Values);
+            Assert.Equal(2, table.NumValues);
+        }
+
+        [Fact]
+        public void LookUpTableSpinResizesTheTableAndRMSMixerKeepsItsTwoTablesApart()
+        {
+            LookUpTableCTRL table = new LookUpTableCTRL();
+            table.Values = new[] { 1, 2, 3.0 };
+            table.TableDefaultVal = 0.25;
+            int resized = 0;
+            table.NumberOfPointsChanged += delegate { resized++; };
+            UserInput.Type(table, "mySpinText1", "5");
+            Assert.Equal(new[] { 1, 2, 3, 0.25, 0.25 }, table.Values);
+            UserInput.Type(table, "mySpinText1", "2");
+            Assert.Equal(new[] { 1, 2.0 }, table.Values);
+            Assert.Equal(2, resized);
+
+            RMSMixer mixer = new RMSMixer();
+            int first = 0, second = 0;
+            mixer.CurveChangedEditor1 += delegate { first++; };
+            mixer.CurveChangedEditor2 += delegate { second++; };
+            UserInput.Click(mixer, "Graph2");
+            TextOf(OpenEditor()).Text = "0.1\n0.2";
+            OpenEditor().Close();
+            Assert.Equal(new[] { 0, 1 }, new[] { first, second });
+            Assert.Equal(new[] { 0.1, 0.2 }, mixer.Values2.Take(2));
+            Assert.All(mixer.Values, v => Assert.Equal(0.5, v));
+        }
+
+        [Fact]
+        public void TimeConstantHoldDecayStepThresholdAndRmsSpinsRaiseTheirEvents()
+        {
+            RMSTable rms = new RMSTable();
+            PeakEnvCtrl peak = new PeakEnvCtrl();
+            limiterCTRL limiter = new limiterCTRL();
+            RMSMixer mixer = new RMSMixer();
+            string raised = "";
+            rms.TCChanged += delegate { raised += "tc "; };
+            rms.HoldChanged += delegate { raised += "hold "; };
+            rms.DecayChanged += delegate { raised += "decay "; };
+            peak.HoldChanged += delegate { raised += "peakhold "; };
+            peak.DecayChanged += delegate { raised += "peakdecay "; };
+            limiter.RMSChanged += delegate { raised += "rms "; };
+            limiter.ThreshChanged += delegate { raised += "thresh "; };
+            limiter.DecayChanged += delegate { raised += "limdecay "; };
+            mixer.TCChanged += delegate { raised += "mixtc "; };
+            mixer.StepChanged += delegate { raised += "step"; };
+
+            UserInput.Type(rms, "mySpinText3", "50");
+            UserInput.Type(rms, "mySpinText2", "20");
+            // Decay is capped by the time constant: lowering it below the decay pulls the decay down.
+            UserInput.Type(rms, "mySpinText1", "30");
+            UserInput.Type(peak, "mySpinText2", "15");
+            UserInput.Type(peak, "mySpinText3", "40");
+            UserInput.Type(limiter, "mySpinRMS", "200");
+            UserInput.Type(limiter, "mySpinThresh", "-6.25");
+            UserInput.Type(limiter, "mySpinDecay", "20");
+            UserInput.Type(mixer, "mySpinText1", "300");
+            UserInput.Type(mixer.numericTextBox1, "12");
+
+            Assert.Equal("decay hold decay tc peakhold peakdecay rms thresh limdecay mixtc step", raised);
+            Assert.Equal(new[] { 30, 20, 30.0 }, new[] { rms.TimeConstant, rms.HoldTime, rms.Decay });
+            Assert.Equal(new[] { 15, 40.0 }, new[] { peak.HoldTime, peak.Decay });
+            Assert.Equal(new[] { 200, -6.25, 20 }, new[] { limiter.RMSvalue, limiter.Threshold, limiter.Decay });
+            Assert.Equal(new[] { 300, 12.0 }, new[] { mixer.TimeConstant, mixer.Step });
+        }
+    }
+}
