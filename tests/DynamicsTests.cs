@@ -86,7 +86,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LookUpTableSpinResizesTheTableAndRMSMixerKeepsItsTwoTablesApart()
+        public void LookUpTableSpinResizesTheTableRMSTableKeeps33PointsAndRMSMixerKeepsItsTwoTablesApart()
         {
             LookUpTableCTRL table = new LookUpTableCTRL();
             table.Values = new[] { 1, 2, 3.0 };
@@ -98,6 +98,13 @@ namespace Tests
             UserInput.Type(table, "mySpinText1", "2");
             Assert.Equal(new[] { 1, 2.0 }, table.Values);
             Assert.Equal(2, resized);
+
+            // RMSTable keeps its 33 points whatever the editor hands back.
+            RMSTable rms = new RMSTable();
+            UserInput.Click(rms, "Graph");
+            TextOf(OpenEditor()).Text = string.Join("\n", Enumerable.Range(1, 35));
+            UserInput.Click(rms, "Graph");
+            Assert.Equal(Enumerable.Range(1, 33).Select(i => (double)i), rms.Values);
 
             RMSMixer mixer = new RMSMixer();
             int first = 0, second = 0;
