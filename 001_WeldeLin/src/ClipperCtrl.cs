@@ -50,6 +50,8 @@ namespace WeldeLin
 			bitmapBox1.B2 = new System.Drawing.Bitmap(str2);
 			System.IO.Stream str3 = assy.GetManifestResourceStream("WeldeLin.bitmaps.ClipBoth.bmp");
 			bitmapBox1.B3 = new System.Drawing.Bitmap(str3);			
+			NumTxtClipUp.ValueChanged += new EventHandler(ClipValue_ValueChanged);
+			NumTxtClipDwn.ValueChanged += new EventHandler(ClipValue_ValueChanged);
 		}
 
 		/// <summary>
@@ -261,6 +263,10 @@ namespace WeldeLin
 			}
 
 		}
+		private void ClipValue_ValueChanged(object sender, System.EventArgs e)
+		{
+			OnValueChanged();
+		}
 		private void bitmapBox1_Click(object sender, System.EventArgs e)
 		{
 			OnClicked();
@@ -335,6 +341,7 @@ namespace WeldeLin
 			{
 				valuechanging = true;
 				MSBnumTxtBox.Value = datalength - LSBnumTxtBox.Value;
+				OnValueChanged();
 			}
 			// The flag is cleared unconditionally, including inside the nested call, so it guards
 			// only one level of re-entry.
@@ -350,6 +357,7 @@ namespace WeldeLin
 			{
 				valuechanging = true;
 				LSBnumTxtBox.Value = datalength - MSBnumTxtBox.Value;
+				OnValueChanged();
 			}
 			valuechanging = false;
 		}

@@ -31,7 +31,7 @@ namespace WeldeLin
 		bool valuechanging = false;
 		/// <summary>
 		/// Compared exactly with "Sigma200". Any other value, including the empty default, gives a
-		/// 24-bit word. Setting it does not resync the format boxes.
+		/// 24-bit word. Setting it bounds each format box by that word but does not resync them.
 		/// </summary>
 		string chiptype = "";
 
@@ -221,7 +221,7 @@ namespace WeldeLin
         public string ChipType
         {
             get{return chiptype;}
-            set{chiptype = value;}
+            set{chiptype = value; numericTextBox1.Maximum = numericTextBox2.Maximum = value == "Sigma200" ? 28 : 24;}
         }
 
 		protected virtual void OnRequestValue()
