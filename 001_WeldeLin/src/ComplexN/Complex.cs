@@ -281,13 +281,13 @@ namespace Analog.ComplexN
 			{
 				arg = arg + 180;
 			}
-			if (this.im > 0 && this.re < 0)
+			if (this.im >= 0 && this.re < 0)
 			{
 				arg = 180 + arg;
 			}
 			if (this.im < 0 && this.re > 0)
 			{
-				arg = 180 - arg + 90;
+				arg = 360 + arg;
 			}
 
 			return arg;

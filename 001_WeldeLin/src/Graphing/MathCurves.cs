@@ -57,7 +57,7 @@ namespace WeldeLin.Graphing
 
                 // The sample is built from the step times the index, not by adding the step each
                 // time, so float error does not pile up along the curve.
-                sCurve[index].X = (float)(xincrement * index) + breakPoints[0].X;
+                sCurve[index].X = Math.Min((float)(xincrement * index) + breakPoints[0].X, breakPoints[bpsLength - 1].X);
 
                 x = sCurve[index].X;
                 // Knee 0 has both bounds at negative infinity, so it always returns true and is
