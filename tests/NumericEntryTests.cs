@@ -36,8 +36,8 @@ namespace Tests
             return f;
         }
 
-        // Closes the message box that the next action opens.
-        public static void CloseNextDialog(Form owner)
+        // Closes the message box that the next action opens; the timer stops once it has.
+        public static Timer CloseNextDialog(Form owner)
         {
             Timer t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -46,6 +46,7 @@ namespace Tests
                     if (f != owner && f.Modal) { t.Stop(); f.Close(); return; }
             };
             t.Start();
+            return t;
         }
     }
 
@@ -112,8 +113,9 @@ namespace Tests
                 Assert.Equal(8, box.IntegerWidth);
                 Assert.Equal("8.20", box.Format);
                 box.Text = "9.20";
-                Ui.CloseNextDialog(f);
+                Timer closer = Ui.CloseNextDialog(f);
                 Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Assert.False(closer.Enabled);
                 Assert.Equal("5.23", box.Text);
                 Assert.Equal(23, box.FractionalWidth);
                 KeyPressEventArgs letter = new KeyPressEventArgs('x');

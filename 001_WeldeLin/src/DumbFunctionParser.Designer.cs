@@ -222,7 +222,7 @@ namespace WeldeLin
 				//handle natural logs
 				
 
-				System.Text.RegularExpressions.Regex lnexp = new System.Text.RegularExpressions.Regex("ln\\(.+\\)");
+				System.Text.RegularExpressions.Regex lnexp = new System.Text.RegularExpressions.Regex("ln\\(.+?\\)");
 				System.Text.RegularExpressions.MatchCollection lnmatch = lnexp.Matches(input);
 				foreach (System.Text.RegularExpressions.Match m in lnmatch)
 				{
@@ -272,7 +272,7 @@ namespace WeldeLin
 					int parRightCount=1;
 					int k=0;
 					lnmatch=match2.Matches(input);
-					foreach(System.Text.RegularExpressions.Match m in lnmatch)
+					for(System.Text.RegularExpressions.Match m=match2.Match(input); m.Success; m=match2.Match(input))
 					{
 						parRightCount=1;
 						parLeftCount=0;
@@ -284,6 +284,7 @@ namespace WeldeLin
 							if(input[k]==')')parRightCount++;
 							if(parRightCount==parLeftCount)break;
 						}
+						while(k>0 && (char.IsLetterOrDigit(input[k-1]) || input[k-1]=='.')) k--;
 						string s1=input.Substring(k,m.Index-k);
 						string[] s2=match4.Split(m.ToString());
 						string s3=s1+m.ToString();
@@ -298,7 +299,7 @@ namespace WeldeLin
 					int parRightCount=1;
 					int k=0;
 					lnmatch=match3.Matches(input);
-					foreach(System.Text.RegularExpressions.Match m in lnmatch)
+					for(System.Text.RegularExpressions.Match m=match3.Match(input); m.Success; m=match3.Match(input))
 					{
 						parRightCount=0;
 						parLeftCount=1;

@@ -102,7 +102,7 @@ namespace WeldeLin
                 SelectionStart = pos;
                 SelectionLength = match.Length;
                 SelectionColor = Color.Black;
-                if (match == "//" || match.StartsWith("//"))
+                if (line.Substring(pos - start).StartsWith("//"))
                 {
                     string text = Text;
                     int length = line.Length - (pos - start);
