@@ -18,6 +18,7 @@ namespace WeldeLin
 			get{return look;}
 			set
 			{
+				if (look == value) return;
 				look = value;
 				// Switching direction swaps width and height, so a 100x4 bar becomes 4x100.
 				this.Size = new System.Drawing.Size(this.Height, this.Width);

@@ -114,7 +114,7 @@ namespace WeldeLin
 				this.pgb1 = new System.Drawing.Drawing2D.PathGradientBrush(path1);
 				this.pgb1.CenterColor=PipeDark;
 				this.pgb1.SurroundColors=new Color[] {PipeLight};
-				this.pgb1.CenterPoint=new Point(this.Width,this.Height);
+				this.pgb1.CenterPoint=new Point(this.Width,0);
 			}
 			if(Look == mode.upleft)
 			{
@@ -123,7 +123,7 @@ namespace WeldeLin
 				this.pgb1= new System.Drawing.Drawing2D.PathGradientBrush(path1);
 				this.pgb1.CenterColor=PipeDark;
 				this.pgb1.SurroundColors=new Color[] {PipeLight};
-				this.pgb1.CenterPoint=new Point(this.Width,this.Height);
+				this.pgb1.CenterPoint=new Point(0,this.Height);
 			}
 			if(Look == mode.downleft)
 			{

@@ -77,6 +77,7 @@ namespace WeldeLin
 			get{return look;}
 			set
 			{
+				if (look == value) return;
 				look = value;
 				this.Size = new Size(this.Height,this.Width);
 				Invalidate();
