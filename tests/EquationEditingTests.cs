@@ -18,17 +18,18 @@ namespace Tests
         [Fact]
         public void TextEditorColoursKeywordsAndComments()
         {
-            TextEditor editor = new TextEditor { Multiline = false };
+            TextEditor editor = new TextEditor { Multiline = true, Size = new System.Drawing.Size(200, 80) };
             editor.KeywordsBlue.Add("pi");
             editor.KeywordsRed = new[] { "+" };
             editor.KeywordsGreen = new[] { "sin" };
             using (Form f = Ui.Host(editor))
             {
-                editor.Text = "sin(pi)+x // note";
+                editor.Text = "x // note\nsin(pi)+x";
                 Assert.Equal(Color.Green.ToArgb(), ColourAt(editor, "sin").ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), ColourAt(editor, "pi").ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), ColourAt(editor, "+").ToArgb());
                 Assert.Equal(Color.Black.ToArgb(), ColourAt(editor, "x").ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), ColourAt(editor, ")").ToArgb());
                 Assert.Equal(Color.LightGreen.ToArgb(), ColourAt(editor, "// note").ToArgb());
             }
         }

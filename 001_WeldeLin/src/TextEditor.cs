@@ -161,7 +161,8 @@ namespace WeldeLin
             string text = this.Text;
             int start = this.SelectionStart;
             int length = this.SelectionLength;
-            SetLine(0, text);
+            int lineStart = 0;
+            foreach (string line in text.Split('\n')) { SetLine(lineStart, line); lineStart += line.Length + 1; }
             if (start >= 0)
             {
                 this.SelectionStart = start;
