@@ -42,6 +42,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ClickingTheLogicIconCyclesTheOperation()
+        {
+            LogicCtrl logic = new LogicCtrl();
+            using (Form f = Ui.Host(logic))
+            {
+                int changes = 0, clicks = 0;
+                logic.IndexChanged += (s, e) => changes++;
+                logic.Clicked += (s, e) => clicks++;
+                Action click = () => { Ui.Raise(logic.bitmapBox1, "OnMouseDown", Ui.Mouse(5, 5)); Ui.Raise(logic.bitmapBox1, "OnClick", EventArgs.Empty); };
+                click();
+                click();
+                Assert.Equal(2, logic.OperationType);
+                Assert.Equal("or", logic.label6.Text);
+                Assert.Equal(2, clicks);
+                logic.OperationType = 4;
+                Assert.Equal("xor", logic.label6.Text);
+                click();
+                Assert.Equal(0, logic.OperationType);
+                Assert.Equal("and", logic.label6.Text);
+                Assert.Equal(4, changes);
+            }
+        }
+
+        [Fact]
         public void LevelIndicatorClampsAndItsPeakHoldsThenDecays()
         {
             LevelIndicator meter = new LevelIndicator { Size = new Size(10, 100), PeakMeter = true };
