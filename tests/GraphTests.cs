@@ -116,22 +116,23 @@ namespace Tests
 
             Mouse(tool, "MouseDown", 10, 10);
             Assert.True(g.Zoomable);
-            Point from = g.ValueToPixelPosition(new DataPoint(200, 8)), to = g.ValueToPixelPosition(new DataPoint(2000, -4));
+            // A drag begun in the margin is clamped to the plot's edge.
+            Point to = g.ValueToPixelPosition(new DataPoint(2000, -4));
+            Mouse(g, "MouseDown", g.drawspace.Left - 20, g.drawspace.Top - 10);
+            Mouse(g, "MouseMove", to.X, to.Y);
+            Mouse(g, "MouseUp", to.X, to.Y);
+            Assert.Equal(new[] { 20.0, 2000, -4, 10 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue }, new CloseTo(0.02));
+
+            Point from = g.ValueToPixelPosition(new DataPoint(500, 6));
+            to = g.ValueToPixelPosition(new DataPoint(1000, 0));
             Mouse(g, "MouseDown", to.X, to.Y);
             Mouse(g, "MouseMove", from.X, from.Y);
             Mouse(g, "MouseUp", from.X, from.Y);
-            Assert.Equal(new[] { 200.0, 2000, -4, 8 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue }, new CloseTo(0.02));
-
-            from = g.ValueToPixelPosition(new DataPoint(500, 6));
-            to = g.ValueToPixelPosition(new DataPoint(1000, 0));
-            Mouse(g, "MouseDown", from.X, from.Y);
-            Mouse(g, "MouseMove", to.X, to.Y);
-            Mouse(g, "MouseUp", to.X, to.Y);
             Assert.Equal(new[] { 500.0, 1000, 0, 6 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue }, new CloseTo(0.02));
 
             Mouse(tool, "MouseDown", 30, 10);
             Assert.False(g.Zoomable);
-            Assert.Equal(new[] { 200.0, 2000, -4, 8 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue }, new CloseTo(0.02));
+            Assert.Equal(new[] { 20.0, 2000, -4, 10 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue }, new CloseTo(0.02));
             Mouse(tool, "MouseDown", 30, 10);
             Assert.Equal(new[] { 20.0, 20000, -10, 10 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue });
             Assert.Equal(4, zooms);

@@ -1106,9 +1106,7 @@ namespace WeldeLin.Graphing
 				// first clamped to drawspace so the selection cannot leave the plot.
 				if(xm>=xh && ym>=yh)
 				{
-					// This branch keeps the raw hitpoint as origin, not the clamped xh/yh, so a
-					// press outside drawspace yields a rectangle offset from the clamped size.
-					selectrect=new Rectangle(hitpoint,new Size(xm-xh,ym-yh));
+					selectrect=new Rectangle(new Point(xh,yh),new Size(xm-xh,ym-yh));
 					Invalidate(drawspace);
 				}else
 					if(xm>=xh && ym<=yh)
