@@ -36,6 +36,7 @@ namespace WeldeLin
 
 		public Chebyshev(SerializationInfo info, StreamingContext ctxt)
 		{
+			InitializeComponent();
 			for(int i = 0;i < this.Controls.Count;i++)
 			{
 				if (this.Controls[i].GetType() == typeof(MySpinText))
@@ -186,6 +187,7 @@ namespace WeldeLin
 			this.GainCtl.Size = new System.Drawing.Size(60, 20);
 			this.GainCtl.TabIndex = 2;
 			this.GainCtl.TextBoxFont = new System.Drawing.Font("Microsoft Sans Serif", 6.75F);
+			this.GainCtl.ValueChanged += new System.EventHandler(this.ParamChange);
 			// 
 			// RippleCtl
 			// 
@@ -206,6 +208,7 @@ namespace WeldeLin
 			this.RippleCtl.Size = new System.Drawing.Size(60, 20);
 			this.RippleCtl.TabIndex = 3;
 			this.RippleCtl.TextBoxFont = new System.Drawing.Font("Microsoft Sans Serif", 6.75F);
+			this.RippleCtl.ValueChanged += new System.EventHandler(this.ParamChange);
 			// 
 			// label1
 			// 

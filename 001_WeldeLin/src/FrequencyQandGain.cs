@@ -19,6 +19,7 @@ namespace WeldeLin
 		private System.Windows.Forms.Label label3;
 
 		private System.ComponentModel.Container components;
+		protected bool _bSuspendUpdate = false;
 
 		public double Frequency
 		{
@@ -234,7 +235,8 @@ namespace WeldeLin
 
 		private void UpdateParams()
 		{
-			OnCoefficientChanged(); 
+			if (!_bSuspendUpdate)
+				OnCoefficientChanged(); 
 		}
 
 		private void myslider1_XValueChanged(object sender, System.EventArgs e)
@@ -291,6 +293,9 @@ namespace WeldeLin
 		public void SuspendUpdate(bool bSuspend)
 		{
 			doubleKnob1.SuspendUpdate(bSuspend);
+			if (_bSuspendUpdate && !bSuspend)
+				OnCoefficientChanged();
+			_bSuspendUpdate = bSuspend;
 		}
 	}
 }

@@ -45,6 +45,7 @@ namespace WeldeLin
 			set{ doubleKnob1.SumValue = value; }
 		}
 		private bool manualchange = true;
+		protected bool _bSuspendUpdate = false;
 
 		public General()
 		{
@@ -386,6 +387,7 @@ namespace WeldeLin
 					doubleKnob1.Invalidate();
 					break;
 			}
+			UpdateParams();
 		}
 		private void numericUpDown1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
@@ -442,7 +444,8 @@ namespace WeldeLin
 		}
 		private void UpdateParams()
 		{
-			OnCoefficientChanged();
+			if (!_bSuspendUpdate)
+				OnCoefficientChanged();
 		}
 		public void SetDefault()
 		{
@@ -453,6 +456,9 @@ namespace WeldeLin
 		public void SuspendUpdate(bool bSuspend)
 		{
 			doubleKnob1.SuspendUpdate(bSuspend);
+			if (_bSuspendUpdate && !bSuspend)
+				OnCoefficientChanged();
+			_bSuspendUpdate = bSuspend;
 		}
 	}
 }

@@ -70,6 +70,7 @@ namespace WeldeLin
 				}
 
 			}
+			ParamChange(this, EventArgs.Empty);
 		}
 		
 		/// <summary>

@@ -23,6 +23,7 @@ namespace WeldeLin
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
+		protected bool _bSuspendUpdate = false;
 
         /// <summary>
         /// Frequency and Boost are the slider's X position and Y value. Gain is the spin box, which
@@ -352,6 +353,12 @@ namespace WeldeLin
         private void UpdateParams()
         {
         }
+
+        protected override void OnCoefficientChanged()
+        {
+            if (!_bSuspendUpdate)
+                base.OnCoefficientChanged();
+        }
         /// <summary>
         /// Every knob, slider and spin change is reported as a coefficient change, and the type
         /// combo does the same below.
@@ -396,14 +403,20 @@ namespace WeldeLin
 
         }
         /// <summary>
-        /// Only the knob and slider are told to suspend; the spin box and combo are not.
+        /// The knob and slider are suspended with the panel; their catch-up events on resuming
+        /// arrive while the panel is still suspended, and the panel then reports the batch once.
         /// </summary>
         public void SuspendUpdate(bool bSuspend)
         {
 
             this.newknob1.SuspendUpdate(bSuspend);
             this.myslider1.SuspendUpdate(bSuspend);
-            
+            if (_bSuspendUpdate && !bSuspend)
+            {
+                _bSuspendUpdate = bSuspend;
+                OnCoefficientChanged();
+            }
+            _bSuspendUpdate = bSuspend;
         }
 
     }
