@@ -275,7 +275,7 @@ namespace WeldeLin
 			peaking1.myslider1.XPosition=(double)hash["peak_freq"];
 			peaking1.myslider1.Value=(double)hash["peak_boost"];
 			peaking1.mySpinText1.CurrentValue=(double)hash["peak_gain"];
-			peaking1.doubleKnob1.Value=(double)hash["peak_q"];
+			peaking1.doubleKnob1.SumValue=(double)hash["peak_q"];
 			// Resolution is applied after the slider values, so they are set under the previous
 			// resolution.
 			peaking1.checkBox1.Checked=(bool)hash["peak_lock"];
@@ -307,7 +307,7 @@ namespace WeldeLin
 			hash["peak_freq"]=peaking1.myslider1.XPosition;
 			hash["peak_boost"]=peaking1.myslider1.Value;
 			hash["peak_gain"]=peaking1.mySpinText1.CurrentValue;
-			hash["peak_q"]=peaking1.doubleKnob1.Value;
+			hash["peak_q"]=peaking1.doubleKnob1.SumValue;
 			hash["peak_lock"]=peaking1.checkBox1.Checked;
 			hash["peak_res"]=peaking1.myslider1.Resolution;
 
