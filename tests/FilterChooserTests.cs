@@ -21,17 +21,17 @@ namespace Tests
                 group.Show();
                 Control[] panels = { group.Peak, group.Shelf2, group.General, group.BB, group.TB, group.Iir, group.FirstOrder,
                     group.AllPass, group.Peaking, group.Notch, group.Chebysv };
+                int changes = 0;
+                group.CoefficientChanged += delegate { changes++; };
                 for (int k = 0; k < panels.Length; k++)
                 {
                     group.comboBox1.SelectedIndex = k;
                     Assert.Equal(Array.ConvertAll(panels, p => p == panels[k]), Array.ConvertAll(panels, p => p.Visible));
+                    Assert.Equal(k + 1, changes);
                 }
-                int changes = 0;
-                group.CoefficientChanged += delegate { changes++; };
                 group.Chebysv.Ripple = 2;
-                Assert.Equal(1, changes);
                 group.Notch.Gain = 4.5;
-                Assert.Equal(2, changes);
+                Assert.Equal(panels.Length + 2, changes);
             }
         }
 
@@ -52,7 +52,7 @@ namespace Tests
 
                 cell.textBox1.Text = "70000";
                 Raise(cell.textBox1, "OnKeyDown", new KeyEventArgs(Keys.Return));
-                Assert.Equal(60000, cell.Frequency);
+                Assert.Equal(new object[] { 60000.0, "60000" }, new object[] { cell.Frequency, cell.textBox1.Text });
                 cell.textBox1.Text = "1";
                 Raise(cell.textBox1, "OnLostFocus", EventArgs.Empty);
                 Assert.Equal(3, cell.Frequency);

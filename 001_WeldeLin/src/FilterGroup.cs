@@ -324,7 +324,7 @@ namespace WeldeLin
 					peaking.Hide();
 					notch.Hide();
 					chebysv.Hide();
-
+					this.Change(shelf2, e);
 					break;
 				case 2:
 					this.peak1.Hide();

@@ -98,7 +98,20 @@ namespace WeldeLin
             // Typed text is committed when the box loses focus as well as on Return.
             textBox1.LostFocus += new EventHandler(textBox1_LostFocus);
             textBox2.LostFocus += new EventHandler(textBox2_LostFocus);
+            // Each spin step shows its value in the text box beside it.
+            mySpin1.ValueChanged += new EventHandler(mySpin1_ValueChanged);
+            mySpin2.ValueChanged += new EventHandler(mySpin2_ValueChanged);
 		}
+
+        private void mySpin1_ValueChanged(object sender, EventArgs e)
+        {
+            textBox1.Text = mySpin1.CurrentValue.ToString();
+        }
+
+        private void mySpin2_ValueChanged(object sender, EventArgs e)
+        {
+            textBox2.Text = mySpin2.CurrentValue.ToString();
+        }
 
 		/// <summary>
 		/// Clean up any resources being used.
