@@ -89,7 +89,7 @@ namespace WeldeLin
 
         /// <summary>
         /// Restores a saved filter from the keys FilterBase.GetObjectData writes: "ArrayCtrlValue"
-        /// plus the child's index in Controls plus Name.
+        /// plus the child's index in Controls plus Name, and the switches' keys GetObjectData adds below.
         /// </summary>
         public FirstOrderLowHigh(SerializationInfo info, StreamingContext ctxt)
         {
@@ -105,6 +105,18 @@ namespace WeldeLin
                     ((WeldeLin.MyCombo)(Controls[i])).SelectedIndex = (int)info.GetValue("ArrayCtrlValue" + i + Name, typeof(int));
                 }
             }
+            Active1 = info.GetBoolean("Active1" + Name);
+            Active2 = info.GetBoolean("Active2" + Name);
+        }
+
+        /// <summary>
+        /// FilterBase saves no check boxes, so the two switches are added here.
+        /// </summary>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("Active1" + Name, Active1);
+            info.AddValue("Active2" + Name, Active2);
         }
 
         public FirstOrderLowHigh LoadFilter(System.IO.FileStream fs)
