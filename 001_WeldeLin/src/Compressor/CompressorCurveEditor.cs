@@ -796,7 +796,7 @@ public class CompressorCurveEditor : Graph
 			}
 		if(points.Length > Curves[0].Points.Count)
 			{
-			for(int i = 0; i < points.Length  - Curves[0].Points.Count; i++)
+			while(points.Length > Curves[0].Points.Count)
 				{
 				Curves[0].Points.Add(new DataPoint(0,0));
 				DragPoint newdp = new DragPoint(this,new Size(10,10));
@@ -827,7 +827,7 @@ public class CompressorCurveEditor : Graph
 			}
 		if(points.Length > Curves[0].Points.Count)
 			{
-			for(int i = 0; i < points.Length  - Curves[0].Points.Count; i++)
+			while(points.Length > Curves[0].Points.Count)
 				{
 				Curves[0].Points.Add(new DataPoint(0,0));
 				DragPoint newdp = new DragPoint(this,new Size(10,10));

@@ -939,7 +939,7 @@ namespace WeldeLin.Compressor
             }
             if (points.Length > Curves[0].Points.Count)
             {
-                for (int i = 0; i < points.Length - Curves[0].Points.Count; i++)
+                while (points.Length > Curves[0].Points.Count)
                 {
                     Curves[0].Points.Add(new DataPoint(0, 0));
                     DragPoint dp = new DragPoint(this, new Size(7, 7));
@@ -975,7 +975,7 @@ namespace WeldeLin.Compressor
             }
             if (points.Length > Curves[0].Points.Count)
             {
-                for (int i = 0; i < points.Length - Curves[0].Points.Count; i++)
+                while (points.Length > Curves[0].Points.Count)
                 {
                     Curves[0].Points.Add(new DataPoint(0, 0));
                     DragPoint dp = new DragPoint(this, new Size(7, 7));

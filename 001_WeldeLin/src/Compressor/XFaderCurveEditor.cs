@@ -1165,7 +1165,7 @@ namespace WeldeLin.Compressor
 			}
 			if(state.Length > Curves[0].Points.Count)
 			{
-				for(int a=0; a < state.Length - Curves[0].Points.Count;a++)
+				while(state.Length > Curves[0].Points.Count)
 				{
 					Curves[0].Points.Add(new DataPoint(0,0));
 					DragPoint dp1 = new DragPoint(this, new Size(10,10));
@@ -1199,7 +1199,7 @@ namespace WeldeLin.Compressor
 			}
 			if(state.Length > Curves[0].Points.Count)
 			{
-				for(int a=0; a < state.Length - Curves[0].Points.Count;a++)
+				while(state.Length > Curves[0].Points.Count)
 				{
 					Curves[0].Points.Add(new DataPoint(0,0));
 					DragPoint dp1 = new DragPoint(this, new Size(10,10));

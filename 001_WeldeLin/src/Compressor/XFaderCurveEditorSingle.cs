@@ -1015,9 +1015,7 @@ namespace WeldeLin.Compressor
 			}
 			if(state.Length>Curves[0].Points.Count)
 			{
-				// The loop bound is recomputed on each pass while the point count grows, so this
-				// adds fewer points than the gap requires when the gap is greater than 1.
-				for(int i=0;i<state.Length-Curves[0].Points.Count;i++)
+				while(state.Length > Curves[0].Points.Count)
 				{
 					// Placeholder point; the move loop below overwrites its coordinates from the
 					// snapshot.
@@ -1060,7 +1058,7 @@ namespace WeldeLin.Compressor
 			}
 			if(state.Length>Curves[0].Points.Count)
 			{
-				for(int i=0;i<state.Length-Curves[0].Points.Count;i++)
+				while(state.Length > Curves[0].Points.Count)
 				{
 					Curves[0].Points.Add(new DataPoint(0,0));
 					WeldeLin.Graphing.DragPoint dragpoint = new WeldeLin.Graphing.DragPoint(this,new Size(10,10));
