@@ -160,5 +160,62 @@ namespace Tests
                 Assert.Equal(new[] { -90.0, 6, -90, 15 }, new[] { ed.XMinimumValue, ed.XMaximumValue, ed.YMinimumValue, ed.YMaximumValue });
             }
         }
+        [Fact]
+        public void CrossFaderDragAndMenuChangeEachCurveAndRaiseItsEvent()
+        {
+            using (XFaderCurveEditorForm form = new XFaderCurveEditorForm())
+            {
+                XFaderCurveEditor ed = form.CurveEditor;
+                int c1 = 0, c2 = 0;
+                ed.Curve1Changed += delegate { c1++; };
+                ed.Curve2Changed += delegate { c2++; };
+                EditorInput.Drag(ed, -71, -13, -60, -30);
+                Assert.Equal("(-90,6) (-60,-30) (-42,-42)", EditorInput.Text(ed.BreakPoints2.Take(3).ToArray()));
+                Assert.Equal(new[] { 0, 1 }, new[] { c1, c2 });
+                EditorInput.Drag(ed, 6, 6, -20, -50);
+                Assert.Equal("(6,-50)", EditorInput.Text(ed.BreakPoints1[4]));
+                // Dragged past its neighbour, a point pushes it along: the curve stays in X order.
+                EditorInput.Drag(ed, -72, -72, -30, -72);
+                Assert.Equal("(-90,-90) (-30,-72) (-30,-45) (-20,-20)", EditorInput.Text(ed.BreakPoints1.Take(4).ToArray()));
+                Assert.Equal(new[] { 2, 1 }, new[] { c1, c2 });
+
+                EditorInput.Menu(ed, "Set To Flat");
+                Assert.All(ed.BreakPoints1, p => Assert.Equal(p.X, p.Y));
+                Assert.All(ed.BreakPoints2, p => Assert.Equal(-p.X - 84, p.Y));
+                Assert.Equal(new[] { 3, 2 }, new[] { c1, c2 });
+                EditorInput.Menu(ed, "Add Point", -30, -54);
+                Assert.Equal(6, ed.BreakPoints2.Length);
+                Assert.InRange(ed.BreakPoints2[3].X, -31, -29);
+                EditorInput.Menu(ed, "Remove Point", -40, -36);
+                Assert.Equal("(-90,6) (-60,-24) (-30,-53)", EditorInput.Text(ed.BreakPoints2.Take(3).ToArray()));
+                Assert.Equal(new[] { 3, 4 }, new[] { c1, c2 });
+                Assert.Equal(5, ed.BreakPoints1.Length);
+            }
+        }
+
+        [Fact]
+        public void SingleCrossFaderKeepsItsCurveBelowZeroDecibelsWithThePowerComplementBeside()
+        {
+            using (XFaderCurveEditorSingle ed = new XFaderCurveEditorSingle())
+            {
+                ed.XMinimumValue = -90; ed.XMaximumValue = 6; ed.YMinimumValue = -100; ed.YMaximumValue = 0;
+                int changed = 0;
+                ed.Curve1Changed += delegate { changed++; };
+                EditorInput.Drag(ed, -45, -51, -40, 10);
+                Assert.Equal(1, changed);
+                Assert.InRange(ed.BreakPoints1[2].Y, -0.001, -1e-6);
+                // Where the complement is above its -90 floor, the two gains add up to one.
+                DataPoint[] curve = ed.Curves[1].Points.ToArray(), complement = ed.Curves[2].Points.ToArray();
+                Assert.Equal(33, complement.Length);
+                for (int i = 0; i < 33; i++)
+                    if (complement[i].Y > -90)
+                        Assert.Equal(1, Math.Pow(10, curve[i].Y / 20) + Math.Pow(10, complement[i].Y / 20), 6);
+                Assert.Contains(complement, p => p.Y > -30);
+
+                ed.BreakPoints1 = EditorInput.Points(-90, -96, -40, -20, 6, -1);
+                EditorInput.Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal("(-90,-96) (-72,-78) (-45,-51) (-20,-26) (6,0)", EditorInput.Text(ed.BreakPoints1));
+            }
+        }
     }
 }

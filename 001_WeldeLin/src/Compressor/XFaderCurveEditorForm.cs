@@ -57,7 +57,7 @@ namespace WeldeLin.Compressor
             this.crossfaderCurveEditor1.SelectRect = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.crossfaderCurveEditor1.SetScaleX = WeldeLin.Graphing.scale.Linear;
             this.crossfaderCurveEditor1.SetScaleY = WeldeLin.Graphing.scale.Linear;
-            this.crossfaderCurveEditor1.SetXMode = WeldeLin.Compressor.XFaderCurveEditor.Mode.None;
+            this.crossfaderCurveEditor1.SetXMode = WeldeLin.Compressor.XFaderCurveEditor.Mode.Push;
             this.crossfaderCurveEditor1.SetYMode = WeldeLin.Compressor.XFaderCurveEditor.Mode.None;
             this.crossfaderCurveEditor1.ShowLabels = true;
             this.crossfaderCurveEditor1.ShowXGrid = true;
