@@ -118,6 +118,9 @@ namespace Tests
                 string added = EditorInput.Text(ed.BreakPoints);
                 EditorInput.Menu(ed, "Remove Point", -66, -70);
                 string removed = EditorInput.Text(ed.BreakPoints);
+                // Where the removed point was, a drag finds no point to move.
+                EditorInput.Drag(ed, -72, -72, -72, -50);
+                Assert.Equal(removed, EditorInput.Text(ed.BreakPoints));
                 Assert.Equal("(-90,-90) (-45,-45)", EditorInput.Text(ed.BreakPoints.Take(2).ToArray()));
                 EditorInput.Drag(ed, -45, -45, -45, -60);
                 EditorInput.Menu(ed, "Set To Flat");

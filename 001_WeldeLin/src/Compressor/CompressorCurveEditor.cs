@@ -440,7 +440,8 @@ public class CompressorCurveEditor : Graph
 
 	private void dp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		if(e.Button == System.Windows.Forms.MouseButtons.Left)
+		// A handle dropped from dragpoints still hears the mouse; it no longer stands for a point.
+		if(e.Button == System.Windows.Forms.MouseButtons.Left && dragpoints.Contains(sender))
 			{
 			lastclickedpoint = (DragPoint)sender;
 			}

@@ -650,7 +650,8 @@ namespace WeldeLin.Compressor
 
         private void dp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            // A handle dropped from dragpoints still hears the mouse; it no longer stands for a point.
+            if (e.Button == MouseButtons.Left && dragpoints.Contains(sender))
             {
                 lastclickedpoint = (DragPoint)sender;
             }
