@@ -66,6 +66,7 @@ namespace Tests
             c.HoldChanged += delegate { events += "hold "; };
             c.DecayChanged += delegate { events += "decay "; };
             c.CurveChanged += delegate { events += "curve "; };
+            c.KneeChanged += delegate { events += "knee "; };
             MySpinText[] spins = c.Controls.OfType<MySpinText>().OrderBy(s => s.Name).ToArray();
             Type(c.Controls.OfType<KnobPlusText>().Single().Controls.OfType<NumericTextBox>().Single(), "-12");
             Type(spins[0].textbox1, "200");
@@ -83,7 +84,7 @@ namespace Tests
             EditorInput.Raise(c.softknee, "OnClick", EventArgs.Empty);
             EditorInput.Pump(300);
             Assert.True(c.SoftKnee);
-            Assert.Equal("curve ", events);
+            Assert.Equal("knee curve ", events);
         }
 
         [Fact]

@@ -747,7 +747,7 @@ namespace WeldeLin.Compressor
 
 		private void softknee_CheckedChanged(object sender, System.EventArgs e)
 		{
-			CheckSet( ((System.Windows.Forms.CheckBox)sender).Checked );
+			if (CheckSet( ((System.Windows.Forms.CheckBox)sender).Checked )) OnKneeChanged();
 		}
         
 		private void Graph_Click(object sender, System.EventArgs e)

@@ -386,7 +386,7 @@ namespace WeldeLin.Compressor {
 		public bool SoftKnee { get {return _softKnee; } set { CheckSet(value); } }
 		
 		private void softknee_CheckedChanged(object sender, EventArgs e) {
-			CheckSet((sender as CheckBox).Checked);
+			if (CheckSet((sender as CheckBox).Checked)) OnKneeChanged();
 		}
 	
 		Graphing.DataPoint[] _dspPoints;
