@@ -102,7 +102,7 @@ namespace WeldeLin
                 SelectionStart = pos;
                 SelectionLength = match.Length;
                 SelectionColor = Color.Black;
-                if (match == "//" || match.StartsWith("//"))
+                if (line.Substring(pos - start).StartsWith("//"))
                 {
                     string text = Text;
                     int length = line.Length - (pos - start);
@@ -161,7 +161,8 @@ namespace WeldeLin
             string text = this.Text;
             int start = this.SelectionStart;
             int length = this.SelectionLength;
-            SetLine(0, text);
+            int lineStart = 0;
+            foreach (string line in text.Split('\n')) { SetLine(lineStart, line); lineStart += line.Length + 1; }
             if (start >= 0)
             {
                 this.SelectionStart = start;

@@ -440,7 +440,8 @@ public class CompressorCurveEditor : Graph
 
 	private void dp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		if(e.Button == System.Windows.Forms.MouseButtons.Left)
+		// A handle dropped from dragpoints still hears the mouse; it no longer stands for a point.
+		if(e.Button == System.Windows.Forms.MouseButtons.Left && dragpoints.Contains(sender))
 			{
 			lastclickedpoint = (DragPoint)sender;
 			}
@@ -796,7 +797,7 @@ public class CompressorCurveEditor : Graph
 			}
 		if(points.Length > Curves[0].Points.Count)
 			{
-			for(int i = 0; i < points.Length  - Curves[0].Points.Count; i++)
+			while(points.Length > Curves[0].Points.Count)
 				{
 				Curves[0].Points.Add(new DataPoint(0,0));
 				DragPoint newdp = new DragPoint(this,new Size(10,10));
@@ -827,7 +828,7 @@ public class CompressorCurveEditor : Graph
 			}
 		if(points.Length > Curves[0].Points.Count)
 			{
-			for(int i = 0; i < points.Length  - Curves[0].Points.Count; i++)
+			while(points.Length > Curves[0].Points.Count)
 				{
 				Curves[0].Points.Add(new DataPoint(0,0));
 				DragPoint newdp = new DragPoint(this,new Size(10,10));

@@ -650,7 +650,8 @@ namespace WeldeLin.Compressor
 
         private void dp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            // A handle dropped from dragpoints still hears the mouse; it no longer stands for a point.
+            if (e.Button == MouseButtons.Left && dragpoints.Contains(sender))
             {
                 lastclickedpoint = (DragPoint)sender;
             }
@@ -939,7 +940,7 @@ namespace WeldeLin.Compressor
             }
             if (points.Length > Curves[0].Points.Count)
             {
-                for (int i = 0; i < points.Length - Curves[0].Points.Count; i++)
+                while (points.Length > Curves[0].Points.Count)
                 {
                     Curves[0].Points.Add(new DataPoint(0, 0));
                     DragPoint dp = new DragPoint(this, new Size(7, 7));
@@ -975,7 +976,7 @@ namespace WeldeLin.Compressor
             }
             if (points.Length > Curves[0].Points.Count)
             {
-                for (int i = 0; i < points.Length - Curves[0].Points.Count; i++)
+                while (points.Length > Curves[0].Points.Count)
                 {
                     Curves[0].Points.Add(new DataPoint(0, 0));
                     DragPoint dp = new DragPoint(this, new Size(7, 7));
