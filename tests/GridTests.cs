@@ -86,6 +86,8 @@ namespace Tests
                 Assert.Equal(10, grid.Count);
                 Assert.False(grid.Contains("r5"));
                 Assert.Equal(r5.Location.Y, ((MyDataGridItem)grid[5]).Location.Y);
+                grid.Insert(Row(grid, "top"), 0);
+                Assert.Equal(new[] { -48, -24 }, new[] { ((MyDataGridItem)grid[0]).Location.Y, ((MyDataGridItem)grid[1]).Location.Y });
             }
         }
 

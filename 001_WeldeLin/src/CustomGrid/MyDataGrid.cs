@@ -251,12 +251,13 @@ namespace WeldeLin.CustomGrid
 			int initialy = 0;
 			value.GotFocus += new EventHandler(this.GridItem_GotFocus);
 			value.ChangesMade += new EventHandler(this.value_ChangesMade);
+			// The top Y is read before insertion, so a row inserted first takes the scrolled origin.
+			if (items.Count > 0) initialy = ((MyDataGridItem)items[0]).Location.Y;
 			items.Insert(index, value);
 			// Every row is laid out again from the first row's Y so rows below the insertion point
 			// move down.
 			for (int i = 0; i < items.Count; i ++)
 			{
-				if (i == 0) initialy = ((MyDataGridItem)items[i]).Location.Y;
 				((MyDataGridItem)items[i]).Location = new Point(-hoffset, initialy + h);
 				h += ((MyDataGridItem)items[i]).Size.Height;
 			}
