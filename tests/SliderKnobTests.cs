@@ -83,7 +83,8 @@ namespace Tests
                 Assert.Equal(5, s.Value, 9);
             }
         }
-            [Fact]
+
+        [Fact]
         public void MiniSimpleAndEQPlusSlidersFollowTheirThumbAndEQPlusPicksItsFilterType()
         {
             EQPlus eq = new EQPlus { Location = new Point(650, 0), MinimumY = -10, MaximumY = 10 };
@@ -132,7 +133,8 @@ namespace Tests
                 Assert.Equal("1000", s.textbox1.Text);
             }
         }
-            [Fact]
+
+        [Fact]
         public void KnobTurnsOverItsArcAndStopsAtItsEnd()
         {
             using (Form f = Show(new WindowsApplication2.Form1()))
