@@ -56,6 +56,7 @@ namespace WeldeLin
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			doubleKnob1.SetResolution(1);
 		}
 
 		/// <summary>
@@ -65,6 +66,7 @@ namespace WeldeLin
 		public Peaking(SerializationInfo info, StreamingContext ctxt)
 		{
 			InitializeComponent();
+			doubleKnob1.SetResolution(1);
 			for (int i = 0; i < Controls.Count; i++)
 			{
 				if (Controls[i].GetType() == typeof(WeldeLin.DoubleKnob))
