@@ -1,8 +1,3 @@
-using System.Linq;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
-
 namespace Tests
 {
     public class BassLoudnessTests

@@ -1,9 +1,3 @@
-using System.Windows.Forms;
-using Analog.Data;
-using Analog.Data.UI;
-using Analog.FixInt;
-using Xunit;
-
 namespace Tests
 {
     public class BindingTests

@@ -1,7 +1,4 @@
-using System;
 using Analog.ComplexN;
-using WeldeLin.Graphing;
-using Xunit;
 
 namespace Tests
 {

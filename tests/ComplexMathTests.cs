@@ -1,6 +1,4 @@
 using Analog.ComplexN;
-using WeldeLin;
-using Xunit;
 
 namespace Tests
 {

@@ -1,10 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
-using static Tests.FixedPointEntryTests;
+using static Tests.UserInput;
 
 namespace Tests
 {

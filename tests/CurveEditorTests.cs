@@ -1,75 +1,9 @@
-using System;
 using System.Diagnostics;
-using System.Drawing;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using WeldeLin.Compressor;
-using WeldeLin.Graphing;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
-    // The user's input to the curve editors and panels: mouse and key events delivered to a control,
-    // and the items of an editor's own context menu chosen.
-    static class EditorInput
-    {
-        public static void Raise(Control c, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
-        }
-
-        public static void Mouse(Control c, string method, Point p, MouseButtons b = MouseButtons.Left)
-        {
-            Raise(c, method, new MouseEventArgs(b, 1, p.X, p.Y, 0));
-        }
-
-        public static void Drag(Graph g, double fromX, double fromY, double toX, double toY)
-        {
-            Point a = g.ValueToPixelPosition(new DataPoint(fromX, fromY)), b = g.ValueToPixelPosition(new DataPoint(toX, toY));
-            Mouse(g, "OnMouseDown", a);
-            Mouse(g, "OnMouseMove", b);
-            Mouse(g, "OnMouseUp", b);
-        }
-
-        public static void Key(Control c, Keys k)
-        {
-            Raise(c, "OnKeyDown", new KeyEventArgs(k));
-        }
-
-        // A click at (x, y) marks the spot that Add Point and Remove Point act on, as the right click
-        // that opens the menu does; then the item is chosen.
-        public static void Menu(Graph g, string item, double x = 0, double y = 0)
-        {
-            Point p = g.ValueToPixelPosition(new DataPoint(x, y));
-            Mouse(g, "OnMouseDown", p);
-            Mouse(g, "OnMouseUp", p);
-            ContextMenu m = (ContextMenu)g.GetType().GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
-            m.MenuItems.Cast<MenuItem>().Single(i => i.Text == item).PerformClick();
-        }
-
-        public static string Text(params DataPoint[] points)
-        {
-            return string.Join(" ", points.Select(p => "(" + Math.Round(p.X) + "," + Math.Round(p.Y) + ")"));
-        }
-
-        public static DataPoint[] Points(params double[] xy)
-        {
-            return Enumerable.Range(0, xy.Length / 2).Select(i => new DataPoint(xy[2 * i], xy[2 * i + 1])).ToArray();
-        }
-
-        // Lets the message loop run, so the panels' timers tick.
-        public static void Pump(int ms)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (w.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-    }
-
     public class CurveEditorTests
     {
         const string Default = "(-90,-90) (-72,-72) (-45,-45) (-20,-20) (6,6)";
@@ -84,19 +18,19 @@ namespace Tests
                 ed.CurveChanged += delegate { changed++; };
                 // The form's MaxGain is 9: output stops at input + 9, and in push mode the points
                 // to the right are lifted with it, each within its own limit.
-                EditorInput.Drag(ed, -45, -45, -40, 10);
+                UserInput.Drag(ed, -45, -45, -40, 10);
                 DataPoint[] bp = ed.BreakPoints;
                 Assert.True(changed > 0);
                 Assert.InRange(bp[2].X, -41, -39);
                 Assert.Equal(bp[2].X + 9, bp[2].Y, 4);
-                Assert.Equal("(-20,-11)", EditorInput.Text(bp[3]));
+                Assert.Equal("(-20,-11)", UserInput.Text(bp[3]));
                 // End points keep their X; output is not below -90 nor above 6 + 9.
-                EditorInput.Drag(ed, -90, -90, -50, -100);
-                EditorInput.Drag(ed, 6, bp[4].Y, -10, 40);
-                Assert.Equal("(-90,-90)", EditorInput.Text(ed.BreakPoints[0]));
-                Assert.Equal("(6,15)", EditorInput.Text(ed.BreakPoints[4]));
+                UserInput.Drag(ed, -90, -90, -50, -100);
+                UserInput.Drag(ed, 6, bp[4].Y, -10, 40);
+                Assert.Equal("(-90,-90)", UserInput.Text(ed.BreakPoints[0]));
+                Assert.Equal("(6,15)", UserInput.Text(ed.BreakPoints[4]));
                 // Dragged past its neighbour in X, a point pushes it along, so X stays in order.
-                EditorInput.Drag(ed, -72, -72, -20, -72);
+                UserInput.Drag(ed, -72, -72, -20, -72);
                 bp = ed.BreakPoints;
                 Assert.Equal(bp[1].X, bp[2].X);
                 Assert.Equal(bp[1].X, bp[3].X);
@@ -112,38 +46,38 @@ namespace Tests
                 CompressorCurveEditor ed = form.CurveEditor;
                 int changed = 0;
                 ed.CurveChanged += delegate { changed++; };
-                EditorInput.Menu(ed, "Add Point", -30, -30);
+                UserInput.Menu(ed, "Add Point", -30, -30);
                 Assert.Equal(6, ed.BreakPoints.Length);
                 Assert.InRange(ed.BreakPoints[3].X, -31, -29);
-                string added = EditorInput.Text(ed.BreakPoints);
-                EditorInput.Menu(ed, "Remove Point", -66, -70);
-                string removed = EditorInput.Text(ed.BreakPoints);
+                string added = UserInput.Text(ed.BreakPoints);
+                UserInput.Menu(ed, "Remove Point", -66, -70);
+                string removed = UserInput.Text(ed.BreakPoints);
                 // Where the removed point was, a drag finds no point to move.
-                EditorInput.Drag(ed, -72, -72, -72, -50);
-                Assert.Equal(removed, EditorInput.Text(ed.BreakPoints));
-                Assert.Equal("(-90,-90) (-45,-45)", EditorInput.Text(ed.BreakPoints.Take(2).ToArray()));
-                EditorInput.Drag(ed, -45, -45, -45, -60);
-                EditorInput.Menu(ed, "Set To Flat");
+                UserInput.Drag(ed, -72, -72, -72, -50);
+                Assert.Equal(removed, UserInput.Text(ed.BreakPoints));
+                Assert.Equal("(-90,-90) (-45,-45)", UserInput.Text(ed.BreakPoints.Take(2).ToArray()));
+                UserInput.Drag(ed, -45, -45, -45, -60);
+                UserInput.Menu(ed, "Set To Flat");
                 Assert.All(ed.BreakPoints, p => Assert.Equal(p.X, p.Y));
                 Assert.Equal(4, changed);
 
-                EditorInput.Key(ed, Keys.Control | Keys.Z);
-                Assert.Equal("(-45,-60)", EditorInput.Text(ed.BreakPoints[1]));
-                EditorInput.Key(ed, Keys.Control | Keys.Z);
-                EditorInput.Menu(ed, "Undo");
-                Assert.Equal(added, EditorInput.Text(ed.BreakPoints));
-                EditorInput.Menu(ed, "Undo");
-                Assert.Equal(Default, EditorInput.Text(ed.BreakPoints));
-                EditorInput.Key(ed, Keys.Control | Keys.Y);
-                Assert.Equal(added, EditorInput.Text(ed.BreakPoints));
-                EditorInput.Menu(ed, "Redo");
-                Assert.Equal(removed, EditorInput.Text(ed.BreakPoints));
+                UserInput.Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal("(-45,-60)", UserInput.Text(ed.BreakPoints[1]));
+                UserInput.Key(ed, Keys.Control | Keys.Z);
+                UserInput.Menu(ed, "Undo");
+                Assert.Equal(added, UserInput.Text(ed.BreakPoints));
+                UserInput.Menu(ed, "Undo");
+                Assert.Equal(Default, UserInput.Text(ed.BreakPoints));
+                UserInput.Key(ed, Keys.Control | Keys.Y);
+                Assert.Equal(added, UserInput.Text(ed.BreakPoints));
+                UserInput.Menu(ed, "Redo");
+                Assert.Equal(removed, UserInput.Text(ed.BreakPoints));
 
                 // Undo back over a curve with two points fewer restores every point of the state.
-                ed.BreakPoints = EditorInput.Points(-90, -90, -40, -40, 6, 0);
-                EditorInput.Menu(ed, "Set To Flat");
-                EditorInput.Key(ed, Keys.Control | Keys.Z);
-                Assert.Equal(removed, EditorInput.Text(ed.BreakPoints));
+                ed.BreakPoints = UserInput.Points(-90, -90, -40, -40, 6, 0);
+                UserInput.Menu(ed, "Set To Flat");
+                UserInput.Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal(removed, UserInput.Text(ed.BreakPoints));
             }
         }
 
@@ -153,12 +87,12 @@ namespace Tests
             using (CurveEditorForm form = new CurveEditorForm())
             {
                 CompressorCurveEditor ed = form.CurveEditor;
-                EditorInput.Mouse(ed.ZoomTool, "OnMouseDown", new Point(5, 5));
+                UserInput.Mouse(ed.ZoomTool, "OnMouseDown", new Point(5, 5));
                 Assert.True(ed.Zoomable);
-                EditorInput.Drag(ed, -60, -20, -20, -60);
+                UserInput.Drag(ed, -60, -20, -20, -60);
                 Assert.Equal(new[] { -60.0, -20, -60, -20 }, new[] { ed.XMinimumValue, ed.XMaximumValue, ed.YMinimumValue, ed.YMaximumValue });
-                Assert.Equal(Default, EditorInput.Text(ed.BreakPoints));
-                EditorInput.Mouse(ed.ZoomTool, "OnMouseDown", new Point(30, 5));
+                Assert.Equal(Default, UserInput.Text(ed.BreakPoints));
+                UserInput.Mouse(ed.ZoomTool, "OnMouseDown", new Point(30, 5));
                 Assert.False(ed.Zoomable);
                 Assert.Equal(new[] { -90.0, 6, -90, 15 }, new[] { ed.XMinimumValue, ed.XMaximumValue, ed.YMinimumValue, ed.YMaximumValue });
             }
@@ -172,25 +106,25 @@ namespace Tests
                 int c1 = 0, c2 = 0;
                 ed.Curve1Changed += delegate { c1++; };
                 ed.Curve2Changed += delegate { c2++; };
-                EditorInput.Drag(ed, -71, -13, -60, -30);
-                Assert.Equal("(-90,6) (-60,-30) (-42,-42)", EditorInput.Text(ed.BreakPoints2.Take(3).ToArray()));
+                UserInput.Drag(ed, -71, -13, -60, -30);
+                Assert.Equal("(-90,6) (-60,-30) (-42,-42)", UserInput.Text(ed.BreakPoints2.Take(3).ToArray()));
                 Assert.Equal(new[] { 0, 1 }, new[] { c1, c2 });
-                EditorInput.Drag(ed, 6, 6, -20, -50);
-                Assert.Equal("(6,-50)", EditorInput.Text(ed.BreakPoints1[4]));
+                UserInput.Drag(ed, 6, 6, -20, -50);
+                Assert.Equal("(6,-50)", UserInput.Text(ed.BreakPoints1[4]));
                 // Dragged past its neighbour, a point pushes it along: the curve stays in X order.
-                EditorInput.Drag(ed, -72, -72, -30, -72);
-                Assert.Equal("(-90,-90) (-30,-72) (-30,-45) (-20,-20)", EditorInput.Text(ed.BreakPoints1.Take(4).ToArray()));
+                UserInput.Drag(ed, -72, -72, -30, -72);
+                Assert.Equal("(-90,-90) (-30,-72) (-30,-45) (-20,-20)", UserInput.Text(ed.BreakPoints1.Take(4).ToArray()));
                 Assert.Equal(new[] { 2, 1 }, new[] { c1, c2 });
 
-                EditorInput.Menu(ed, "Set To Flat");
+                UserInput.Menu(ed, "Set To Flat");
                 Assert.All(ed.BreakPoints1, p => Assert.Equal(p.X, p.Y));
                 Assert.All(ed.BreakPoints2, p => Assert.Equal(-p.X - 84, p.Y));
                 Assert.Equal(new[] { 3, 2 }, new[] { c1, c2 });
-                EditorInput.Menu(ed, "Add Point", -30, -54);
+                UserInput.Menu(ed, "Add Point", -30, -54);
                 Assert.Equal(6, ed.BreakPoints2.Length);
                 Assert.InRange(ed.BreakPoints2[3].X, -31, -29);
-                EditorInput.Menu(ed, "Remove Point", -40, -36);
-                Assert.Equal("(-90,6) (-60,-24) (-30,-53)", EditorInput.Text(ed.BreakPoints2.Take(3).ToArray()));
+                UserInput.Menu(ed, "Remove Point", -40, -36);
+                Assert.Equal("(-90,6) (-60,-24) (-30,-53)", UserInput.Text(ed.BreakPoints2.Take(3).ToArray()));
                 Assert.Equal(new[] { 3, 4 }, new[] { c1, c2 });
                 Assert.Equal(5, ed.BreakPoints1.Length);
             }
@@ -204,7 +138,7 @@ namespace Tests
                 ed.XMinimumValue = -90; ed.XMaximumValue = 6; ed.YMinimumValue = -100; ed.YMaximumValue = 0;
                 int changed = 0;
                 ed.Curve1Changed += delegate { changed++; };
-                EditorInput.Drag(ed, -45, -51, -40, 10);
+                UserInput.Drag(ed, -45, -51, -40, 10);
                 Assert.Equal(1, changed);
                 Assert.InRange(ed.BreakPoints1[2].Y, -0.001, -1e-6);
                 // Where the complement is above its -90 floor, the two gains add up to one.
@@ -215,9 +149,9 @@ namespace Tests
                         Assert.Equal(1, Math.Pow(10, curve[i].Y / 20) + Math.Pow(10, complement[i].Y / 20), 6);
                 Assert.Contains(complement, p => p.Y > -30);
 
-                ed.BreakPoints1 = EditorInput.Points(-90, -96, -40, -20, 6, -1);
-                EditorInput.Key(ed, Keys.Control | Keys.Z);
-                Assert.Equal("(-90,-96) (-72,-78) (-45,-51) (-20,-26) (6,0)", EditorInput.Text(ed.BreakPoints1));
+                ed.BreakPoints1 = UserInput.Points(-90, -96, -40, -20, 6, -1);
+                UserInput.Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal("(-90,-96) (-72,-78) (-45,-51) (-20,-26) (6,0)", UserInput.Text(ed.BreakPoints1));
             }
         }
     }

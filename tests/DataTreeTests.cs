@@ -1,7 +1,3 @@
-using Analog.Data;
-using Analog.Data.UI;
-using Xunit;
-
 namespace Tests
 {
     public class DataTreeTests

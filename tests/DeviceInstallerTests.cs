@@ -1,9 +1,6 @@
-using System;
 using System.Diagnostics;
-using System.IO;
 using System.Threading;
 using Microsoft.Win32;
-using Xunit;
 
 namespace Tests
 {

@@ -1,40 +1,9 @@
-using System;
-using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using ActiproSoftware.SyntaxEditor;
-using WeldeLin;
 using WeldeLin.Compressor;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
-    /// <summary>The user's input as a control receives it: typed text with Enter, clicks, mouse presses, child events.</summary>
-    static class UserInput
-    {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        public static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Any).GetValue(owner);
-
-        public static void Raise(object target, string onEvent, EventArgs e) =>
-            target.GetType().GetMethod(onEvent, Any, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
-
-        public static void Type(TextBox box, string text)
-        {
-            box.Text = text;
-            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-        }
-
-        public static void Type(MySpinText spin, string text) => Type(spin.textbox1, text);
-
-        public static void Type(object owner, string spinField, string text) => Type(Field<MySpinText>(owner, spinField), text);
-
-        public static void Click(object owner, string buttonField) => Raise(Field<Control>(owner, buttonField), "OnClick", EventArgs.Empty);
-
-        public static void Press(Control c, int x, int y) => Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-    }
-
     public class DynamicsTests
     {
         static TableEditorRMS OpenEditor() => Application.OpenForms.OfType<TableEditorRMS>().Single();

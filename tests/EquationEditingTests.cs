@@ -1,9 +1,3 @@
-using System.Collections;
-using System.Drawing;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
-
 namespace Tests
 {
     public class EquationEditingTests
@@ -22,7 +16,7 @@ namespace Tests
             editor.KeywordsBlue.Add("pi");
             editor.KeywordsRed = new[] { "+" };
             editor.KeywordsGreen = new[] { "sin" };
-            using (Form f = Ui.Host(editor))
+            using (Form f = UserInput.Host(editor))
             {
                 editor.Text = "x // note\nsin(pi)+x";
                 Assert.Equal(Color.Green.ToArgb(), ColourAt(editor, "sin").ToArgb());
@@ -38,14 +32,14 @@ namespace Tests
         public void FunctionParserTurnsATypedFormulaIntoCSharp()
         {
             DumbFunctionParser parser = new DumbFunctionParser();
-            using (Form f = Ui.Host(parser))
+            using (Form f = UserInput.Host(parser))
             {
                 parser.Variables = new ArrayList { "x", "y" };
                 int changed = 0, verify = 0;
                 parser.FunctionChanged += (s, e) => changed++;
                 parser.VerifyRequested += (s, e) => verify++;
                 parser.FunctionString = "sin(x)^2 + ln(y)";
-                Ui.Raise(parser, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                UserInput.Raise(parser, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.True(changed > 0);
                 Assert.Equal(1, verify);
                 Assert.Equal("Math.Pow(Math.Sin(variables[0]),2) + Math.Log(variables[1], Math.E)",
@@ -62,9 +56,9 @@ namespace Tests
             Assert.Equal("Math.Pow(2,(variables[0]))+Math.Pow(3,(variables[1]))", DumbFunctionParser.ParseEquation("2^(x)+3^(y)", v));
             Assert.Equal("Math.Pow(variables[0],0.5)*3.5", DumbFunctionParser.ParseEquation("x^.5*3.5", v));
             Assert.Null(DumbFunctionParser.ParseEquation("2^(x", v));
-            using (Form f = Ui.Host())
+            using (Form f = UserInput.Host())
             {
-                Timer closer = Ui.CloseNextDialog(f);
+                Timer closer = UserInput.CloseNextDialog(f);
                 DumbFunctionParser.ParseEquation("(x)^(y)", v);
                 Assert.False(closer.Enabled);
             }

@@ -1,18 +1,9 @@
-using System;
-using System.Collections;
-using System.Drawing;
-using System.Reflection;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class FilterChooserTests
     {
-        static void Raise(Control control, string method, EventArgs e) =>
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-
         [Fact]
         public void PickingATypeShowsOnlyItsPanelAndItsEditsReachTheHost()
         {

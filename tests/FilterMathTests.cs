@@ -1,7 +1,4 @@
-using System;
 using Analog.ComplexN;
-using WeldeLin;
-using Xunit;
 
 namespace Tests
 {

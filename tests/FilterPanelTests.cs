@@ -1,12 +1,3 @@
-using System;
-using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
-using System.Windows.Forms;
-using Analog.Data;
-using WeldeLin;
-using Xunit;
-
 namespace Tests
 {
     public class FilterPanelTests

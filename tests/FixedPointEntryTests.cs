@@ -1,34 +1,10 @@
-using System;
 using System.Globalization;
-using System.Reflection;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class FixedPointEntryTests
     {
-        // The user's input: a protected On... method of the control, as the control's window would call it.
-        internal static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-
-        // Text typed into a box and committed with Enter.
-        internal static void Type(TextBox box, string text)
-        {
-            box.Text = text;
-            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-        }
-
-        internal static void Click(Control c)
-        {
-            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
-            Raise(c, "OnClick", EventArgs.Empty);
-            Raise(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
-        }
-
         [Fact]
         public void DCInputTypedValueAndFormatRaiseValueChangedAndKeepTheWordLength()
         {

@@ -1,7 +1,4 @@
-using System;
 using Analog.BaseLib.IC;
-using Analog.FixInt;
-using Xunit;
 
 namespace Tests
 {

@@ -1,10 +1,3 @@
-using System;
-using System.Collections;
-using Analog.Data;
-using Analog.Data.UI;
-using Analog.FixInt;
-using Xunit;
-
 namespace Tests
 {
     public class FormatAndRangeTests

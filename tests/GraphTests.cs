@@ -1,19 +1,9 @@
-using System;
-using System.Drawing;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using WeldeLin.Graphing;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class GraphTests
     {
-        internal static void Mouse(Control c, string what, int x, int y, MouseButtons button = MouseButtons.Left) =>
-            typeof(Control).GetMethod("On" + what, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
-
         static Bitmap Paint(Control c)
         {
             Bitmap b = new Bitmap(c.Width, c.Height);

@@ -1,18 +1,10 @@
-using System;
-using System.Reflection;
-using System.Windows.Forms;
 using WeldeLin.CustomGrid;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class GridTests
     {
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
-        }
-
         // A press and release of the left button at (x, y) in the grid.
         static void Click(Control c, int x, int y)
         {
@@ -28,22 +20,6 @@ namespace Tests
                 if (c is TextBoxBase) box = (TextBoxBase)c;
             box.Text = text;
             Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-        }
-
-        // While the context menu that the next input opens runs its modal loop, the user picks item
-        // `index` of it (Mono's menu tracker runs the item and closes; its loop fires no timers).
-        internal static void PickFromMenu(Control c, Func<Menu> menu, int index)
-        {
-            new System.Threading.Thread(() =>
-            {
-                System.Threading.Thread.Sleep(300);
-                c.BeginInvoke((MethodInvoker)delegate
-                {
-                    Menu m = menu();
-                    object tracker = typeof(Menu).GetField("tracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m);
-                    tracker.GetType().GetMethod("ExecFocusedItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tracker, new object[] { m, m.MenuItems[index] });
-                });
-            }).Start();
         }
 
         static MyDataGridItem Row(MyDataGrid grid, string name)

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
 using ActiproSoftware.SyntaxEditor;
-using WeldeLin;
-using Xunit;
 
 namespace Tests
 {

@@ -1,28 +1,12 @@
-using System;
-using System.Collections;
-using System.Linq;
-using System.Drawing;
 using System.Threading;
-using System.Windows.Forms;
 using ParametricEQControl;
-using WeldeLin;
 using MySpinText = ParametricEQControl.MySpinText;
-using WeldeLin.Graphing;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class PeqGraphTests
     {
-        // |H| in dB of a biquad at f, H(z) = (b0 + b1 z^-1 + b2 z^-2) / (1 + a1 z^-1 + a2 z^-2).
-        static double MagnitudeDb(FilterCoefficients c, double f, double fs)
-        {
-            double w = 2 * Math.PI * f / fs;
-            double nr = c.B0 + c.B1 * Math.Cos(w) + c.B2 * Math.Cos(2 * w), ni = -c.B1 * Math.Sin(w) - c.B2 * Math.Sin(2 * w);
-            double dr = 1 + c.A1 * Math.Cos(w) + c.A2 * Math.Cos(2 * w), di = -c.A1 * Math.Sin(w) - c.A2 * Math.Sin(2 * w);
-            return 10 * Math.Log10((nr * nr + ni * ni) / (dr * dr + di * di));
-        }
-
         // Each band's curve is its filter's response over the graph's frequencies; the composite is their sum in dB.
         static void AssertResponses(Graph g, IList curves, MyCurve composite, params FilterCoefficients[] filters)
         {
@@ -44,12 +28,12 @@ namespace Tests
         // Presses the band's handle, lets the graph's move timer tick, and drags the handle to (hz, db).
         static void Drag(Graph g, DragPoint handle, double hz, double db)
         {
-            GraphTests.Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
+            UserInput.Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
             Thread.Sleep(150);
             Application.DoEvents();
             Point to = g.ValueToPixelPosition(new DataPoint(hz, db));
-            GraphTests.Mouse(g, "MouseMove", to.X, to.Y);
-            GraphTests.Mouse(g, "MouseUp", to.X, to.Y);
+            UserInput.Mouse(g, "MouseMove", to.X, to.Y);
+            UserInput.Mouse(g, "MouseUp", to.X, to.Y);
         }
 
         [Fact]

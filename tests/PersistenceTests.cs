@@ -1,14 +1,7 @@
-using System;
-using System.IO;
-using System.Linq;
 using System.Runtime.Serialization;
 using System.Threading;
-using System.Windows.Forms;
-using Analog.Data;
 using Analog.Data.Persistor;
-using Analog.Data.UI;
 using Analog.Data.Win;
-using Xunit;
 
 namespace Tests
 {

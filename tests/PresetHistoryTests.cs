@@ -1,12 +1,4 @@
-using System.IO;
-using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
-using System.Windows.Forms;
-using Analog.Data;
 using Analog.Data.Persistor;
-using Analog.Data.UI;
-using Analog.FixInt;
-using Xunit;
 
 namespace Tests
 {

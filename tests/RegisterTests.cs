@@ -1,8 +1,4 @@
-using System;
 using Analog.BaseLib.IC;
-using Analog.Data;
-using Analog.FixInt;
-using Xunit;
 
 namespace Tests
 {

@@ -1,30 +1,9 @@
-using System;
-using System.Drawing;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class SliderKnobTests
     {
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-
-        static MouseEventArgs Mouse(int x, int y) { return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0); }
-
-        static Form Show(Form f, params Control[] controls)
-        {
-            f.Controls.AddRange(controls);
-            f.Show();
-            Application.DoEvents();
-            return f;
-        }
-
         // Grabs the slider's thumb in the middle, where it is drawn, and drags it dy pixels.
         static void DragThumb(MySliderEQ s, int dy)
         {
@@ -32,13 +11,6 @@ namespace Tests
             Raise(s, "OnMouseDown", Mouse(x, y));
             Raise(s, "OnMouseMove", Mouse(x, y + dy));
             Raise(s, "OnMouseUp", Mouse(x, y + dy));
-        }
-
-        // Enters text in one of the slider's boxes as the user does: typed, then Enter.
-        static void Type(TextBox box, string text)
-        {
-            box.Text = text;
-            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
         }
 
         static TextBox OpenLabel(MySliderEQ s, int x, int y)

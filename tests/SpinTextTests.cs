@@ -1,26 +1,9 @@
-using System;
-using System.Reflection;
-using System.Windows.Forms;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
     public class SpinTextTests
     {
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-
-        static MouseEventArgs Mouse(int x, int y) { return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0); }
-
-        // Typed into the spin's text box, then Enter.
-        static void Type(TextBox box, string text)
-        {
-            box.Text = text;
-            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-        }
-
         [Fact]
         public void SpinTextStepsWhileHeldAndTakesTypedValuesRoundedWithinItsLimits()
         {

@@ -1,11 +1,5 @@
-using System;
-using System.Drawing;
-using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
-using System.Windows.Forms;
 using WeldeLin.SurroundSound;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
@@ -13,7 +7,7 @@ namespace Tests
     {
         static void Mouse(Control c, string method, MouseButtons button, PointF p)
         {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(button, 1, (int)p.X, (int)p.Y, 0) });
+            Raise(c, method, UserInput.Mouse((int)p.X, (int)p.Y, button));
         }
 
         static void Drag(Control c, PointF from, float dx, float dy)
@@ -81,7 +75,7 @@ namespace Tests
                 s.AddSource();
                 s.AddSource();
                 Source src1 = (Source)s.SourceList[0], src2 = (Source)s.SourceList[1];
-                GridTests.PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
+                UserInput.PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
                 Mouse(s, "OnMouseDown", MouseButtons.Right, new PointF(5, 5));
                 PositionWindow pw = s.PW;
                 Assert.True(pw.Visible);

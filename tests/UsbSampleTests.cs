@@ -1,9 +1,6 @@
-using System.Windows.Forms;
-using Analog.FixInt;
 using Analog.WelriRio;
 using CyUSB;
 using USBi_Sample;
-using Xunit;
 
 namespace Tests
 {

@@ -1,9 +1,3 @@
-using System;
-using System.Linq;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
-
 namespace Tests
 {
     public class VolumeMixerDelayTests

@@ -1,22 +1,8 @@
-using System;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
-using WeldeLin;
-using Xunit;
-
+using static Tests.UserInput;
 namespace Tests
 {
     public class WeldeLinPanelTests
     {
-        // |H| in dB of a biquad at w = 2 pi f / fs, H(z) = (b0 + b1 z^-1 + b2 z^-2) / (1 + a1 z^-1 + a2 z^-2).
-        static double MagnitudeDb(FilterCoefficients c, double f, double fs)
-        {
-            double w = 2 * Math.PI * f / fs;
-            double nr = c.B0 + c.B1 * Math.Cos(w) + c.B2 * Math.Cos(2 * w), ni = -c.B1 * Math.Sin(w) - c.B2 * Math.Sin(2 * w);
-            double dr = 1 + c.A1 * Math.Cos(w) + c.A2 * Math.Cos(2 * w), di = -c.A1 * Math.Sin(w) - c.A2 * Math.Sin(2 * w);
-            return 10 * Math.Log10((nr * nr + ni * ni) / (dr * dr + di * di));
-        }
-
         [Fact]
         public void FilterGroupReportsSuspendedPanelEditsOnceAndAPeakingReloadsWithItsBoost()
         {

@@ -1,9 +1,4 @@
-using System.Collections;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using WeldeLin;
-using Xunit;
+using static Tests.UserInput;
 
 namespace Tests
 {
@@ -55,11 +50,6 @@ namespace Tests
                     settings.Close();
                 }
             }
-        }
-
-        private static void Raise(Control c, string method, object args)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { args });
         }
 
         /// <summary>
