@@ -1,3 +1,4 @@
+using static Tests.UserInput;
 namespace Tests
 {
     public class BassLoudnessTests
@@ -10,12 +11,12 @@ namespace Tests
             maxx.IntensityChanged += delegate { raised += "intensity "; };
             maxx.CutoffChanged += delegate { raised += "cutoff "; };
             maxx.CheckboxChanged += delegate { raised += "switch "; };
-            UserInput.Type(UserInput.Field<KnobPlusText>(maxx, "knobPlusText1").numericTextBox1, "4");
+            Type(Field<KnobPlusText>(maxx, "knobPlusText1").numericTextBox1, "4");
             Assert.Equal(0.25 + 3 * 0.5 / 9, maxx.Intensity, 9);
             maxx.Intensity = 0.75;
-            Assert.Equal(10, UserInput.Field<KnobPlusText>(maxx, "knobPlusText1").Value, 9);
-            UserInput.Type(maxx, "mySpinText1", "80");
-            UserInput.Press(UserInput.Field<Switch>(maxx, "switch1"), 2, 30);
+            Assert.Equal(10, Field<KnobPlusText>(maxx, "knobPlusText1").Value, 9);
+            Type(maxx, "mySpinText1", "80");
+            Press(Field<Switch>(maxx, "switch1"), 2, 30);
             Assert.Equal("intensity intensity cutoff switch ", raised);
             Assert.Equal(80, maxx.CutoffFreq);
             Assert.False(maxx.IsOn);
@@ -25,13 +26,13 @@ namespace Tests
             srs.ValuesChanged += delegate { changes++; };
             srs.cutoffChoice.SelectedIndex = 6;
             srs.modeChoice.SelectedIndex = 1;
-            UserInput.Type(UserInput.Field<KnobPlusText>(srs, "knobPlusText1").numericTextBox1, "5");
+            Type(Field<KnobPlusText>(srs, "knobPlusText1").numericTextBox1, "5");
             srs.ElevationAmt = 0.3;
             Assert.Equal(4, changes);
             Assert.Equal(300, srs.CutoffFreq);
             Assert.Equal("headphone", srs.ListenMode);
             Assert.Equal(0.5, srs.TrubassAmt, 9);
-            Assert.Equal(3, UserInput.Field<KnobPlusText>(srs, "knobPlusText2").Value, 9);
+            Assert.Equal(3, Field<KnobPlusText>(srs, "knobPlusText2").Value, 9);
         }
 
         [Fact]
@@ -45,14 +46,14 @@ namespace Tests
             boost.ThresholdChangedEvent += delegate { raised += "threshold "; };
             boost.MinGainChangedEvent += delegate { raised += "mingain "; };
             boost.BoostGainChangeEvent += delegate { raised += "boost "; };
-            UserInput.Type(boost.ratio, "4.5");
-            UserInput.Type(boost.lowpass, "120");
-            UserInput.Type(boost.timeconstant, "250");
-            UserInput.Type(boost.threshold, "-60");
-            UserInput.Type(boost.mingain, "-10");
+            Type(boost.ratio, "4.5");
+            Type(boost.lowpass, "120");
+            Type(boost.timeconstant, "250");
+            Type(boost.threshold, "-60");
+            Type(boost.mingain, "-10");
             boost.BassBoostBoost = 8;
             Assert.Equal("ratio lowpass tc threshold mingain boost ", raised);
-            Assert.Equal(4.5, UserInput.Field<RatioView>(boost, "ratioView1").Ratio);
+            Assert.Equal(4.5, Field<RatioView>(boost, "ratioView1").Ratio);
             Assert.Equal(new[] { 4.5, 120, 250, -60, -10, 8 },
                 new[] { boost.CompressionRatio, boost.LowPassFrequency, boost.TimeConstant, boost.Threshold, boost.MinimumGain, boost.BassBoostBoost });
 
@@ -61,11 +62,11 @@ namespace Tests
             int changes = 0;
             pure.ParamChanged += delegate { changes++; };
             phat.ParamChanged += delegate { changes++; };
-            UserInput.Type(pure, "mySpinText1", "150");
-            UserInput.Type(pure, "mySpinText2", "0.5");
+            Type(pure, "mySpinText1", "150");
+            Type(pure, "mySpinText2", "0.5");
             pure.Boost = 6;
-            UserInput.Type(phat, "mySpinText1", "400");
-            UserInput.Type(UserInput.Field<KnobPlusText>(phat, "knobPlusText1").numericTextBox1, "-12");
+            Type(phat, "mySpinText1", "400");
+            Type(Field<KnobPlusText>(phat, "knobPlusText1").numericTextBox1, "-12");
             Assert.Equal(5, changes);
             Assert.Equal(new[] { 150, 0.5, 6, 400, -12 }, new[] { pure.CutoffFrequency, pure.HarmonicContent, pure.Boost, phat.CutoffFrequency, phat.Level });
         }
@@ -79,7 +80,7 @@ namespace Tests
             loud.FrequencyChanged += delegate { raised += "freq "; };
             loud.LevelChanged += delegate { raised += "level "; };
             loud.Volume = -20;
-            UserInput.Type(loud.mySpinText1, "30");
+            Type(loud.mySpinText1, "30");
             loud.LevelL = 50;
 
             Loudness2 loud2 = new Loudness2();
@@ -89,7 +90,7 @@ namespace Tests
             loud2.BandPassGainChanged += delegate { raised += "bp2 "; };
             loud2.mySliderSimple1.Value = -10;
             loud2.newknob1.Value = 40;
-            UserInput.Type(loud2.mySpinText1, "200");
+            Type(loud2.mySpinText1, "200");
             loud2.newknob2.Value = -6;
 
             LoudnessLH lh = new LoudnessLH();
@@ -97,8 +98,8 @@ namespace Tests
             lh.FrequencyChanged += delegate { raised += "freqLH "; };
             lh.LevelChanged += delegate { raised += "levelLH "; };
             lh.Volume = -30;
-            UserInput.Type(lh.LPSpin, "40");
-            UserInput.Type(lh.HPSpin, "9000");
+            Type(lh.LPSpin, "40");
+            Type(lh.HPSpin, "9000");
             lh.LevelL = 20;
             lh.LevelH = 60;
 
@@ -110,9 +111,9 @@ namespace Tests
             ext.SWSlewChanged += delegate { raised += "slew"; };
             ext.LPknobVal = 20;
             ext.HPknobVal = 60;
-            UserInput.Type(ext, "mySpinText1", "40");
-            UserInput.Type(ext, "mySpinText2", "9000");
-            UserInput.Type(ext.numericTextBox1, "5");
+            Type(ext, "mySpinText1", "40");
+            Type(ext, "mySpinText2", "9000");
+            Type(ext.numericTextBox1, "5");
 
             Assert.Equal("vol freq level vol2 freq2 level2 bp2 volLH freqLH freqLH levelLH levelLH lpknob hpknob lpspin hpspin slew", raised);
             Assert.Equal(new[] { -20, 30, 50.0 }, new[] { loud.Volume, loud.FrequencyL, loud.LevelL });
@@ -130,14 +131,14 @@ namespace Tests
             midnight.EnableOrDisable += delegate { raised += "enable"; };
             midnight.Input = -40;
             midnight.Output = 6;
-            UserInput.Press(UserInput.Field<Switch>(midnight, "switch1"), 2, 1);
+            Press(Field<Switch>(midnight, "switch1"), 2, 1);
             Assert.Equal("in out enable", raised);
             Assert.Equal(new[] { -40, 6.0 }, new[] { midnight.Input, midnight.Output });
             Assert.True(midnight.Enable);
 
-            TextBox hidden = UserInput.Field<TextBox>(midnight, "textBox1");
+            TextBox hidden = Field<TextBox>(midnight, "textBox1");
             hidden.Text = "edit";
-            UserInput.Raise(hidden, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Raise(hidden, "OnKeyDown", new KeyEventArgs(Keys.Enter));
             try
             {
                 Assert.Same(midnight.MME, Application.OpenForms.OfType<MidnightModeEditor>().Single());

@@ -1,5 +1,6 @@
 using System.Threading;
 using WindowsApplication10;
+using static Tests.UserInput;
 
 namespace Tests
 {
@@ -19,16 +20,16 @@ namespace Tests
         public void SwitchTurnsOnAboveTheMiddleAndOffBelow()
         {
             Switch sw = new Switch();
-            using (Form f = UserInput.Host(sw))
+            using (Form f = Host(sw))
             {
                 int changes = 0;
                 sw.OnOffChanged += (s, e) => changes++;
-                UserInput.Raise(sw, "OnMouseDown", UserInput.Mouse(10, 5));
+                Raise(sw, "OnMouseDown", Mouse(10, 5));
                 Assert.True(sw.On);
-                UserInput.Raise(sw, "OnMouseDown", UserInput.Mouse(10, 10));
-                UserInput.Raise(sw, "OnMouseDown", UserInput.Mouse(10, 25));
+                Raise(sw, "OnMouseDown", Mouse(10, 10));
+                Raise(sw, "OnMouseDown", Mouse(10, 25));
                 Assert.True(sw.On);
-                UserInput.Raise(sw, "OnMouseDown", UserInput.Mouse(10, 45));
+                Raise(sw, "OnMouseDown", Mouse(10, 45));
                 Assert.False(sw.On);
                 Assert.Equal(2, changes);
             }
@@ -38,12 +39,12 @@ namespace Tests
         public void ClickingTheLogicIconCyclesTheOperation()
         {
             LogicCtrl logic = new LogicCtrl();
-            using (Form f = UserInput.Host(logic))
+            using (Form f = Host(logic))
             {
                 int changes = 0, clicks = 0;
                 logic.IndexChanged += (s, e) => changes++;
                 logic.Clicked += (s, e) => clicks++;
-                Action click = () => { UserInput.Raise(logic.bitmapBox1, "OnMouseDown", UserInput.Mouse(5, 5)); UserInput.Raise(logic.bitmapBox1, "OnClick", EventArgs.Empty); };
+                Action click = () => { Raise(logic.bitmapBox1, "OnMouseDown", Mouse(5, 5)); Raise(logic.bitmapBox1, "OnClick", EventArgs.Empty); };
                 click();
                 click();
                 Assert.Equal(2, logic.OperationType);
@@ -62,7 +63,7 @@ namespace Tests
         public void LevelIndicatorClampsAndItsPeakHoldsThenDecays()
         {
             LevelIndicator meter = new LevelIndicator { Size = new Size(10, 100), PeakMeter = true };
-            using (Form f = UserInput.Host(meter))
+            using (Form f = Host(meter))
             {
                 Func<int> peakRow = () => { Bitmap b = Shot(meter); return Enumerable.Range(0, 100).First(y => IsLime(b.GetPixel(5, y))); };
                 meter.Position = 80;
@@ -82,7 +83,7 @@ namespace Tests
         public void RatioViewDrawsItsRatioAsASlope()
         {
             RatioView view = new RatioView { Size = new Size(100, 100) };
-            using (Form f = UserInput.Host(view))
+            using (Form f = Host(view))
             {
                 view.Ratio = 20;
                 Assert.Equal(15, view.Ratio);
@@ -99,17 +100,17 @@ namespace Tests
         public void BitmapBoxCyclesItsImagesOnClick()
         {
             BitmapBox box = new BitmapBox { ClickChange = true, B1 = new Bitmap(4, 4), B2 = new Bitmap(4, 4), B3 = new Bitmap(4, 4) };
-            using (Form f = UserInput.Host(box))
+            using (Form f = Host(box))
             {
                 int changes = 0;
                 box.IndexChanged += (s, e) => changes++;
-                for (int i = 0; i < 3; i++) UserInput.Raise(box, "OnMouseDown", UserInput.Mouse(2, 2));
+                for (int i = 0; i < 3; i++) Raise(box, "OnMouseDown", Mouse(2, 2));
                 Assert.Equal(0, box.Index);
                 Assert.Equal(3, changes);
-                UserInput.Raise(box, "OnMouseDown", UserInput.Mouse(2, 2));
+                Raise(box, "OnMouseDown", Mouse(2, 2));
                 Assert.Equal(1, box.Index);
                 box.ClickChange = false;
-                UserInput.Raise(box, "OnMouseDown", UserInput.Mouse(2, 2));
+                Raise(box, "OnMouseDown", Mouse(2, 2));
                 Assert.Equal(1, box.Index);
             }
         }
@@ -119,7 +120,7 @@ namespace Tests
         {
             MultiPick pick = new MultiPick { Size = new Size(100, 20) };
             pick.Items.AddRange(new object[] { "one", "two", "three" });
-            using (Form f = UserInput.Host(pick))
+            using (Form f = Host(pick))
             {
                 int changes = 0;
                 pick.SelectedIndexChanged += (s, e) => changes++;
@@ -134,7 +135,7 @@ namespace Tests
                         typeof(ContextMenu).GetMethod("Hide", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, null);
                     }));
                 }) { IsBackground = true }.Start();
-                UserInput.Raise(pick, "OnMouseDown", UserInput.Mouse(5, 5));
+                Raise(pick, "OnMouseDown", Mouse(5, 5));
                 Assert.Equal(2, pick.Index);
                 Assert.Equal("three", pick.DisplayText);
                 Assert.Equal(1, changes);
@@ -149,7 +150,7 @@ namespace Tests
             Pipe3D pipe = new Pipe3D { Size = new Size(100, 10), Location = new Point(0, 20) };
             Elbow3D elbow = new Elbow3D { Size = new Size(40, 40), Location = new Point(0, 40) };
             Block3D block = new Block3D { Size = new Size(60, 40), Location = new Point(50, 40), BorderLight = Color.White, BorderColor = Color.Gray, BorderDark = Color.Black };
-            using (Form f = UserInput.Host(arrow, line, pipe, elbow, block))
+            using (Form f = Host(arrow, line, pipe, elbow, block))
             {
                 Bitmap b = Shot(arrow);
                 Assert.Equal(Color.Black.ToArgb(), b.GetPixel(7, 3).ToArgb());
@@ -180,11 +181,11 @@ namespace Tests
         {
             MuteCTRL mute = new MuteCTRL();
             VoltageDelay delay = new VoltageDelay { Location = new Point(0, 30) };
-            using (Form f = UserInput.Host(mute, delay))
+            using (Form f = Host(mute, delay))
             {
                 int muted = 0, maxChanged = 0;
                 mute.CheckedChanged += (s, e) => muted++;
-                UserInput.Raise(mute.Controls[0], "OnClick", EventArgs.Empty);
+                Raise(mute.Controls[0], "OnClick", EventArgs.Empty);
                 Assert.True(mute.IsChecked);
                 Assert.Equal(1, muted);
                 delay.MaximumChanged += (s, e) => maxChanged++;
@@ -192,7 +193,7 @@ namespace Tests
                 delay.Maximum = 5;
                 Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, delay.ComboB.Items.Cast<object>().ToArray());
                 delay.SelectLastItem();
-                UserInput.Raise(delay.ComboB, "OnSelectionChangeCommitted", EventArgs.Empty);
+                Raise(delay.ComboB, "OnSelectionChangeCommitted", EventArgs.Empty);
                 Assert.Equal(1, maxChanged);
                 Assert.Equal(5, delay.ComboB.SelectedItem);
             }

@@ -28,7 +28,7 @@ namespace Tests
             c.SoftKnee = true;
             c.DspPointsCount = 65;
             Assert.Equal(0, changed);
-            UserInput.Pump(400);
+            Pump(400);
             Assert.Equal(1, changed);
             Assert.True(c.softknee.Checked);
             Assert.Equal("(-90,-90) (-30,-30) (6,-12)", Text(c.GetBreakPoints()));
@@ -38,7 +38,7 @@ namespace Tests
             Assert.Equal(-12, c.DataPoints[64].Y, 1);
             // Setting the same curve again changes nothing and raises nothing.
             c.BreakPointsF = c.GetBreakPoints();
-            UserInput.Pump(300);
+            Pump(300);
             Assert.Equal(1, changed);
         }
 
@@ -47,7 +47,7 @@ namespace Tests
         {
             GeneralCompressor c = new GeneralCompressor();
             c.CurveInit(false, 33);
-            UserInput.Pump(300);
+            Pump(300);
             string events = "";
             c.GainChanged += delegate { events += "gain "; };
             c.TCChanged += delegate { events += "tc "; };
@@ -69,8 +69,8 @@ namespace Tests
             Assert.Equal(100, c.Decay);
 
             events = "";
-            UserInput.Raise(c.softknee, "OnClick", EventArgs.Empty);
-            UserInput.Pump(300);
+            Raise(c.softknee, "OnClick", EventArgs.Empty);
+            Pump(300);
             Assert.True(c.SoftKnee);
             Assert.Equal("knee curve ", events);
         }
@@ -81,25 +81,25 @@ namespace Tests
             GeneralCompressor c = new GeneralCompressor();
             c.CurveInit(false, 33);
             c.MaxGain = 9;
-            UserInput.Raise(c.Graph, "OnClick", EventArgs.Empty);
+            Raise(c.Graph, "OnClick", EventArgs.Empty);
             CurveEditorForm form = c.CurveForm;
             try
             {
                 Assert.True(form.Visible);
                 CompressorCurveEditor ed = form.CurveEditor;
                 Assert.Equal(Default, UserInput.Text(ed.BreakPoints));
-                UserInput.Pump(300);
+                Pump(300);
                 int changed = 0;
                 c.CurveChanged += delegate { changed++; };
-                UserInput.Drag(ed, -45, -45, -45, -40);
-                UserInput.Pump(300);
+                Drag(ed, -45, -45, -45, -40);
+                Pump(300);
                 Assert.Equal(1, changed);
                 Assert.Equal("(-45,-40)", Text(c.GetBreakPoints().Skip(2).Take(1).ToArray()));
                 Assert.Equal(-40, c.DataPoints[15].Y, 0);
                 // The host's curve goes to the open editor.
                 c.SetBreakPoints(new[] { new System.Drawing.PointF(-90, -90), new System.Drawing.PointF(-30, -30), new System.Drawing.PointF(6, -12) });
                 Assert.Equal("(-90,-90) (-30,-30) (6,-12)", UserInput.Text(ed.BreakPoints));
-                UserInput.Raise(c.Graph, "OnClick", EventArgs.Empty);
+                Raise(c.Graph, "OnClick", EventArgs.Empty);
                 Assert.Null(c.CurveForm);
             }
             finally
@@ -114,17 +114,17 @@ namespace Tests
             HiResolutionCompressor c = new HiResolutionCompressor();
             c.CurveInit(false, 65);
             Assert.Equal(7, c.GetBreakPoints().Length);
-            UserInput.Raise(c.Graph, "OnClick", EventArgs.Empty);
+            Raise(c.Graph, "OnClick", EventArgs.Empty);
             HiResolutionCurveEditorForm form = c.HiResolutionCurveForm;
             try
             {
                 CompressorCurveEditorHiResolution ed = form.HiResolutionCurveEditor;
                 Assert.Equal("(-90,-90) (-74,-74) (-58,-58) (-42,-42) (-26,-26) (-10,-10) (6,6)", UserInput.Text(ed.BreakPoints));
-                UserInput.Pump(300);
+                Pump(300);
                 int changed = 0;
                 c.CurveChanged += delegate { changed++; };
-                UserInput.Drag(ed, -42, -42, -42, -20);
-                UserInput.Pump(300);
+                Drag(ed, -42, -42, -42, -20);
+                Pump(300);
                 Assert.Equal(1, changed);
                 // MaxGain 6 holds the point at its input + 6.
                 Assert.Equal("(-42,-36)", Text(c.GetBreakPoints().Skip(3).Take(1).ToArray()));

@@ -18,19 +18,19 @@ namespace Tests
                 ed.CurveChanged += delegate { changed++; };
                 // The form's MaxGain is 9: output stops at input + 9, and in push mode the points
                 // to the right are lifted with it, each within its own limit.
-                UserInput.Drag(ed, -45, -45, -40, 10);
+                Drag(ed, -45, -45, -40, 10);
                 DataPoint[] bp = ed.BreakPoints;
                 Assert.True(changed > 0);
                 Assert.InRange(bp[2].X, -41, -39);
                 Assert.Equal(bp[2].X + 9, bp[2].Y, 4);
-                Assert.Equal("(-20,-11)", UserInput.Text(bp[3]));
+                Assert.Equal("(-20,-11)", Text(bp[3]));
                 // End points keep their X; output is not below -90 nor above 6 + 9.
-                UserInput.Drag(ed, -90, -90, -50, -100);
-                UserInput.Drag(ed, 6, bp[4].Y, -10, 40);
-                Assert.Equal("(-90,-90)", UserInput.Text(ed.BreakPoints[0]));
-                Assert.Equal("(6,15)", UserInput.Text(ed.BreakPoints[4]));
+                Drag(ed, -90, -90, -50, -100);
+                Drag(ed, 6, bp[4].Y, -10, 40);
+                Assert.Equal("(-90,-90)", Text(ed.BreakPoints[0]));
+                Assert.Equal("(6,15)", Text(ed.BreakPoints[4]));
                 // Dragged past its neighbour in X, a point pushes it along, so X stays in order.
-                UserInput.Drag(ed, -72, -72, -20, -72);
+                Drag(ed, -72, -72, -20, -72);
                 bp = ed.BreakPoints;
                 Assert.Equal(bp[1].X, bp[2].X);
                 Assert.Equal(bp[1].X, bp[3].X);
@@ -46,38 +46,38 @@ namespace Tests
                 CompressorCurveEditor ed = form.CurveEditor;
                 int changed = 0;
                 ed.CurveChanged += delegate { changed++; };
-                UserInput.Menu(ed, "Add Point", -30, -30);
+                Menu(ed, "Add Point", -30, -30);
                 Assert.Equal(6, ed.BreakPoints.Length);
                 Assert.InRange(ed.BreakPoints[3].X, -31, -29);
-                string added = UserInput.Text(ed.BreakPoints);
-                UserInput.Menu(ed, "Remove Point", -66, -70);
-                string removed = UserInput.Text(ed.BreakPoints);
+                string added = Text(ed.BreakPoints);
+                Menu(ed, "Remove Point", -66, -70);
+                string removed = Text(ed.BreakPoints);
                 // Where the removed point was, a drag finds no point to move.
-                UserInput.Drag(ed, -72, -72, -72, -50);
-                Assert.Equal(removed, UserInput.Text(ed.BreakPoints));
-                Assert.Equal("(-90,-90) (-45,-45)", UserInput.Text(ed.BreakPoints.Take(2).ToArray()));
-                UserInput.Drag(ed, -45, -45, -45, -60);
-                UserInput.Menu(ed, "Set To Flat");
+                Drag(ed, -72, -72, -72, -50);
+                Assert.Equal(removed, Text(ed.BreakPoints));
+                Assert.Equal("(-90,-90) (-45,-45)", Text(ed.BreakPoints.Take(2).ToArray()));
+                Drag(ed, -45, -45, -45, -60);
+                Menu(ed, "Set To Flat");
                 Assert.All(ed.BreakPoints, p => Assert.Equal(p.X, p.Y));
                 Assert.Equal(4, changed);
 
-                UserInput.Key(ed, Keys.Control | Keys.Z);
-                Assert.Equal("(-45,-60)", UserInput.Text(ed.BreakPoints[1]));
-                UserInput.Key(ed, Keys.Control | Keys.Z);
-                UserInput.Menu(ed, "Undo");
-                Assert.Equal(added, UserInput.Text(ed.BreakPoints));
-                UserInput.Menu(ed, "Undo");
-                Assert.Equal(Default, UserInput.Text(ed.BreakPoints));
-                UserInput.Key(ed, Keys.Control | Keys.Y);
-                Assert.Equal(added, UserInput.Text(ed.BreakPoints));
-                UserInput.Menu(ed, "Redo");
-                Assert.Equal(removed, UserInput.Text(ed.BreakPoints));
+                Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal("(-45,-60)", Text(ed.BreakPoints[1]));
+                Key(ed, Keys.Control | Keys.Z);
+                Menu(ed, "Undo");
+                Assert.Equal(added, Text(ed.BreakPoints));
+                Menu(ed, "Undo");
+                Assert.Equal(Default, Text(ed.BreakPoints));
+                Key(ed, Keys.Control | Keys.Y);
+                Assert.Equal(added, Text(ed.BreakPoints));
+                Menu(ed, "Redo");
+                Assert.Equal(removed, Text(ed.BreakPoints));
 
                 // Undo back over a curve with two points fewer restores every point of the state.
-                ed.BreakPoints = UserInput.Points(-90, -90, -40, -40, 6, 0);
-                UserInput.Menu(ed, "Set To Flat");
-                UserInput.Key(ed, Keys.Control | Keys.Z);
-                Assert.Equal(removed, UserInput.Text(ed.BreakPoints));
+                ed.BreakPoints = Points(-90, -90, -40, -40, 6, 0);
+                Menu(ed, "Set To Flat");
+                Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal(removed, Text(ed.BreakPoints));
             }
         }
 
@@ -87,12 +87,12 @@ namespace Tests
             using (CurveEditorForm form = new CurveEditorForm())
             {
                 CompressorCurveEditor ed = form.CurveEditor;
-                UserInput.Mouse(ed.ZoomTool, "OnMouseDown", new Point(5, 5));
+                Mouse(ed.ZoomTool, "OnMouseDown", new Point(5, 5));
                 Assert.True(ed.Zoomable);
-                UserInput.Drag(ed, -60, -20, -20, -60);
+                Drag(ed, -60, -20, -20, -60);
                 Assert.Equal(new[] { -60.0, -20, -60, -20 }, new[] { ed.XMinimumValue, ed.XMaximumValue, ed.YMinimumValue, ed.YMaximumValue });
-                Assert.Equal(Default, UserInput.Text(ed.BreakPoints));
-                UserInput.Mouse(ed.ZoomTool, "OnMouseDown", new Point(30, 5));
+                Assert.Equal(Default, Text(ed.BreakPoints));
+                Mouse(ed.ZoomTool, "OnMouseDown", new Point(30, 5));
                 Assert.False(ed.Zoomable);
                 Assert.Equal(new[] { -90.0, 6, -90, 15 }, new[] { ed.XMinimumValue, ed.XMaximumValue, ed.YMinimumValue, ed.YMaximumValue });
             }
@@ -106,25 +106,25 @@ namespace Tests
                 int c1 = 0, c2 = 0;
                 ed.Curve1Changed += delegate { c1++; };
                 ed.Curve2Changed += delegate { c2++; };
-                UserInput.Drag(ed, -71, -13, -60, -30);
-                Assert.Equal("(-90,6) (-60,-30) (-42,-42)", UserInput.Text(ed.BreakPoints2.Take(3).ToArray()));
+                Drag(ed, -71, -13, -60, -30);
+                Assert.Equal("(-90,6) (-60,-30) (-42,-42)", Text(ed.BreakPoints2.Take(3).ToArray()));
                 Assert.Equal(new[] { 0, 1 }, new[] { c1, c2 });
-                UserInput.Drag(ed, 6, 6, -20, -50);
-                Assert.Equal("(6,-50)", UserInput.Text(ed.BreakPoints1[4]));
+                Drag(ed, 6, 6, -20, -50);
+                Assert.Equal("(6,-50)", Text(ed.BreakPoints1[4]));
                 // Dragged past its neighbour, a point pushes it along: the curve stays in X order.
-                UserInput.Drag(ed, -72, -72, -30, -72);
-                Assert.Equal("(-90,-90) (-30,-72) (-30,-45) (-20,-20)", UserInput.Text(ed.BreakPoints1.Take(4).ToArray()));
+                Drag(ed, -72, -72, -30, -72);
+                Assert.Equal("(-90,-90) (-30,-72) (-30,-45) (-20,-20)", Text(ed.BreakPoints1.Take(4).ToArray()));
                 Assert.Equal(new[] { 2, 1 }, new[] { c1, c2 });
 
-                UserInput.Menu(ed, "Set To Flat");
+                Menu(ed, "Set To Flat");
                 Assert.All(ed.BreakPoints1, p => Assert.Equal(p.X, p.Y));
                 Assert.All(ed.BreakPoints2, p => Assert.Equal(-p.X - 84, p.Y));
                 Assert.Equal(new[] { 3, 2 }, new[] { c1, c2 });
-                UserInput.Menu(ed, "Add Point", -30, -54);
+                Menu(ed, "Add Point", -30, -54);
                 Assert.Equal(6, ed.BreakPoints2.Length);
                 Assert.InRange(ed.BreakPoints2[3].X, -31, -29);
-                UserInput.Menu(ed, "Remove Point", -40, -36);
-                Assert.Equal("(-90,6) (-60,-24) (-30,-53)", UserInput.Text(ed.BreakPoints2.Take(3).ToArray()));
+                Menu(ed, "Remove Point", -40, -36);
+                Assert.Equal("(-90,6) (-60,-24) (-30,-53)", Text(ed.BreakPoints2.Take(3).ToArray()));
                 Assert.Equal(new[] { 3, 4 }, new[] { c1, c2 });
                 Assert.Equal(5, ed.BreakPoints1.Length);
             }
@@ -138,7 +138,7 @@ namespace Tests
                 ed.XMinimumValue = -90; ed.XMaximumValue = 6; ed.YMinimumValue = -100; ed.YMaximumValue = 0;
                 int changed = 0;
                 ed.Curve1Changed += delegate { changed++; };
-                UserInput.Drag(ed, -45, -51, -40, 10);
+                Drag(ed, -45, -51, -40, 10);
                 Assert.Equal(1, changed);
                 Assert.InRange(ed.BreakPoints1[2].Y, -0.001, -1e-6);
                 // Where the complement is above its -90 floor, the two gains add up to one.
@@ -149,9 +149,9 @@ namespace Tests
                         Assert.Equal(1, Math.Pow(10, curve[i].Y / 20) + Math.Pow(10, complement[i].Y / 20), 6);
                 Assert.Contains(complement, p => p.Y > -30);
 
-                ed.BreakPoints1 = UserInput.Points(-90, -96, -40, -20, 6, -1);
-                UserInput.Key(ed, Keys.Control | Keys.Z);
-                Assert.Equal("(-90,-96) (-72,-78) (-45,-51) (-20,-26) (6,0)", UserInput.Text(ed.BreakPoints1));
+                ed.BreakPoints1 = Points(-90, -96, -40, -20, 6, -1);
+                Key(ed, Keys.Control | Keys.Z);
+                Assert.Equal("(-90,-96) (-72,-78) (-45,-51) (-20,-26) (6,0)", Text(ed.BreakPoints1));
             }
         }
     }

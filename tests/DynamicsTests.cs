@@ -24,7 +24,7 @@ namespace Tests
             int curves = 0;
             table.CurveChanged += delegate { curves++; };
 
-            UserInput.Click(table, "Graph");
+            Click(table, "Graph");
             TableEditorRMS editor = OpenEditor();
             Assert.Equal(new[] { "1", "2.5", "3" }, Lines(editor));
 
@@ -32,16 +32,16 @@ namespace Tests
             try
             {
                 TextOf(editor).Text = "4\n-0.5\n6\n7";
-                SaveFileDialog save = UserInput.Field<SaveFileDialog>(editor, "saveFileDialog1");
+                SaveFileDialog save = Field<SaveFileDialog>(editor, "saveFileDialog1");
                 save.FileName = file;
-                UserInput.Raise(save, "OnFileOk", new System.ComponentModel.CancelEventArgs());
+                Raise(save, "OnFileOk", new System.ComponentModel.CancelEventArgs());
                 Assert.Equal(new[] { "4", "-0.5", "6", "7" }, File.ReadAllLines(file));
 
                 File.WriteAllText(file, "8\n9");
-                OpenFileDialog open = UserInput.Field<OpenFileDialog>(editor, "openFileDialog1");
+                OpenFileDialog open = Field<OpenFileDialog>(editor, "openFileDialog1");
                 open.FileName = file;
-                UserInput.Raise(open, "OnFileOk", new System.ComponentModel.CancelEventArgs());
-                UserInput.Click(table, "Graph");
+                Raise(open, "OnFileOk", new System.ComponentModel.CancelEventArgs());
+                Click(table, "Graph");
             }
             finally
             {
@@ -62,24 +62,24 @@ namespace Tests
             table.TableDefaultVal = 0.25;
             int resized = 0;
             table.NumberOfPointsChanged += delegate { resized++; };
-            UserInput.Type(table, "mySpinText1", "5");
+            Type(table, "mySpinText1", "5");
             Assert.Equal(new[] { 1, 2, 3, 0.25, 0.25 }, table.Values);
-            UserInput.Type(table, "mySpinText1", "2");
+            Type(table, "mySpinText1", "2");
             Assert.Equal(new[] { 1, 2.0 }, table.Values);
             Assert.Equal(2, resized);
 
             // RMSTable keeps its 33 points whatever the editor hands back.
             RMSTable rms = new RMSTable();
-            UserInput.Click(rms, "Graph");
+            Click(rms, "Graph");
             TextOf(OpenEditor()).Text = string.Join("\n", Enumerable.Range(1, 35));
-            UserInput.Click(rms, "Graph");
+            Click(rms, "Graph");
             Assert.Equal(Enumerable.Range(1, 33).Select(i => (double)i), rms.Values);
 
             RMSMixer mixer = new RMSMixer();
             int first = 0, second = 0;
             mixer.CurveChangedEditor1 += delegate { first++; };
             mixer.CurveChangedEditor2 += delegate { second++; };
-            UserInput.Click(mixer, "Graph2");
+            Click(mixer, "Graph2");
             TextOf(OpenEditor()).Text = "0.1\n0.2";
             OpenEditor().Close();
             Assert.Equal(new[] { 0, 1 }, new[] { first, second });
@@ -106,17 +106,17 @@ namespace Tests
             mixer.TCChanged += delegate { raised += "mixtc "; };
             mixer.StepChanged += delegate { raised += "step"; };
 
-            UserInput.Type(rms, "mySpinText3", "50");
-            UserInput.Type(rms, "mySpinText2", "20");
+            Type(rms, "mySpinText3", "50");
+            Type(rms, "mySpinText2", "20");
             // Decay is capped by the time constant: lowering it below the decay pulls the decay down.
-            UserInput.Type(rms, "mySpinText1", "30");
-            UserInput.Type(peak, "mySpinText2", "15");
-            UserInput.Type(peak, "mySpinText3", "40");
-            UserInput.Type(limiter, "mySpinRMS", "200");
-            UserInput.Type(limiter, "mySpinThresh", "-6.25");
-            UserInput.Type(limiter, "mySpinDecay", "20");
-            UserInput.Type(mixer, "mySpinText1", "300");
-            UserInput.Type(mixer.numericTextBox1, "12");
+            Type(rms, "mySpinText1", "30");
+            Type(peak, "mySpinText2", "15");
+            Type(peak, "mySpinText3", "40");
+            Type(limiter, "mySpinRMS", "200");
+            Type(limiter, "mySpinThresh", "-6.25");
+            Type(limiter, "mySpinDecay", "20");
+            Type(mixer, "mySpinText1", "300");
+            Type(mixer.numericTextBox1, "12");
 
             Assert.Equal("decay hold decay tc peakhold peakdecay rms thresh limdecay mixtc step", raised);
             Assert.Equal(new[] { 30, 20, 30.0 }, new[] { rms.TimeConstant, rms.HoldTime, rms.Decay });

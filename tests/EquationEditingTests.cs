@@ -1,3 +1,4 @@
+using static Tests.UserInput;
 namespace Tests
 {
     public class EquationEditingTests
@@ -16,7 +17,7 @@ namespace Tests
             editor.KeywordsBlue.Add("pi");
             editor.KeywordsRed = new[] { "+" };
             editor.KeywordsGreen = new[] { "sin" };
-            using (Form f = UserInput.Host(editor))
+            using (Form f = Host(editor))
             {
                 editor.Text = "x // note\nsin(pi)+x";
                 Assert.Equal(Color.Green.ToArgb(), ColourAt(editor, "sin").ToArgb());
@@ -32,14 +33,14 @@ namespace Tests
         public void FunctionParserTurnsATypedFormulaIntoCSharp()
         {
             DumbFunctionParser parser = new DumbFunctionParser();
-            using (Form f = UserInput.Host(parser))
+            using (Form f = Host(parser))
             {
                 parser.Variables = new ArrayList { "x", "y" };
                 int changed = 0, verify = 0;
                 parser.FunctionChanged += (s, e) => changed++;
                 parser.VerifyRequested += (s, e) => verify++;
                 parser.FunctionString = "sin(x)^2 + ln(y)";
-                UserInput.Raise(parser, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Raise(parser, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.True(changed > 0);
                 Assert.Equal(1, verify);
                 Assert.Equal("Math.Pow(Math.Sin(variables[0]),2) + Math.Log(variables[1], Math.E)",
@@ -56,9 +57,9 @@ namespace Tests
             Assert.Equal("Math.Pow(2,(variables[0]))+Math.Pow(3,(variables[1]))", DumbFunctionParser.ParseEquation("2^(x)+3^(y)", v));
             Assert.Equal("Math.Pow(variables[0],0.5)*3.5", DumbFunctionParser.ParseEquation("x^.5*3.5", v));
             Assert.Null(DumbFunctionParser.ParseEquation("2^(x", v));
-            using (Form f = UserInput.Host())
+            using (Form f = Host())
             {
-                Timer closer = UserInput.CloseNextDialog(f);
+                Timer closer = CloseNextDialog(f);
                 DumbFunctionParser.ParseEquation("(x)^(y)", v);
                 Assert.False(closer.Enabled);
             }

@@ -8,11 +8,11 @@ namespace Tests
         public void HoldingTheSpinButtonStepsTheValueWithinItsLimits()
         {
             MySpin spin = new MySpin { Size = new Size(40, 40), SetMin = 0, SetMax = 1, Increment = 0.25, Decimals = 2, SetArrowDirection = Directions.updown };
-            using (Form f = UserInput.Host(spin))
+            using (Form f = Host(spin))
             {
                 int changes = 0;
-                spin.ValueChanged += (s, e) => { if (++changes == 3) UserInput.Raise(spin, "OnMouseUp", UserInput.Mouse(20, 10)); };
-                UserInput.Raise(spin, "OnMouseDown", UserInput.Mouse(20, 10));   // upper half: up
+                spin.ValueChanged += (s, e) => { if (++changes == 3) Raise(spin, "OnMouseUp", Mouse(20, 10)); };
+                Raise(spin, "OnMouseDown", Mouse(20, 10));   // upper half: up
                 Assert.Equal(0.75, spin.CurrentValue);
                 spin.CurrentValue = 7;
                 Assert.Equal(1, spin.CurrentValue);
@@ -32,7 +32,7 @@ namespace Tests
             MyCombo combo = new MyCombo { Location = new Point(0, 60) };
             AlphaRadio r1 = new AlphaRadio { Location = new Point(0, 90) }, r2 = new AlphaRadio { Location = new Point(0, 120), Checked = true };
             combo.Items.AddRange(new object[] { "a", "b" });
-            using (Form f = UserInput.Host(nud, peq, combo, r1, r2))
+            using (Form f = Host(nud, peq, combo, r1, r2))
             {
                 nud.ValueDouble = 2.5;
                 nud.UpButton();
@@ -44,7 +44,7 @@ namespace Tests
                 Assert.Equal(1, peqChanges);
                 combo.SelectedIndex = 1;
                 Assert.Equal("b", combo.Text);
-                UserInput.Raise(r1, "OnClick", EventArgs.Empty);
+                Raise(r1, "OnClick", EventArgs.Empty);
                 Assert.True(r1.Checked);
                 Assert.False(r2.Checked);
                 Assert.Equal(0, r1.BackColor.A);
@@ -55,23 +55,23 @@ namespace Tests
         public void FormatTextBoxTakesAFormatOnEnterAndFallsBackTo5_23()
         {
             FormatTextBox box = new FormatTextBox(3, 20);
-            using (Form f = UserInput.Host(box))
+            using (Form f = Host(box))
             {
                 int changes = 0;
                 box.FormatChanged += (s, e) => changes++;
                 box.Text = "8.20";
-                UserInput.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.Equal(1, changes);
                 Assert.Equal(8, box.IntegerWidth);
                 Assert.Equal("8.20", box.Format);
                 box.Text = "9.20";
-                Timer closer = UserInput.CloseNextDialog(f);
-                UserInput.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Timer closer = CloseNextDialog(f);
+                Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.False(closer.Enabled);
                 Assert.Equal("5.23", box.Text);
                 Assert.Equal(23, box.FractionalWidth);
                 KeyPressEventArgs letter = new KeyPressEventArgs('x');
-                UserInput.Raise(box, "OnKeyPress", letter);
+                Raise(box, "OnKeyPress", letter);
                 Assert.True(letter.Handled);
             }
         }

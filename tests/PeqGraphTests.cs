@@ -28,12 +28,12 @@ namespace Tests
         // Presses the band's handle, lets the graph's move timer tick, and drags the handle to (hz, db).
         static void Drag(Graph g, DragPoint handle, double hz, double db)
         {
-            UserInput.Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
+            Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
             Thread.Sleep(150);
             Application.DoEvents();
             Point to = g.ValueToPixelPosition(new DataPoint(hz, db));
-            UserInput.Mouse(g, "MouseMove", to.X, to.Y);
-            UserInput.Mouse(g, "MouseUp", to.X, to.Y);
+            Mouse(g, "MouseMove", to.X, to.Y);
+            Mouse(g, "MouseUp", to.X, to.Y);
         }
 
         [Fact]

@@ -75,7 +75,7 @@ namespace Tests
                 s.AddSource();
                 s.AddSource();
                 Source src1 = (Source)s.SourceList[0], src2 = (Source)s.SourceList[1];
-                UserInput.PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
+                PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
                 Mouse(s, "OnMouseDown", MouseButtons.Right, new PointF(5, 5));
                 PositionWindow pw = s.PW;
                 Assert.True(pw.Visible);

@@ -1,3 +1,4 @@
+using static Tests.UserInput;
 namespace Tests
 {
     public class VolumeMixerDelayTests
@@ -18,7 +19,7 @@ namespace Tests
             sw.ParamsChanged += delegate { raised += "swparams "; };
             sw.StepChanged += delegate { raised += "swstep "; };
             sw.Level = -20;
-            UserInput.Type(sw.numericTextBox1, "30");
+            Type(sw.numericTextBox1, "30");
 
             ExtSlewVol slew = new ExtSlewVol();
             LinearGain gain = new LinearGain();
@@ -28,18 +29,18 @@ namespace Tests
             gain.ValueChanged += delegate { raised += "gain "; };
             inverter.CheckedChanged += delegate { raised += "invert "; };
             deemphasis.DeEmphasisModeChanged += delegate { raised += "deemph "; };
-            UserInput.Type(slew.numericTextBox1, "0");
-            UserInput.Type(gain.numericTextBox1, "2.5");
-            UserInput.Raise(inverter.checkBox1, "OnClick", EventArgs.Empty);
+            Type(slew.numericTextBox1, "0");
+            Type(gain.numericTextBox1, "2.5");
+            Raise(inverter.checkBox1, "OnClick", EventArgs.Empty);
             deemphasis.DeEmphasisMode = 2;
 
             TrackingFiltCTRL tracking = new TrackingFiltCTRL();
             tracking.GainChanged += delegate { raised += "tgain "; };
             tracking.PeakChanged += delegate { raised += "peak "; };
             tracking.QChanged += delegate { raised += "q"; };
-            UserInput.Type(tracking, "mySpinText1", "-20");
+            Type(tracking, "mySpinText1", "-20");
             tracking.PeakVal = 6;
-            UserInput.Type(UserInput.Field<KnobPlusText>(tracking, "knobPlusText1").numericTextBox1, "2.5");
+            Type(Field<KnobPlusText>(tracking, "knobPlusText1").numericTextBox1, "2.5");
 
             Assert.Equal("params params params indirect swparams swstep slew gain invert deemph tgain peak q", raised);
             Assert.Equal(new[] { -40, 2, 3, -80.0 }, new[] { volume.Level, volume.CurveType, volume.TimeConstant, volume.LevelMin });
@@ -97,8 +98,8 @@ namespace Tests
             delay.Maximum = 5;
             Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, delay.ComboB.Items.Cast<object>());
             delay.ComboB.SelectedIndex = 2;
-            UserInput.Raise(delay.ComboB, "OnSelectionChangeCommitted", EventArgs.Empty);
-            UserInput.Type(UserInput.Field<MySpinText>(delay, "mySpinText1"), "10");
+            Raise(delay.ComboB, "OnSelectionChangeCommitted", EventArgs.Empty);
+            Type(Field<MySpinText>(delay, "mySpinText1"), "10");
             Assert.Equal(3, delay.DelayValue);
 
             FlangeCtrl flange = new FlangeCtrl();
@@ -109,9 +110,9 @@ namespace Tests
             flange.Maximum = 4;
             Assert.Equal(new object[] { 1, 2, 3, 4 }, flange.ComboB.Items.Cast<object>());
             flange.ComboB.SelectedIndex = 3;
-            UserInput.Raise(flange.ComboB, "OnSelectionChangeCommitted", EventArgs.Empty);
-            UserInput.Type(flange.DelaySpin, "30");
-            UserInput.Type(flange, "LFOspin", "1.5");
+            Raise(flange.ComboB, "OnSelectionChangeCommitted", EventArgs.Empty);
+            Type(flange.DelaySpin, "30");
+            Type(flange, "LFOspin", "1.5");
             flange.WDMix = 50;
 
             Assert.Equal("max delay fmax fdelay lfo mix", raised);
