@@ -8,8 +8,8 @@ namespace Tests
         // A press and release of the left button at (x, y) in the grid.
         static void Click(Control c, int x, int y)
         {
-            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-            Raise(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Raise(c, "OnMouseDown", Mouse(x, y));
+            Raise(c, "OnMouseUp", Mouse(x, y));
         }
 
         // The user types text into the editor the field opened on the grid and presses Enter.
