@@ -25,12 +25,17 @@ namespace Tests
             }
         }
 
-        // Presses the band's handle, lets the graph's move timer tick, and drags the handle to (hz, db).
+        // Presses the band's handle, waits for the graph's move timer to tick, and drags the handle to (hz, db).
         static void Drag(Graph g, DragPoint handle, double hz, double db)
         {
             Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
-            Thread.Sleep(150);
-            Application.DoEvents();
+            // A move is taken only once the timer has cleared moveflag: wait for it, however loaded the machine.
+            System.Reflection.FieldInfo moveflag = g.GetType().GetField("moveflag");
+            for (int i = 0; i < 500 && (bool)moveflag.GetValue(g); i++)
+            {
+                Thread.Sleep(10);
+                Application.DoEvents();
+            }
             Point to = g.ValueToPixelPosition(new DataPoint(hz, db));
             Mouse(g, "MouseMove", to.X, to.Y);
             Mouse(g, "MouseUp", to.X, to.Y);
