@@ -930,25 +930,11 @@ namespace WeldeLin
 		}
 
 		/// <summary>
-		/// Rounded rectangle path clockwise from the top edge; radius must be at most half the
-		/// width and height or the arcs overlap.
+		/// Rounded rectangle path, the same as the grid's button draws.
 		/// </summary>
 		protected GraphicsPath GetRoundRect(RectangleF rect, float radius)
 		{
-			float Width = rect.Width;
-			float Height = rect.Height;
-			GraphicsPath gp = new GraphicsPath();
-			gp.AddLine(rect.X + radius, rect.Y + 0f, rect.X + Width - radius, rect.Y + 0f);
-			gp.AddArc( rect.X + Width -2 * radius, rect.Y + 0f, radius * 2, radius * 2, 270, 90 );
-			gp.AddLine( rect.X + Width, rect.Y + radius, rect.X + Width, rect.Y + Height- radius );
-			gp.AddArc( rect.X + Width - 2 * radius, rect.Y + Height - radius * 2, radius * 2, radius * 2, 0, 90 );
-			gp.AddLine( rect.X + Width - radius, rect.Y + Height, rect.X + radius, rect.Y + Height);
-			gp.AddArc( rect.X + 0f, rect.Y + Height - radius * 2, radius * 2, radius * 2, 90, 90 );
-			gp.AddLine( rect.X, rect.Y + Height - radius, rect.X, rect.Y + radius );
-			gp.AddArc( rect.X + 0f, rect.Y + 0f, radius * 2, radius * 2, 180, 90);
-			gp.CloseFigure();
-
-			return gp;
+			return CustomGrid.ButtonField.GetRoundRect(rect, radius);
 		}
 
 		protected virtual void PaintLine(Graphics g)

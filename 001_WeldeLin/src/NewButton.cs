@@ -153,9 +153,9 @@ namespace WeldeLin
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			// Three nested rounded fills inset by 2 pixels each give the bevel: outer frame,
 			// shading ring, then button face.
-			g.FillPath(lgb3, GetRoundRect(new RectangleF(0,0,this.Size.Width-1,this.Size.Height-1),2));
-			g.FillPath(lgb,  GetRoundRect(new RectangleF(2,2,this.Size.Width-5,this.Size.Height-5),2));
-			g.FillPath(lgb2, GetRoundRect(new RectangleF(4,4,this.Size.Width-9,this.Size.Height-9),2));
+			g.FillPath(lgb3, CustomGrid.ButtonField.GetRoundRect(new RectangleF(0,0,this.Size.Width-1,this.Size.Height-1),2));
+			g.FillPath(lgb,  CustomGrid.ButtonField.GetRoundRect(new RectangleF(2,2,this.Size.Width-5,this.Size.Height-5),2));
+			g.FillPath(lgb2, CustomGrid.ButtonField.GetRoundRect(new RectangleF(4,4,this.Size.Width-9,this.Size.Height-9),2));
 
 			if (this.ShowArrow)
 			{
@@ -209,28 +209,6 @@ namespace WeldeLin
 				Invalidate();
 				OnButtonPressed();
 			}
-		}
-
-		/// <summary>
-		/// Rounded rectangle path clockwise from the top edge; radius must be at most half the
-		/// width and height or the arcs overlap.
-		/// </summary>
-		private GraphicsPath GetRoundRect(RectangleF rect, float radius)
-		{
-			float Width = rect.Width;
-			float Height = rect.Height;
-			GraphicsPath gp = new GraphicsPath();
-			gp.AddLine(rect.X + radius, rect.Y + 0f, rect.X + Width - radius, rect.Y + 0f);
-			gp.AddArc( rect.X + Width -2 * radius, rect.Y + 0f, radius * 2, radius * 2, 270, 90 );
-			gp.AddLine( rect.X + Width, rect.Y + radius, rect.X + Width, rect.Y + Height- radius );
-			gp.AddArc( rect.X + Width - 2 * radius, rect.Y + Height - radius * 2, radius * 2, radius * 2, 0, 90 );
-			gp.AddLine( rect.X + Width - radius, rect.Y + Height, rect.X + radius, rect.Y + Height);
-			gp.AddArc( rect.X + 0f, rect.Y + Height - radius * 2, radius * 2, radius * 2, 90, 90 );
-			gp.AddLine( rect.X, rect.Y + Height - radius, rect.X, rect.Y + radius );
-			gp.AddArc( rect.X + 0f, rect.Y + 0f, radius * 2, radius * 2, 180, 90);
-			gp.CloseFigure();
-
-			return gp;
 		}
 
 		private void NewButton_Resize(object sender, EventArgs e)

@@ -336,7 +336,7 @@ namespace WeldeLin.CustomGrid
 		/// Rounded rectangle path clockwise from the top edge; radius must be at most half the
 		/// width and height or the arcs overlap.
 		/// </summary>
-		private GraphicsPath GetRoundRect(RectangleF rect, float radius)
+		internal static GraphicsPath GetRoundRect(RectangleF rect, float radius)
 		{
 			float Width = rect.Width;
 			float Height = rect.Height;
