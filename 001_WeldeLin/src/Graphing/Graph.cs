@@ -549,9 +549,9 @@ namespace WeldeLin.Graphing
 					
 					int divs=(int)Math.Round(Math.Log10(toval/fromval),0);
 
-					double per1=(Math.Log10(xminvalue)%1+1)%1;
+					double per1=LogFraction(xminvalue);
 					double per2=1-per1;
-					double per3=(Math.Log10(xmaxvalue)%1+1)%1;
+					double per3=LogFraction(xmaxvalue);
 					if(per3==0)
 					{
 						// An exact power of ten has a fractional log of 0; it is treated as a full
@@ -653,9 +653,9 @@ namespace WeldeLin.Graphing
 					
 					int divs=(int)Math.Round(Math.Log10(toval/fromval),0);
 
-					double per1=(Math.Log10(yminvalue)%1+1)%1;
+					double per1=LogFraction(yminvalue);
 					double per2=1-per1;
-					double per3=(Math.Log10(ymaxvalue)%1+1)%1;
+					double per3=LogFraction(ymaxvalue);
 					if(per3==0)
 					{
 						per3=1;
@@ -816,6 +816,14 @@ namespace WeldeLin.Graphing
 			return 1;		
 		}
 		/// <summary>
+		/// Fractional part of log10(val), in 0..1 also for values below 1, where C#'s % of a
+		/// negative log would give a negative remainder.
+		/// </summary>
+		private static double LogFraction(double val)
+		{
+			return (Math.Log10(val)%1+1)%1;
+		}
+		/// <summary>
 		/// Umožňuje získat nejbližší vyšší hodnotu hlavního dílku (při logaritmické stupnici)
 		/// </summary>
 		/// <param name="min">Počáteční hodnota</param>
@@ -910,9 +918,9 @@ namespace WeldeLin.Graphing
 					// counts.
 					int divs=(int)Math.Log10(toval/fromval);
 
-					double per1=(Math.Log10(xminvalue)%1+1)%1;
+					double per1=LogFraction(xminvalue);
 					double per2=1-per1;
-					double per3=(Math.Log10(xmaxvalue)%1+1)%1;
+					double per3=LogFraction(xmaxvalue);
 					if(per3==0)
 					{
 						per3=1;
@@ -948,9 +956,9 @@ namespace WeldeLin.Graphing
 					double toval=GetClosestLogHigh(ymaxvalue);
 					int divs=(int)Math.Log10(toval/fromval);
 
-					double per1=(Math.Log10(yminvalue)%1+1)%1;
+					double per1=LogFraction(yminvalue);
 					double per2=1-per1;
-					double per3=(Math.Log10(ymaxvalue)%1+1)%1;
+					double per3=LogFraction(ymaxvalue);
 					if(per3==0)
 					{
 						per3=1;
@@ -1231,9 +1239,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(xmaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=(Math.Log10(xminvalue)%1+1)%1;
+				double per1=LogFraction(xminvalue);
 				double per2=1-per1;
-				double per3=(Math.Log10(xmaxvalue)%1+1)%1;
+				double per3=LogFraction(xmaxvalue);
 				if(per3==0)
 				{
 					per3=1;
@@ -1265,9 +1273,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(ymaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=(Math.Log10(yminvalue)%1+1)%1;
+				double per1=LogFraction(yminvalue);
 				double per2=1-per1;
-				double per3=(Math.Log10(ymaxvalue)%1+1)%1;
+				double per3=LogFraction(ymaxvalue);
 				if(per3==0)
 				{
 					per3=1;
@@ -1307,9 +1315,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(xmaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=(Math.Log10(xminvalue)%1+1)%1;
+				double per1=LogFraction(xminvalue);
 				double per2=1-per1;
-				double per3=(Math.Log10(xmaxvalue)%1+1)%1;
+				double per3=LogFraction(xmaxvalue);
 				if(per3==0)
 				{
 					per3=1;
@@ -1341,9 +1349,9 @@ namespace WeldeLin.Graphing
 				double toval=GetClosestLogHigh(ymaxvalue);
 				int divs=(int)Math.Log10(toval/fromval);
 
-				double per1=(Math.Log10(yminvalue)%1+1)%1;
+				double per1=LogFraction(yminvalue);
 				double per2=1-per1;
-				double per3=(Math.Log10(ymaxvalue)%1+1)%1;
+				double per3=LogFraction(ymaxvalue);
 				if(per3==0)
 				{
 					per3=1;
