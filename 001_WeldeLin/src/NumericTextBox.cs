@@ -121,14 +121,8 @@ namespace WeldeLin
 			if (colon >= 0)
 				s = s.Substring(0, colon);
 			double typed;
-			try
-			{
-				typed = Convert.ToDouble(s);
-				// "NaN" parses but has no place between the bounds.
-				if (double.IsNaN(typed))
-					throw new Exception();
-			}
-			catch
+			// "NaN" parses but has no place between the bounds.
+			if (!double.TryParse(s, out typed) || double.IsNaN(typed))
 			{
 				UpdateText();
 				return;

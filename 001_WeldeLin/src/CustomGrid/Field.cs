@@ -29,9 +29,6 @@ namespace WeldeLin.CustomGrid
 		private bool regionempty = false;
 		private bool focused = false;
 		private string name;
-		private MouseEventHandler movehandler;
-		private MouseEventHandler downhandler;
-		private MouseEventHandler uphandler;
 		#endregion
 
 		#region Constructors
@@ -45,12 +42,9 @@ namespace WeldeLin.CustomGrid
 			this.size = size;
 			Location = location;
 
-			movehandler = new MouseEventHandler(MouseMoveHandler);
-			downhandler = new MouseEventHandler(MouseDownHandler);
-			uphandler = new MouseEventHandler(MouseUpHandler);
-			parentcontrol.MouseMove += movehandler;
-			parentcontrol.MouseDown += downhandler;
-			parentcontrol.MouseUp += uphandler;
+			parentcontrol.MouseMove += MouseMoveHandler;
+			parentcontrol.MouseDown += MouseDownHandler;
+			parentcontrol.MouseUp += MouseUpHandler;
 		}
 		#endregion
 
@@ -195,9 +189,9 @@ namespace WeldeLin.CustomGrid
 		{
 			if (disposing)
 			{
-				parentcontrol.MouseMove -= movehandler;
-				parentcontrol.MouseDown -= downhandler;
-				parentcontrol.MouseUp -= uphandler;
+				parentcontrol.MouseMove -= MouseMoveHandler;
+				parentcontrol.MouseDown -= MouseDownHandler;
+				parentcontrol.MouseUp -= MouseUpHandler;
 			}
 		}
 
