@@ -29,8 +29,11 @@ namespace WeldeLin
   private double a2;
   #region CoefficientUpdated
   public event System.EventHandler CoefficientChanged;
+  private bool holdCoefficientChanged;
   protected virtual void OnCoefficientChanged()
   {
+   if (holdCoefficientChanged)
+    return;
    EventHandler handler = CoefficientChanged;
    if (handler != null)
    {
@@ -38,6 +41,19 @@ namespace WeldeLin
     handler(this, e);
    }
 
+  }
+
+  /// <summary>
+  /// While held, CoefficientChanged is not raised; ending a hold raises it once for the changes
+  /// made meanwhile. A panel's SuspendUpdate holds it after suspending its child controls, so
+  /// their catch-up events on resuming are part of the batch.
+  /// </summary>
+  protected void HoldCoefficientChanged(bool hold)
+  {
+   bool release = holdCoefficientChanged && !hold;
+   holdCoefficientChanged = hold;
+   if (release)
+    OnCoefficientChanged();
   }
   #endregion
 

@@ -26,7 +26,6 @@ namespace WeldeLin
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		protected bool _bSuspendUpdate = false;
 
 		public double Frequency
 		{
@@ -263,15 +262,6 @@ namespace WeldeLin
 			OnCoefficientChanged();
 		}
 
-		/// <summary>
-		/// Changes made while suspended are dropped here; SuspendUpdate(false) reports them as one.
-		/// </summary>
-		protected override void OnCoefficientChanged()
-		{
-			if (!_bSuspendUpdate)
-				base.OnCoefficientChanged();
-		}
-
 		public void SetDefault()
 		{
 			mySpinText1.CurrentValue = 0;
@@ -296,12 +286,7 @@ namespace WeldeLin
 		{
 			this.myslider1.SuspendUpdate(bSuspend);
 			this.doubleKnob1.SuspendUpdate(bSuspend);
-			if (_bSuspendUpdate && !bSuspend)
-			{
-				_bSuspendUpdate = bSuspend;
-				OnCoefficientChanged();
-			}
-			_bSuspendUpdate = bSuspend;
+			HoldCoefficientChanged(bSuspend);
 		}
 	}
 }

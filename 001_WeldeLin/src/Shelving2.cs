@@ -23,7 +23,6 @@ namespace WeldeLin
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		protected bool _bSuspendUpdate = false;
 
         /// <summary>
         /// Frequency and Boost are the slider's X position and Y value. Gain is the spin box, which
@@ -353,12 +352,6 @@ namespace WeldeLin
         private void UpdateParams()
         {
         }
-
-        protected override void OnCoefficientChanged()
-        {
-            if (!_bSuspendUpdate)
-                base.OnCoefficientChanged();
-        }
         /// <summary>
         /// Every knob, slider and spin change is reported as a coefficient change, and the type
         /// combo does the same below.
@@ -411,12 +404,7 @@ namespace WeldeLin
 
             this.newknob1.SuspendUpdate(bSuspend);
             this.myslider1.SuspendUpdate(bSuspend);
-            if (_bSuspendUpdate && !bSuspend)
-            {
-                _bSuspendUpdate = bSuspend;
-                OnCoefficientChanged();
-            }
-            _bSuspendUpdate = bSuspend;
+            HoldCoefficientChanged(bSuspend);
         }
 
     }

@@ -27,7 +27,6 @@ namespace WeldeLin
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.Container components = null;
-        protected bool _bSuspendUpdate = false;
 
         public double TrebleFrequency
         {
@@ -272,15 +271,6 @@ namespace WeldeLin
             OnCoefficientChanged();
         }
 
-        /// <summary>
-        /// Changes made while suspended are dropped here; SuspendUpdate(false) reports them as one.
-        /// </summary>
-        protected override void OnCoefficientChanged()
-        {
-            if (!_bSuspendUpdate)
-                base.OnCoefficientChanged();
-        }
-
         public void SetDefault()
         {
             mySpinText1.CurrentValue = 10000;
@@ -291,12 +281,7 @@ namespace WeldeLin
 
         public void SuspendUpdate(bool bSuspend)
         {
-            if (_bSuspendUpdate && !bSuspend)
-            {
-                _bSuspendUpdate = bSuspend;
-                OnCoefficientChanged();
-            }
-            _bSuspendUpdate = bSuspend;
+            HoldCoefficientChanged(bSuspend);
         }
     }
 }
