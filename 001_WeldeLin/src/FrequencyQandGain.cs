@@ -19,7 +19,6 @@ namespace WeldeLin
 		private System.Windows.Forms.Label label3;
 
 		private System.ComponentModel.Container components;
-		protected bool _bSuspendUpdate = false;
 
 		public double Frequency
 		{
@@ -235,8 +234,7 @@ namespace WeldeLin
 
 		private void UpdateParams()
 		{
-			if (!_bSuspendUpdate)
-				OnCoefficientChanged(); 
+			OnCoefficientChanged(); 
 		}
 
 		private void myslider1_XValueChanged(object sender, System.EventArgs e)
@@ -293,9 +291,7 @@ namespace WeldeLin
 		public void SuspendUpdate(bool bSuspend)
 		{
 			doubleKnob1.SuspendUpdate(bSuspend);
-			if (_bSuspendUpdate && !bSuspend)
-				OnCoefficientChanged();
-			_bSuspendUpdate = bSuspend;
+			HoldCoefficientChanged(bSuspend);
 		}
 	}
 }

@@ -45,7 +45,6 @@ namespace WeldeLin
 			set{ doubleKnob1.SumValue = value; }
 		}
 		private bool manualchange = true;
-		protected bool _bSuspendUpdate = false;
 
 		public General()
 		{
@@ -444,8 +443,7 @@ namespace WeldeLin
 		}
 		private void UpdateParams()
 		{
-			if (!_bSuspendUpdate)
-				OnCoefficientChanged();
+			OnCoefficientChanged();
 		}
 		public void SetDefault()
 		{
@@ -456,9 +454,7 @@ namespace WeldeLin
 		public void SuspendUpdate(bool bSuspend)
 		{
 			doubleKnob1.SuspendUpdate(bSuspend);
-			if (_bSuspendUpdate && !bSuspend)
-				OnCoefficientChanged();
-			_bSuspendUpdate = bSuspend;
+			HoldCoefficientChanged(bSuspend);
 		}
 	}
 }
