@@ -39,5 +39,21 @@ namespace Tests
             arr.SetBytes(new byte[] { 0x00, 0x80, 0x00, 0x00, 0x0F, 0xC0, 0x00, 0x00 }, 0, 0);
             Assert.Equal(new double[] { 1.0, -0.5 }, arr.TruncatedValues);
         }
+
+        [Fact]
+        public void ThirtyTwoBitFormatsReadNegativesBack()
+        {
+            FixIntSize size = new FixIntSize(true, 8, 24);
+            FixInt32 back = new FixInt32(size);
+            back.SetBytes(new byte[] { 0xFE, 0x80, 0x00, 0x00 }, 0);
+            Assert.Equal(-1.5, back.DataFloat);
+            back.SetBytes(new byte[] { 0x80, 0x00, 0x00, 0x00 }, 0);
+            Assert.Equal(-128.0, back.DataFloat);
+            Assert.Equal(-1.5, FixInt32.IntFracToTruncated(size, unchecked((int)0xFE800000)));
+            FixInt32Package pack = new FixInt32Package(null, null, 0x40u, 8, 24);
+            pack.DoubleValue = -2.5;
+            pack.ChipCallback(pack.values, 0, 0);
+            Assert.Equal(-2.5, pack.TruncatedValue);
+        }
     }
 }

@@ -167,7 +167,7 @@ namespace Analog.Data
 		public static void BitsForce(ref int num, int bits, bool atOne)
 		{
 			if(atOne)
-				num |= (bits>=0 ? -1 << 32-bits : (int)(0xffffffff >> 32+bits));
+				num |= (bits>=0 ? (int)(-1L << 32-bits) : (int)(0xffffffff >> 32+bits));
 			else
 				num &= (bits>=0 ? (int)(0xffffffff >> bits) : -1 << -bits);
 		}
