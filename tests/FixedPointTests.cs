@@ -55,5 +55,14 @@ namespace Tests
             pack.ChipCallback(pack.values, 0, 0);
             Assert.Equal(-2.5, pack.TruncatedValue);
         }
+
+        [Fact]
+        public void TextWithAnEqualSignAfterTheSizeParses()
+        {
+            Assert.Equal(0.5, FixInt32.Parse("s5^23=0.5").DataFloat);
+            Assert.Equal(-0.25, FixInt32.Parse("s5^23 = -0.25").DataFloat);
+            Assert.Equal(0.5, FixInt32.Parse(FixIntSize.Fix2s20, "s5^23 = 0.5").DataFloat);
+            Assert.Equal(-0.25, FixInt32.Parse(new FixInt32(FixIntSize.Fix2s20), "s5^23= -0.25").DataFloat);
+        }
     }
 }

@@ -479,7 +479,7 @@ namespace Analog.FixInt
 			//check size conform
 			if(size==FixIntSize.Empty) return Empty;  //no size available
 			//check equal sign ater size
-			Analog.Data.Header.AfterEqual(source,ref sourceOffset,0);
+			Analog.Data.Header.AfterEqual(source,ref sourceOffset,5);
 			//generate number
 			FixInt32 result=new FixInt32(size);
 			//assign on set
@@ -504,7 +504,7 @@ namespace Analog.FixInt
 			else
 			{
 				//check equal sign ater size
-				Analog.Data.Header.AfterEqual(source,ref sourceOffset,0);
+				Analog.Data.Header.AfterEqual(source,ref sourceOffset,5);
 			}
 			//generate number
 			fixInt.Size=size;
@@ -530,7 +530,7 @@ namespace Analog.FixInt
 			else
 			{
 				//check equal sign ater size
-				Analog.Data.Header.AfterEqual(source,ref sourceOffset,0);
+				Analog.Data.Header.AfterEqual(source,ref sourceOffset,5);
 			}
 			//generate number
 			FixInt32 result=new FixInt32(sizeFinal);
