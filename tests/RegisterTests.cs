@@ -63,6 +63,51 @@ namespace Tests
             Assert.ThrowsAny<Exception>(() => group.CreatePack("Chip", true));
         }
 
+        static Register Reg(object owner, uint address, int value)
+        {
+            IntField f = new IntField("F", false, 8);
+            f.Data = value;
+            return new Register(owner, "R" + address, Mem(address), f);
+        }
+
+        [Fact]
+        public void RemovingTheMiddleRegisterLeavesAGap()
+        {
+            RegisterGroup group = new RegisterGroup(null, "Amp");
+            Reg(group, 0x20, 1);
+            Register middle = Reg(group, 0x21, 2);
+            Reg(group, 0x22, 3);
+            group.Remove(middle);
+            Assert.Equal(new[] { 0x20u, 0x22u }, new[] { group.MemField.Start, group.MemField.Stop });
+            Assert.False(group.Contiguous);
+            Assert.ThrowsAny<Exception>(() => group.CreatePack("Chip", true));
+        }
+
+        [Fact]
+        public void RegistersAtZeroAndTwoAreNotContiguous()
+        {
+            RegisterGroup group = new RegisterGroup(null, "Amp");
+            Reg(group, 0x00, 1);
+            Reg(group, 0x02, 2);
+            Assert.False(group.Contiguous);
+            Assert.ThrowsAny<Exception>(() => group.CreatePack("Chip", true));
+        }
+
+        [Fact]
+        public void NestedGroupsGiveTheOuterGroupTheirRange()
+        {
+            RegisterGroup outer = new RegisterGroup(null, "Amp");
+            RegisterGroup in1 = new RegisterGroup(outer, "In1");
+            Reg(in1, 0x10, 5);
+            Reg(in1, 0x11, 6);
+            new RegisterGroup(outer, "In2", Reg(null, 0x12, 7));
+            Assert.Equal(new[] { 0x10u, 0x12u }, new[] { outer.MemField.Start, outer.MemField.Stop });
+            Assert.True(outer.Contiguous);
+            Package pack = outer.CreatePack("Chip", true);
+            Assert.Equal(0x10u, pack.address);
+            Assert.Equal(new byte[] { 5, 6, 7 }, pack.values);
+        }
+
         public class Map : BaseSpiSpecMap
         {
             public MemoryField Coefs = new MemoryField(0x0, 0x3, 4, 4, "CoefRam");

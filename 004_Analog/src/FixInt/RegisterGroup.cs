@@ -273,6 +273,8 @@ namespace Analog.FixInt
 			CheckContiguous(true);
 			// Hooks register read-backs so one group-level ReadBack follows each one.
 			if (ui is IRegister) ((IRegister)ui).ReadBack += new EventHandler(LowestChildReadBack);
+			// The owning group merges this group's range again, as it grows after joining.
+			if (_owner is RegisterGroup) ((RegisterGroup)_owner).FinishAddReg(this);
 		}
 
 		protected override void OnInsert(int index, object value)
@@ -289,9 +291,15 @@ namespace Analog.FixInt
 			base.OnRemove(index, obj);
 			// A merged range cannot be shrunk, so it is rebuilt from the remaining items.
 			RemoveMemField(obj);
-			CheckContiguous(true);
 			// A new delegate on the same target and method removes the one added in FinishAddReg.
 			if (obj is IRegister) ((IRegister)obj).ReadBack -= new EventHandler(LowestChildReadBack);
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			base.OnRemoveComplete(index, value);
+			// Contiguity is checked once the item has left the list.
+			CheckContiguous(true);
 		}
 
 		protected void AddMemField(object ui)
@@ -331,7 +339,7 @@ namespace Analog.FixInt
 		{
 			// Items with an empty memory field are skipped, so they never break contiguity.
 			_contiguous = true;
-			uint last = 0;
+			long? last = null;
 			int i = growingAddress? 1: -1;
 			foreach (object o in List)
 			{
@@ -340,9 +348,9 @@ namespace Analog.FixInt
 					IRegister r = (IRegister)o;
 					MemoryField m = r.MemField;
 					if (!(m.IsNotEmpty)) continue;
-					// last == 0 means nothing seen yet, so a register at address 0 does not anchor
-					// the run; e.g. 0x10 then 0x11 passes, 0x10 then 0x12 fails.
-					if ((last == 0) | ((long)last + i == (long)(r.Address)))
+					// last == null means nothing seen yet; e.g. 0x10 then 0x11 passes, 0x10 then 0x12
+					// fails.
+					if ((last == null) | (last + i == (long)(r.Address)))
 					{
 						last = r.Address;
 						continue;
@@ -357,7 +365,7 @@ namespace Analog.FixInt
 					if (!(m.IsNotEmpty)) continue;
 					// A nested group joins only if it is contiguous itself and starts one past the
 					// previous stop; its Stop then becomes the new last.
-					if ((last == 0) | (r.Contiguous & ((long)last + i == (long)(r.MemField.Start))))
+					if ((last == null) | (r.Contiguous & (last + i == (long)(r.MemField.Start))))
 					{
 						last = r.MemField.Stop;
 					}
