@@ -108,6 +108,26 @@ namespace Tests
             Assert.Equal(new byte[] { 5, 6, 7 }, pack.values);
         }
 
+        [Fact]
+        public void SettingASnapShotRestoresItsValue()
+        {
+            IntField level = new IntField("Level", false, 4);
+            BoolField mute = new BoolField("Mute");
+            Register reg = new Register("Ctrl", Mem(0x10), level, mute);
+            level.Data = 5;
+            mute.PerformChange(true, false, false);
+            RegisterSnapShot snap = reg.GetSnapShot();
+            Assert.Equal(21, snap.Value);
+            level.Data = 2;
+            mute.PerformChange(false, false, false);
+            reg.SetToSnapShot(snap);
+            Assert.Equal(new[] { 21, 5, 1 }, new[] { reg.DataInt, level.Data, mute.Data });
+            level.Data = 2;
+            RegisterGroup group = new RegisterGroup(null, "Amp");
+            reg.SetToSnapShot(group, snap);
+            Assert.Equal(new object[] { 21, group }, new[] { reg.DataInt, reg.Owner });
+        }
+
         public class Map : BaseSpiSpecMap
         {
             public MemoryField Coefs = new MemoryField(0x0, 0x3, 4, 4, "CoefRam");

@@ -131,13 +131,14 @@ namespace Analog.FixInt
 
 		public void SetToSnapShot(object newOwner, RegisterSnapShot snapShot)
 		{
-			// Restores only the name and owner; the snapshot's data value is not applied here.
 			Init(snapShot.Info.Name, newOwner);
+			DataInt = snapShot.Value;
 		}
 
 		public void SetToSnapShot(RegisterSnapShot snapShot)
 		{
 			_name = snapShot.Info.Name;
+			DataInt = snapShot.Value;
 		}
 
 		public RegisterSnapInfo SnapInfo
