@@ -29,16 +29,17 @@ namespace Tests
         }
 
         [Fact]
-        public void AutoNamingGivesASecondGroupOfTheSameNameAFreeName()
+        public void NamesWithoutDigitsAreNumberedFromOneNeverMinusOne()
         {
             Assert.Equal("Amp", new NameInt("Amp").Name);
             Assert.Equal(4, new NameInt("channel 4").Data);
             UIGroup root = new UIGroup(null, "Root");
-            UIGroup first = new UIGroup(root, "Amp");
-            UIGroup second = new UIGroup(root, "Amp");
-            Assert.Equal(2, root.Count);
-            Assert.NotEqual("Amp", second.Name);
-            Assert.StartsWith("Amp", second.Name);
+            string[] names = Enumerable.Range(0, 3).Select(i => new UIGroup(root, "Amp").Name).ToArray();
+            Assert.Equal(new[] { "Amp", "Amp1", "Amp2" }, names);
+            // A settings file named without digits is not numbered -1 either.
+            Analog.Data.Persistor.SettingsFileOptions options = new Analog.Data.Persistor.SettingsFileOptions(Path.GetTempPath(), "Night");
+            options.OverWrite = Analog.Data.Persistor.PersistorOverWrite.Overwrite;
+            Assert.Equal("Night_Set.bin", Path.GetFileName(options.GetNextFullFileName("bin")));
         }
 
         [Fact]

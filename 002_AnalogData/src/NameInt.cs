@@ -104,7 +104,7 @@ namespace Analog.Data
 
         public override string ToString()
         {
-            return _name + _data.ToString();
+            return _name + (_data == -1 ? "" : _data.ToString());
         }
 
         public string ToString(string format, IFormatProvider provider)

@@ -77,6 +77,7 @@ namespace Analog.Data.UI {
 						// When autoName is set, name clashes are solved by incrementing NameInt
 						// until the owner accepts the name. The loop only ends once Add succeeds.
 						NameInt nam= new NameInt(newName);
+						if (nam.Data == -1) nam= new NameInt(nam.Name, 1);
 						_name= nam.ToString();
 						while (! own.Add(this)) {
 							nam= nam.Increment();
