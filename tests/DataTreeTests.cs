@@ -43,6 +43,20 @@ namespace Tests
         }
 
         [Fact]
+        public void FlatCountsFollowNestedAddsAndRemoves()
+        {
+            UIGroup root = new UIGroup(null, "Root");
+            IUIData left = root.AddUIData(false, "Amp.Left.Gain", 1.0);
+            root.AddUIData(false, "Amp.Right.Gain", 2.0);
+            root.AddUIData(false, "Eq.Band1.Freq", 3.0);
+            Assert.Equal(3, root.FlatCount);
+            Assert.Equal(3, root.GetFlatList().Length);
+            ((UIGroup)root["Amp.Left"]).Remove(left);
+            Assert.Equal(new[] { 1, 2 }, new[] { ((UIGroup)root["Amp"]).FlatCount, root.FlatCount });
+            Assert.Equal(2, root.GetFlatList().Length);
+        }
+
+        [Fact]
         public void GroupPresetAndFreezeReachEveryItem()
         {
             UIGroup root = new UIGroup(null, "Root");

@@ -287,11 +287,11 @@ namespace Analog.Data.UI {
 		
 		protected override void OnRemove(int index, object value) {
 			object ui= value;
-			// Parents hear of the removal before the list changes. The flat count is then rebuilt
-			// without this item, because CollectionBase has not removed it yet during OnRemove.
+			// The flat count is rebuilt without this item, because CollectionBase has not removed
+			// it yet during OnRemove; parents then hear of the removal before the list changes.
+			UpdateFlatCount(ui);
 			OnNotifyParents(new ListEventArgs("Remove",index,ui));
 			base.OnRemove (index, ui);
-			UpdateFlatCount(ui);
 			if (ui is IUIData) {
 				((IUIData)ui).DataChanged -= new System.EventHandler(LowestChildDataChange);
 				((IUIData)ui).DataReleased -= new System.EventHandler(LowestChildRelease);
@@ -511,6 +511,12 @@ namespace Analog.Data.UI {
 
 		#region Data modified events and channeling
 		protected internal virtual void ChildChange(object sender, ListEventArgs e) {
+			if ( e.Action == "Add") {
+				UpdateFlatCount();
+			}
+			if (e.Action == "Remove") {
+				UpdateFlatCount();
+			}
 			OnNotifyParents(e);
 			// An empty Action means a value changed, as raised by LowestChildDataChange and
 			// PerformChange.
@@ -519,12 +525,6 @@ namespace Analog.Data.UI {
 			}
 			if ( e.Action == "Release") {
 				OnDataReleased(e.OriginalSender, System.EventArgs.Empty);
-			}
-			if ( e.Action == "Add") {
-				UpdateFlatCount();
-			}
-			if (e.Action == "Remove") {
-				UpdateFlatCount();
 			}
 		}
 
