@@ -37,6 +37,12 @@ namespace Tests
         }
 
         [Fact]
+        public void NameIntWithTShowsItsNameThenTheFormattedNumber()
+        {
+            Assert.Equal("Mode = b3:0 0101", string.Format("{0:TB[3:0]}", new NameInt("Mode", 5)));
+        }
+
+        [Fact]
         public void RangesTestClipJoinAndParse()
         {
             RangeInt32 r = new RangeInt32(2, 5);

@@ -118,7 +118,7 @@ namespace Analog.Data
             if (i == format.Length)
                 return head;
 
-            string data = BitMover.ConvertToString(format, _data);
+            string data = BitMover.ConvertToString(format.Substring(i), _data);
             if (data == "")
                 data = _data.ToString();
 
