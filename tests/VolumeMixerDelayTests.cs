@@ -70,12 +70,12 @@ namespace Tests
             three.Knob1.Value = -2;
             three.Knob3.Value = 4;
             Assert.Equal(new[] { -1, -2, 4.0 }, new[] { three.Value(1), three.Value(2), three.Value(3) });
+            // Value(i) reads the i-th knob from the top.
             double[] gains = { -29, -25, -20, -15, -10, -5, 0, 5 };
-            EightChanXMixerCtrl e = eight;
-            newknob[] knobs = { e.Knob1, e.Knob2, e.Knob3, e.Knob4, e.Knob5, e.Knob6, e.Knob7, e.Knob8 };
+            newknob[] knobs = eight.Controls.OfType<newknob>().OrderBy(k => k.Top).ToArray();
             for (int i = 0; i < 8; i++)
                 knobs[i].Value = gains[i];
-            Assert.Equal(gains, Enumerable.Range(0, 8).Select(i => eight.Value(i)).OrderBy(v => v));
+            Assert.Equal(gains, Enumerable.Range(0, 8).Select(i => eight.Value(i)));
             Assert.Equal(2 + 3 + 8, changes);
 
             // A suspended batch reaches the host as one event when it ends.

@@ -55,8 +55,8 @@ namespace WeldeLin
         public double Knob7Value { get { return (newknob7.Value); } set { newknob7.Value = value; } }
         public double Knob8Value { get { return (newknob8.Value); } set { newknob8.Value = value; } }
         /// <summary>
-        /// The order of adds below sets the channel numbering used by Value(int): index 0 is
-        /// newknob1 and index 7 is newknob8.
+        /// The order of adds below sets the channel numbering used by Value(int), top to bottom on
+        /// screen: index 0 is newknob2 (y=3), 1 is newknob1 (y=61) and 7 is newknob8.
         /// </summary>
         private List<newknob> _aKnobs = new List<newknob>();
     public EightChanXMixerCtrl()
@@ -73,8 +73,8 @@ namespace WeldeLin
             newknob6.ValueChanged += new EventHandler(AdviseParentCtrl);
             newknob7.ValueChanged += new EventHandler(AdviseParentCtrl);
             newknob8.ValueChanged += new EventHandler(AdviseParentCtrl);
-            _aKnobs.Add(newknob1);
             _aKnobs.Add(newknob2);
+            _aKnobs.Add(newknob1);
             _aKnobs.Add(newknob3);
             _aKnobs.Add(newknob4);
             _aKnobs.Add(newknob5);
