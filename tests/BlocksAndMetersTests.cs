@@ -60,6 +60,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ClipperFormatBoxesKeepSummingToTheWordLength()
+        {
+            ClipperCtrl clip = new ClipperCtrl();
+            Type(clip.MSBnumTxtBox, "40");
+            Assert.Equal(new[] { 28.0, 0 }, new[] { clip.MSBValue, clip.LSBValue });
+            Type(clip.LSBnumTxtBox, "99");
+            Assert.Equal(new[] { 0, 28.0 }, new[] { clip.MSBValue, clip.LSBValue });
+        }
+
+        [Fact]
         public void LevelIndicatorClampsAndItsPeakHoldsThenDecays()
         {
             LevelIndicator meter = new LevelIndicator { Size = new Size(10, 100), PeakMeter = true };

@@ -128,7 +128,7 @@ namespace WeldeLin
 			this.LSBnumTxtBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.LSBnumTxtBox.ForeColor = System.Drawing.SystemColors.ControlDark;
 			this.LSBnumTxtBox.Location = new System.Drawing.Point(29, 67);
-			this.LSBnumTxtBox.Maximum = 100;
+			this.LSBnumTxtBox.Maximum = 28;
 			this.LSBnumTxtBox.MaxLength = 2;
 			this.LSBnumTxtBox.Minimum = 0;
 			this.LSBnumTxtBox.Name = "LSBnumTxtBox";
@@ -150,7 +150,7 @@ namespace WeldeLin
 			this.MSBnumTxtBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.MSBnumTxtBox.ForeColor = System.Drawing.SystemColors.ControlDark;
 			this.MSBnumTxtBox.Location = new System.Drawing.Point(4, 67);
-			this.MSBnumTxtBox.Maximum = 100;
+			this.MSBnumTxtBox.Maximum = 28;
 			this.MSBnumTxtBox.MaxLength = 2;
 			this.MSBnumTxtBox.Minimum = 0;
 			this.MSBnumTxtBox.Name = "MSBnumTxtBox";
