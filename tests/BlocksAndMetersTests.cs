@@ -56,6 +56,13 @@ namespace Tests
                 Assert.Equal(0, logic.OperationType);
                 Assert.Equal("and", logic.label6.Text);
                 Assert.Equal(4, changes);
+
+                // A quick double click: the second press arrives as DoubleClick, not Click.
+                click();
+                Raise(logic.bitmapBox1, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                Raise(logic.bitmapBox1, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(2, logic.OperationType);
+                Assert.Equal("or", logic.label6.Text);
             }
         }
 

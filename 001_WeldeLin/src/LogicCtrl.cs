@@ -231,10 +231,12 @@ namespace WeldeLin
 		}
 
 		/// <summary>
-		/// Passes the box's index change on to the container without touching the label.
+		/// Refreshes the label on every index change, a double click's second press included, and
+		/// passes the change on to the container.
 		/// </summary>
 		private void bitmapBox1_IndexChanged(object sender, System.EventArgs e)
 		{
+			this.UpdateLabel();
 			this.OnIndexChanged();
 		}
 
