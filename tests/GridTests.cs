@@ -119,7 +119,35 @@ namespace Tests
                 Assert.Equal("sin(x)", function.Function);
             }
         }
-    
+
+        [Fact]
+        public void ARowsFieldCollectionInsertsFindsCopiesAndRemovesItsFields()
+        {
+            MyDataGrid grid = new MyDataGrid();
+            MyDataGridItem row = Row(grid, "a");
+            Field a = (Field)row.ChildFields[0], b = new TextField(row, 50, "b", true), c = new TextField(row, 50, "c", true);
+            int removed = 0;
+            row.ChildFields.FieldRemoved += delegate { removed++; };
+            Assert.Equal(1, row.ChildFields.Add(b));
+            row.ChildFields.Insert(0, c);
+            Assert.Equal(new[] { 0, 50, 150 }, new[] { c.Location.X, a.Location.X, b.Location.X });
+            row.ChildFields.RemoveAt(1);
+            Assert.Equal(new[] { 1, -1 }, new[] { row.ChildFields.IndexOf(b), row.ChildFields.IndexOf(a) });
+            Assert.True(row.ChildFields.Contains(c) && !row.ChildFields.Contains(a));
+            Field[] copy = new Field[3];
+            row.ChildFields.CopyTo(copy, 1);
+            Assert.Equal(new[] { null, c, b }, copy);
+            Assert.Equal(2, new FieldCollection(copy.Skip(1).ToArray()).Count);
+            row.ChildFields.Remove(c);
+            Assert.Same(b, row.ChildFields[0]);
+
+            // A row the grid drops is disposed, and its fields are dropped with it.
+            grid.Add(row);
+            grid.Remove(row);
+            Assert.Empty(row.ChildFields);
+            Assert.Equal(3, removed);
+        }
+
         [Fact]
         public void LevelDetectorRowKeepsItsTypeAndReportsComboAndSpinnerEditsToTheGrid()
         {

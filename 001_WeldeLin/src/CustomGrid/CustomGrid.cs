@@ -298,6 +298,7 @@ namespace WeldeLin.CustomGrid
 		
 		public FieldCollection(Field[] fields)
 		{
+			items.AddRange(fields);
 		}
 		#endregion
 
@@ -314,6 +315,7 @@ namespace WeldeLin.CustomGrid
 
 		public void CopyTo(System.Array array, int index)
 		{
+			items.CopyTo(array, index);
 		}
 
 		public object SyncRoot
@@ -343,37 +345,45 @@ namespace WeldeLin.CustomGrid
 
 		public void RemoveAt(int index)
 		{
+			items.RemoveAt(index);
+			OnFieldRemoved();
 		}
 		
 		public void Insert(int index, object value)
 		{
+			items.Insert(index, value);
+			OnFieldAdded((Field)value);
 		}
 		
 		public void Remove(object value)
 		{
+			items.Remove(value);
+			OnFieldRemoved();
 		}
 		
 		public bool Contains(object value)
 		{
-			return false;
+			return items.Contains(value);
 		}
 		
 		public void Clear()
 		{
+			items.Clear();
+			OnFieldRemoved();
 		}
 		
 		public int IndexOf(object value)
 		{
-			return 0;
+			return items.IndexOf(value);
 		}
 		
 		public int Add(object value)
 		{
 			// Add item
-			items.Add(value);
+			int index = items.Add(value);
 			// Raise FieldAdded Event
 			OnFieldAdded((Field)value);
-			return 0;
+			return index;
 		}
 		public bool IsFixedSize
 		{
