@@ -80,13 +80,20 @@ namespace Tests
                 PositionWindow pw = s.PW;
                 Assert.True(pw.Visible);
                 Func<string, NumericUpDown> box = name => (NumericUpDown)pw.Controls[name];
+                // Each edit reaches the host as a drag does, with the gains already worked out.
+                int changes = 0;
+                s.PositionChange += delegate
+                {
+                    changes++;
+                    Assert.Equal(Law(s, src1), src1.Gain, 6);
+                };
 
                 box("xs1").Value = 1.5m;
                 box("ys1").Value = -1;
                 box("xhead").Value = 0.5m;
                 Assert.Equal(new PointF(1.5f, -1), src1.Location);
                 Assert.Equal(new PointF(0.5f, 0), s.Head1.Location);
-                Assert.Equal(Law(s, src1), src1.Gain, 6);
+                Assert.Equal(3, changes);
 
                 ((ComboBox)pw.Controls["coordinates"]).SelectedIndex = 1;
                 Assert.Equal(1.25m, Math.Round(box("xs2").Value, 5));
@@ -106,14 +113,17 @@ namespace Tests
                 float x = src1.TrueLocation.X;
                 box("width").Value = 3;
                 box("length").Value = 3;
+                changes = 0;
                 ((Button)pw.Controls["resize"]).PerformClick();
                 Assert.Equal(3, s.RoomDim.Length);
                 Assert.Equal(1.5 * 0.3048, src1.Location.X, 5);
                 Assert.True(src1.TrueLocation.X < x);
+                Assert.Equal(1, changes);
 
+                // Center Head sets both head boxes (radius and angle) to 0, each raising the event.
                 ((Button)pw.Controls["button1"]).PerformClick();
                 Assert.Equal(PointF.Empty, s.Head1.Location);
-                Assert.Equal(Law(s, src1), src1.Gain, 6);
+                Assert.Equal(3, changes);
                 pw.Close();
             }
         }

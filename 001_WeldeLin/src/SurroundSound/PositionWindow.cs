@@ -1224,6 +1224,7 @@ namespace WeldeLin.SurroundSound
 				this.SurroundControl.Invalidate();
 			}
 			this.SurroundControl.CalculateGain();
+			this.SurroundControl.OnPositionWindowChanged();
 		}
 
 		private void HeadPositionsChanged(object sender, System.EventArgs e)
@@ -1235,6 +1236,7 @@ namespace WeldeLin.SurroundSound
 			else 
 				this.SurroundControl.Head1.PolarLocation = new PolarPoint((float)this.xhead.Value, (double)this.yhead.Value);
 			this.SurroundControl.CalculateGain();
+			this.SurroundControl.OnPositionWindowChanged();
 			this.SurroundControl.Invalidate();
 		}
 
@@ -1390,6 +1392,7 @@ namespace WeldeLin.SurroundSound
 		{
 			this.surroundcontrol.Knob.Visible = false;
 			this.SurroundControl.RoomDim = new Dimensions((double)this.width.Value, (double)this.length.Value, this.SurroundControl.RoomUnits);
+			this.SurroundControl.OnPositionWindowChanged();
 				
 		}
 

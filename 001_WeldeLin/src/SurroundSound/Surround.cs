@@ -755,6 +755,18 @@ namespace WeldeLin.SurroundSound
 			}
 		}
 
+		/// <summary>
+		/// Raised for an edit made in the position window: its boxes already hold the new values,
+		/// and a change of units converts them one by one, so they are not reloaded from here.
+		/// </summary>
+		internal void OnPositionWindowChanged()
+		{
+			if (this.go != null)
+			{
+				this.go(this, new EventArgs());
+			}
+		}
+
 		public PositionWindow PW
 		{
 			get
