@@ -65,6 +65,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadAllThenWriteAllStartedFreshLeavesEveryRegisterAtItsAddress()
+        {
+            // Chip 0x32 is written by no other test, so the board holds nothing for it yet.
+            using (MainForm form = new MainForm(new SSM2380_Registers(), WelriRio.USBi, 0x32, WelriRio.CommsFormat.I2C))
+            {
+                form.Show();
+                Find<Button>(form, "readAll").PerformClick();
+                Find<Button>(form, "writeAll").PerformClick();
+                Assert.Equal("Write all: done", Find<Label>(form, "status").Text);
+            }
+            byte[] words = new byte[22], address = { 0 };
+            Assert.True(WelriRio.USBi.ReadData(ref words, words.Length, ref address, 1, 0x32, WelriRio.CommsFormat.I2C));
+            Assert.Equal(Enumerable.Range(0, 11), Enumerable.Range(0, 11).Select(i => words[2 * i] >> 1));
+        }
+
+        [Fact]
         public void PowerLedAndResetReachTheBoard()
         {
             using (MainForm form = NewForm(new SSM2380_Registers()))

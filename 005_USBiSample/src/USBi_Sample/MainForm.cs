@@ -101,6 +101,9 @@ namespace USBi_Sample
                 byte[] bytes = new byte[reg.MemField.BytesRead];
                 if (!_usbi.ReadData(ref bytes, bytes.Length, ref address, bytes.Length, _chipAddress, _bus)) return false;
                 PackageReturn ret = new PackageReturn();
+                // The word's top 7 bits are the register's address: it keeps its own (a register never
+                // written reads back as 0).
+                bytes[0] = (byte)(reg.Address << 1 | bytes[0] & 1u);
                 ret.ReturnBytes = bytes;
                 reg.DataReady(ret);
             }
