@@ -1,3 +1,4 @@
+using static Tests.UserInput;
 using Analog.WelriRio;
 using CyUSB;
 using USBi_Sample;
@@ -17,6 +18,15 @@ namespace Tests
         static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
+        }
+
+        // Typed key by key into the up-down's edit box, then Enter (Mono's NumericUpDown takes the text on the
+        // Enter key press, and skips the first change after it rewrote its text).
+        static void TypeInto(NumericUpDown upDown, string text)
+        {
+            TextBox box = upDown.Controls.OfType<TextBox>().Single();
+            for (int i = 1; i <= text.Length; i++) box.Text = text.Substring(0, i);
+            Raise(box, "OnKeyPress", new KeyPressEventArgs('\r'));
         }
 
         static int Data(Register reg, string field)
@@ -78,6 +88,21 @@ namespace Tests
             byte[] words = new byte[22], address = { 0 };
             Assert.True(WelriRio.USBi.ReadData(ref words, words.Length, ref address, 1, 0x32, WelriRio.CommsFormat.I2C));
             Assert.Equal(Enumerable.Range(0, 11), Enumerable.Range(0, 11).Select(i => words[2 * i] >> 1));
+        }
+
+        [Fact]
+        public void ErrclrAndResetTakeTypedValuesFrom0To511()
+        {
+            SSM2380_Registers registers = new SSM2380_Registers();
+            using (MainForm form = NewForm(registers))
+                foreach (Register reg in new[] { registers.ERRCLR_PROP, registers.RESET_PROP })
+                {
+                    NumericUpDown upDown = Find<NumericUpDown>(form, reg.Fields[0].Name);
+                    TypeInto(upDown, "-1");
+                    Assert.Equal(new[] { (byte)(reg.Address << 1), (byte)0 }, reg.CreatePack("SSM2380", true).values);
+                    TypeInto(upDown, "300");
+                    Assert.Equal(new[] { (byte)(reg.Address << 1 | 1), (byte)0x2C }, reg.CreatePack("SSM2380", true).values);
+                }
         }
 
         [Fact]

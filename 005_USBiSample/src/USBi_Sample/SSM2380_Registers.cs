@@ -174,7 +174,7 @@ namespace USBi_Sample
             i_ERRCLR_Address.Data = 7;
             // A single 9-bit field spans the whole data word, so any value from 0 to 511 can be
             // written.
-            IntField d8d0_ERRCLR_D8D0_ERRCLRBITS = new IntField("ERRCLR_D8D0_ERRCLRBITS", true, 9);
+            IntField d8d0_ERRCLR_D8D0_ERRCLRBITS = new IntField("ERRCLR_D8D0_ERRCLRBITS", false, 9);
             d8d0_ERRCLR_D8D0_ERRCLRBITS.Data = 0;
 
             // This register has no named sub-fields. The data word is one 9-bit value.
@@ -183,7 +183,7 @@ namespace USBi_Sample
             IntField i_RESET_Address = new IntField("RESET Address", true, 7);
             i_RESET_Address.Data = 8;
             // A single 9-bit field spans the whole data word. It defaults to 0.
-            IntField d8d0_RESET_D8D0_RESETBITS = new IntField("RESET_D8D0_RESETBITS", true, 9);
+            IntField d8d0_RESET_D8D0_RESETBITS = new IntField("RESET_D8D0_RESETBITS", false, 9);
             d8d0_RESET_D8D0_RESETBITS.Data = 0;
 
             _RESET = new Register(this, "RESET Register", specs.RESET, d8d0_RESET_D8D0_RESETBITS, i_RESET_Address);
