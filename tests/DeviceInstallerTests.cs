@@ -43,12 +43,15 @@ namespace Tests
 
         // Runs the host on DeviceInstaller.dll and returns the dpinst starts (paths with '/'), waiting
         // at least a second and until `starts` are logged, as the installer does not wait for dpinst.
-        string[] Run(int starts)
+        // The host runs as the README's command runs it, without MONO_IOMAP; given a log, DPINST_LOG
+        // is left unset and that log (where dpinst logs by default) is read.
+        string[] Run(int starts, string log = null)
         {
-            string log = Path.Combine(dir, "dpinst.log");
             ProcessStartInfo info = new ProcessStartInfo("mono",
                 $"\"{Bin}/InstallUtil.exe\" \"{Bin}/DeviceInstaller.dll\" /SRC=\\server\\share") { UseShellExecute = false, RedirectStandardError = true };
-            info.EnvironmentVariables["DPINST_LOG"] = log;
+            info.EnvironmentVariables.Remove("DPINST_LOG");
+            info.EnvironmentVariables.Remove("MONO_IOMAP");
+            if (log == null) info.EnvironmentVariables["DPINST_LOG"] = log = Path.Combine(dir, "dpinst.log");
             info.EnvironmentVariables["PROCESSOR_ARCHITECTURE"] = "x86";
             using (Process host = Process.Start(info))
             {
@@ -80,6 +83,20 @@ namespace Tests
             registry.DoCallBack(CreateKey);
             Assert.Contains(Bin + "/USB drivers/dpinst.exe", Run(2));
             Assert.NotNull(Values()[3]);
+        }
+
+        [Fact]
+        public void WithoutDpinstLogEachDpinstLogsBesideItself()
+        {
+            registry.DoCallBack(CreateKey);
+            string[] logs = { Bin + "/USB drivers/dpinst.log", Bin + "/USB drivers/x86/dpinst.log" };
+            Array.ForEach(logs, File.Delete);
+            try
+            {
+                Assert.Equal(new[] { Bin + "/USB drivers/dpinst.exe" }, Run(1, logs[0]));
+                Assert.Equal(new[] { Bin + "/USB drivers/x86/dpinst.exe" }, Array.ConvertAll(File.ReadAllLines(logs[1]), l => l.Replace('\\', '/')));
+            }
+            finally { Array.ForEach(logs, File.Delete); }
         }
 
         [Fact]

@@ -11,8 +11,9 @@ static class DpInst
     {
         string self = Assembly.GetExecutingAssembly().Location;
         string log = Environment.GetEnvironmentVariable("DPINST_LOG");
+        // Started from a path written with Windows' backslashes, its location has them too.
         if (string.IsNullOrEmpty(log))
-            log = Path.Combine(Path.GetDirectoryName(self), "dpinst.log");
+            log = Path.Combine(Path.GetDirectoryName(self.Replace('\\', '/')), "dpinst.log");
         byte[] line = System.Text.Encoding.UTF8.GetBytes((self + " " + string.Join(" ", args)).TrimEnd() + Environment.NewLine);
         // Install and Commit start their dpinst without waiting, so two may log at once: a lock file
         // made with CreateNew (atomic) lets one append at a time.
