@@ -502,6 +502,13 @@ namespace Analog.Data.UI
                     throw new Exception("DeSerialization pb");
                 if (xmlTxt.GetAttribute("Data") != null)
                     uiData.DataString = xmlTxt.GetAttribute("Data");
+                else
+                {
+                    // Save wrote Data as a nested XML element (a bool, for one); it is read back the same way.
+                    xmlTxt.ReadStartElement("UIData");
+                    uiData.Data = new XmlSerializer(uiData.Data.GetType()).Deserialize(xmlTxt);
+                    xmlTxt.MoveToContent();
+                }
                 xmlTxt.Skip();
             }
 
