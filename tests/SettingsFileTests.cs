@@ -7,6 +7,32 @@ namespace Tests
     /// <summary>The settings-file menu as its user clicks it, and the XML persistor as the menu uses it.</summary>
     public class SettingsFileTests
     {
+        static string NewDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "set_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        static MenuItem Menu(UISettingsFileManager files, UIGroup root) => files.SettingsSubMenus(new MenuItem("Settings"), root, null);
+
+        static void Pick(MenuItem menu, string text) => menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text).PerformClick();
+
+        static string[] Recent(MenuItem menu) =>
+            menu.MenuItems.Cast<MenuItem>().SkipWhile(m => m.Text != "Options").Skip(2).Select(m => m.Text).ToArray();
+
+        // Gain is saved as 0, 1, 2, ... into Amp_Set0, Amp_Set1, ...
+        static UISettingsFileManager SavedFiles(string dir, UIGroup root, IUIData gain, int count)
+        {
+            UISettingsFileManager files = new UISettingsFileManager("Amp", new SettingsFileOptions(dir, "Amp"));
+            for (int i = 0; i < count; i++)
+            {
+                gain.Data = (double)i;
+                Pick(Menu(files, root), "Save AutoName");
+            }
+            return files;
+        }
+
         [Fact]
         public void HirachyXmlRecallsBoolItems()
         {
@@ -22,6 +48,23 @@ namespace Tests
             xml.Recall(new MemoryStream(stream.ToArray()), context);
             Assert.Equal(1.5, gain.Data);
             Assert.Equal(true, mute.Data);
+        }
+
+        [Fact]
+        public void EachPickOfARecentFileRecallsThatFile()
+        {
+            string dir = NewDir();
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData gain = root.AddUIData(false, "Gain", 0.0);
+            UISettingsFileManager files = SavedFiles(dir, root, gain, 3);
+            Assert.Equal(new[] { "Amp_Set0.bin", "Amp_Set1.bin", "Amp_Set2.bin" }, Recent(Menu(files, root)));
+            Pick(Menu(files, root), "Amp_Set0.bin");
+            Assert.Equal(0.0, gain.Data);
+            Pick(Menu(files, root), "Amp_Set1.bin");
+            Assert.Equal(1.0, gain.Data);
+            Pick(Menu(files, root), "Amp_Set1.bin");
+            Assert.Equal(1.0, gain.Data);
+            Directory.Delete(dir, true);
         }
     }
 }

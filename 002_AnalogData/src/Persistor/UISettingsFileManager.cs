@@ -244,7 +244,7 @@ namespace Analog.Data.Persistor {
 			int n=history.Count;
 			int nmenus=reMenu.Parent.MenuItems.Count;
 			mostRecent=nmenus-reMenu.Index-1;
-			string brname=(string)history.BackInPast(mostRecent);
+			string brname=history.GetArray()[n-1-mostRecent];
 			Recall(_options.GetFullName(brname));
 		}
 
