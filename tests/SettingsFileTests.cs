@@ -66,5 +66,38 @@ namespace Tests
             Assert.Equal(1.0, gain.Data);
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void ShrinkingTheHistoryKeepsTheNewestFiles()
+        {
+            string dir = NewDir();
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData gain = root.AddUIData(false, "Gain", 0.0);
+            UISettingsFileManager files = SavedFiles(dir, root, gain, 5);
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (WinPerisitorFileOptions dialog in Application.OpenForms.OfType<WinPerisitorFileOptions>().ToArray())
+                {
+                    answer.Stop();
+                    dialog.Controls.OfType<NumericUpDown>().Last().Value = 2;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+            };
+            answer.Start();
+            Pick(Menu(files, root), "Options");
+            Assert.Equal(new[] { "Amp_Set3.bin", "Amp_Set4.bin" }, Recent(Menu(files, root)));
+            Directory.Delete(dir, true);
+
+            // The dialog on its own, as a caller shows it for a set of options.
+            SettingsFileOptions options = new SettingsFileOptions(Path.GetTempPath(), "Amp");
+            options.SetHistory(new[] { "a.bin", "b.bin", "c.bin", "d.bin", "e.bin" });
+            WinPerisitorFileOptions shown = new WinPerisitorFileOptions();
+            shown.Init("Amp", null, options);
+            shown.Show();
+            shown.Controls.OfType<NumericUpDown>().Last().Value = 2;
+            ((Button)shown.AcceptButton).PerformClick();
+            Assert.Equal(new[] { "d.bin", "e.bin" }, options.GetHistory());
+        }
     }
 }

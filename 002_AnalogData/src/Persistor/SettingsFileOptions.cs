@@ -353,12 +353,12 @@ namespace Analog.Data.Persistor
 
 		public void SetHistory(string[] newHistory)
 		{
-			// Keeps at most HistoryMax entries, taken from the front of the given array.
+			// Keeps at most HistoryMax entries, the newest: those at the end of the given array.
 			int count = (newHistory.Length > _historyMax) ?_historyMax : newHistory.Length;
 			_history = new string[count];
 			for(int i=0;i<count;i++)
 			{
-				string name = newHistory[i];
+				string name = newHistory[newHistory.Length-count+i];
 				int index = name.IndexOf(_location);		// stocked shortname
 				// Names under the location are stored without it, so a moved location still
 				// applies.
@@ -376,7 +376,7 @@ namespace Analog.Data.Persistor
 				_historyMax = newLength;
 				string[] newHistory = new string[Math.Min(newLength,_history.Length)];
 				for(int i=0;i<newHistory.Length;i++)
-					newHistory[i] = _history[i];
+					newHistory[i] = _history[_history.Length-newHistory.Length+i];
 				_history = newHistory;
 
 			}
