@@ -99,5 +99,20 @@ namespace Tests
             ((Button)shown.AcceptButton).PerformClick();
             Assert.Equal(new[] { "d.bin", "e.bin" }, options.GetHistory());
         }
+
+        [Fact]
+        public void ProjectManagerSavesAndRecallsInItsLocation()
+        {
+            string dir = NewDir();
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData gain = root.AddUIData(false, "Out.Gain", 1.5);
+            UISettingsFileManager files = new UISettingsFileManager("Amp", dir);
+            Pick(Menu(files, root), "Save AutoName");
+            Assert.Equal(new[] { "Amp_Set0.bin" }, Directory.GetFiles(dir).Select(Path.GetFileName).ToArray());
+            gain.Data = 0.0;
+            Pick(Menu(files, root), "Recall Last");
+            Assert.Equal(1.5, gain.Data);
+            Directory.Delete(dir, true);
+        }
     }
 }

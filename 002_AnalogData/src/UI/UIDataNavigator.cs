@@ -63,8 +63,8 @@ namespace Analog.Data.UI
 
         protected override object GetKey(object key, object node, int index)
         {
-            // Assumes the parent key is a UIGroupKey. A ProjectKey at the top would make this cast
-            // throw for its children.
+            // The children of a ProjectKey at the top take a group key of the project's name.
+            if (key is ProjectKey) key = new UIGroupKey(((ProjectKey)key).Name);
             if (node is IUIGroup) return new UIGroupKey((UIGroupKey)key, GetName(node));
             else
                 if (node is IUIData) return new UIDataKey((UIGroupKey)key, GetName(node));
