@@ -31,6 +31,30 @@ namespace Tests
             nav.SetToUIPreset(new UIPreset("Quiet", false, new object[] { 0.5, 1 }).SetUINames(root));
             Assert.Equal(0.5, gain.Data);
             Assert.Equal(1, mode.Data);
+            foreach (ContentSelection naming in new[] { ContentSelection.NameValues, ContentSelection.Values })
+            {
+                UIPreset preset = nav.GetUIPreset("Soft", false, new PersistorContent(naming, false));
+                gain.Data = 0.0;
+                mode.Data = 0;
+                nav.SetToUIPreset(preset);
+                Assert.Equal(0.5, gain.Data);
+                Assert.Equal(1, mode.Data);
+            }
+        }
+
+        [Fact]
+        public void PresetSavedAgainReplacesTheOldOne()
+        {
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData gain = root.AddUIData(false, "Gain", 1.5);
+            UISettingsPresets presets = new UISettingsPresets("Amp");
+            presets.Update(root);
+            presets.Save("Loud", null);
+            gain.Data = 3.0;
+            presets.Save("Loud", null);
+            gain.Data = 0.0;
+            presets.Recall("Loud");
+            Assert.Equal(3.0, gain.Data);
         }
 
         [Fact]

@@ -44,6 +44,7 @@ namespace Analog.Data.Persistor {
 		public override Stream Save(string name, object mode) {
 			Stream stream=new MemoryStream();
 			persistor.Save(stream,new StreamingContext(StreamingContextStates.Clone,new SettingsFileOptions("Presets",uisName)));
+			presets.RemoveAll(p => p.Name==name);
 			presets.Add(navigator.GetUIPreset(name,false,PersistorContent.Default));
 			return stream;
 		}

@@ -387,13 +387,19 @@ namespace Analog.Data.UI
         {
             DictionaryEntry[] names = preset.UINameValues;
             HybridDictionary localUIs = GetLocalUIs(PersistorContent.Default);
+            HybridDictionary places = GetLocalUIs(new PersistorContent(ContentSelection.Values, false));
             string name;
             object uiData;
             foreach (DictionaryEntry val in names)
             {
                 name = (string)val.Key;
-                // Preset names are the local dotted names, as GetUIPreset and UIPreset.SetUINames give.
+                // Preset names are the local dotted names, as GetUIPreset and UIPreset.SetUINames give,
+                // or, for a preset taken with Values or NameValues content, the items' places or own names.
                 uiData = localUIs[name];
+                if (uiData == null) uiData = places[name];
+                if (uiData == null)
+                    foreach (IUIData ui in localUIs.Values)
+                        if (ui.Name == name) uiData = ui;
                 if (uiData != null && uiData is IUIData)
                 {
                     ((IUIData)uiData).Data = val.Value;
