@@ -102,16 +102,23 @@ namespace Tests
         {
             WinStringCollectionEditor editor = new WinStringCollectionEditor();
             editor.SetText(new[] { "Low", "High" });
-            Assert.Equal(new[] { "Low", "High" }, editor.GetLines());
             string[] seen = null;
+            bool stayed = false;
             editor.CheckText = delegate (object sender, string[] text) { seen = text; return false; };
-            editor.Show();
-            ((Button)editor.AcceptButton).PerformClick();
-            Assert.True(editor.Visible);
+            Timer user = new Timer { Interval = 200 };
+            user.Tick += delegate
+            {
+                user.Stop();
+                ((Button)editor.AcceptButton).PerformClick();
+                Application.DoEvents();
+                stayed = editor.Visible;
+                editor.CheckText = null;
+                ((Button)editor.AcceptButton).PerformClick();
+            };
+            user.Start();
+            Assert.Equal(DialogResult.OK, editor.ShowDialog());
+            Assert.True(stayed);
             Assert.Equal(new[] { "Low", "High" }, seen);
-            editor.CheckText = null;
-            ((Button)editor.AcceptButton).PerformClick();
-            Assert.False(editor.Visible);
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace Analog.Data
 	{
 		public delegate bool VerifyText (object sender, string[] text);
 		/// <summary>
-		/// Runs on OK with the current lines; returning false keeps Close from being called.
+		/// Runs on OK with the current lines; returning false keeps the editor open.
 		/// </summary>
 		public VerifyText CheckText;
 		private System.ComponentModel.IContainer components;
@@ -74,7 +74,7 @@ namespace Analog.Data
 			// 
 			// ok_Button
 			// 
-			this.ok_Button.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.ok_Button.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.ok_Button.Dock = System.Windows.Forms.DockStyle.Right;
 			this.ok_Button.Font = new System.Drawing.Font("MS Reference Sans Serif",8F,System.Drawing.FontStyle.Regular,System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.ok_Button.Location = new System.Drawing.Point(146, 7);
@@ -169,7 +169,10 @@ namespace Analog.Data
 			// With no CheckText handler any text is accepted.
 			bool verified = (CheckText != null ? CheckText(this, list_TextBox.Lines) : true);
 			if(verified)
+			{
+				DialogResult = System.Windows.Forms.DialogResult.OK;
 				Close();
+			}
 		}
 		private void cancel_Button_Click(object sender, System.EventArgs e)
 		{
