@@ -122,17 +122,21 @@ namespace Tests
         }
 
         [Fact]
-        public void FixWordGridPopupListsFieldsOfAnExpandedWord()
+        public void FixWordGridPopupRowsFollowTheTree()
         {
-            Register reg = new Register("Ctrl", new MemoryField(0x10, 1, 1, "Ctrl"), new BoolField("Mute"), new IntField("Gain", true, 3));
-            FixWordGridPopup popup = new FixWordGridPopup(new FixWord[] { reg });
+            Register ctrl = new Register("Ctrl", new MemoryField(0x10, 1, 1, "Ctrl"), new BoolField("Mute"), new IntField("Gain", true, 3));
+            Register tone = new Register("Tone", new MemoryField(0x11, 1, 1, "Tone"), new IntField("Bass", false, 4), new BoolField("Loud"));
+            FixWordGridPopup popup = new FixWordGridPopup(new FixWord[] { ctrl, tone });
             TreeView tree = popup.Controls.OfType<TreeView>().First();
             ListBox list = popup.Controls.OfType<ListBox>().First();
-            Assert.Equal(1, list.Items.Count);
+            string[] Rows(params FixWord[] expanded) => new FixWord[] { ctrl, tone }.SelectMany(w =>
+                new[] { w.DataString }.Concat(expanded.Contains(w) ? w.Fields.Select(f => f.DataString) : new string[0])).ToArray();
             tree.Nodes[0].Expand();
-            Assert.Equal(3, list.Items.Count);
+            Assert.Equal(Rows(ctrl), list.Items.Cast<string>());
+            tree.Nodes[1].Expand();
+            Assert.Equal(Rows(ctrl, tone), list.Items.Cast<string>());
             tree.Nodes[0].Collapse();
-            Assert.Equal(1, list.Items.Count);
+            Assert.Equal(Rows(tone), list.Items.Cast<string>());
         }
     }
 }

@@ -114,15 +114,16 @@ namespace Analog.FixInt
 		private void treeView1_BeforeExpand(object sender, System.Windows.Forms.TreeViewCancelEventArgs e)
 		{
 			// This is the position among the root nodes. It matches the words index because the
-			// roots were added in the same order. The field rows are inserted just below the
-			// word's row.
+			// roots were added in the same order. The field rows are inserted in order just below
+			// the word's row.
 			int nodeIndex = treeView1.Nodes.IndexOf( e.Node );
+			int row = ListRow(nodeIndex);
 
 			// Update the list to reflect the number of Modules Added
 			foreach (BaseBitsField bbf in words[nodeIndex].Fields) 
 			{
 				listBox1.ItemHeight = 18;
-				listBox1.Items.Insert(nodeIndex+1, bbf.DataString);
+				listBox1.Items.Insert(++row, bbf.DataString);
 			}
 
 		}
@@ -132,12 +133,25 @@ namespace Analog.FixInt
 			
 			System.Diagnostics.Debug.WriteLine("nodeCollapsed");
 			int nodeIndex = treeView1.Nodes.IndexOf( e.Node );
+			int row = ListRow(nodeIndex);
 
 			// Removes as many rows as BeforeExpand inserted for this word.
 			foreach (BaseBitsField bbf in words[nodeIndex].Fields) 
 			{
-				listBox1.Items.RemoveAt(nodeIndex+1);
+				listBox1.Items.RemoveAt(row+1);
 			}
+		}
+
+		/// <summary>
+		/// The word's row in the list: its place among the words plus the field rows of the
+		/// expanded words above it.
+		/// </summary>
+		private int ListRow(int nodeIndex)
+		{
+			int row = nodeIndex;
+			for(int i = 0; i < nodeIndex; i++)
+				if (treeView1.Nodes[i].IsExpanded) row += words[i].Fields.Length;
+			return row;
 		}
 		private void FixWordGridPopup_Load(object sender, System.EventArgs e)
 		{
