@@ -8,6 +8,9 @@ namespace Tests
     {
         const string Default = "(-90,-90) (-72,-72) (-45,-45) (-20,-20) (6,6)";
 
+        // The control holding the keyboard focus, which gets the keys the user types.
+        static Control Focused(Control c) => c.Focused ? c : c.Controls.Cast<Control>().Select(Focused).FirstOrDefault(f => f != null);
+
         [Fact]
         public void DraggingABreakPointKeepsItWithinTheLimitsAndRaisesCurveChanged()
         {
@@ -44,6 +47,7 @@ namespace Tests
             using (CurveEditorForm form = new CurveEditorForm())
             {
                 CompressorCurveEditor ed = form.CurveEditor;
+                Show(form);
                 int changed = 0;
                 ed.CurveChanged += delegate { changed++; };
                 Menu(ed, "Add Point", -30, -30);
@@ -61,14 +65,14 @@ namespace Tests
                 Assert.All(ed.BreakPoints, p => Assert.Equal(p.X, p.Y));
                 Assert.Equal(4, changed);
 
-                Key(ed, Keys.Control | Keys.Z);
+                Key(Focused(form), Keys.Control | Keys.Z);
                 Assert.Equal("(-45,-60)", Text(ed.BreakPoints[1]));
-                Key(ed, Keys.Control | Keys.Z);
+                Key(Focused(form), Keys.Control | Keys.Z);
                 Menu(ed, "Undo");
                 Assert.Equal(added, Text(ed.BreakPoints));
                 Menu(ed, "Undo");
                 Assert.Equal(Default, Text(ed.BreakPoints));
-                Key(ed, Keys.Control | Keys.Y);
+                Key(Focused(form), Keys.Control | Keys.Y);
                 Assert.Equal(added, Text(ed.BreakPoints));
                 Menu(ed, "Redo");
                 Assert.Equal(removed, Text(ed.BreakPoints));
@@ -76,7 +80,7 @@ namespace Tests
                 // Undo back over a curve with two points fewer restores every point of the state.
                 ed.BreakPoints = Points(-90, -90, -40, -40, 6, 0);
                 Menu(ed, "Set To Flat");
-                Key(ed, Keys.Control | Keys.Z);
+                Key(Focused(form), Keys.Control | Keys.Z);
                 Assert.Equal(removed, Text(ed.BreakPoints));
             }
         }

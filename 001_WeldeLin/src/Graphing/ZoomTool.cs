@@ -28,6 +28,8 @@ namespace WeldeLin.Graphing
 			this.SetStyle(ControlStyles.DoubleBuffer, true);
 			this.SetStyle(ControlStyles.UserPaint, true);
 			this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+			// The tool takes no focus, so keys typed on the graph reach the graph's KeyDown.
+			this.SetStyle(ControlStyles.Selectable, false);
 			this.BackColor = owner.GraphBackColor;
 			this.Location = location;
 			this.Size = new Size(43, 21);
