@@ -156,6 +156,12 @@ namespace Tests
                 ed.BreakPoints1 = Points(-90, -96, -40, -20, 6, -1);
                 Key(ed, Keys.Control | Keys.Z);
                 Assert.Equal("(-90,-96) (-72,-78) (-45,-51) (-20,-26) (6,0)", Text(ed.BreakPoints1));
+
+                // Flat lies on the diagonal up to the same top, and the complement stays a number.
+                Menu(ed, "Set To Flat");
+                Assert.Equal("(-90,-90) (-72,-72) (-45,-45) (-20,-20) (6,0)", Text(ed.BreakPoints1));
+                Assert.All(ed.Curves[1].Points.ToArray(), p => Assert.InRange(p.Y, -90, -1e-6));
+                Assert.DoesNotContain(ed.Curves[2].Points.ToArray(), p => double.IsNaN(p.Y));
             }
         }
     }

@@ -846,14 +846,15 @@ namespace WeldeLin.Compressor
 		}
 
 		/// <summary>
-		/// Sets each point's Y equal to its X, so the control curve lies on the diagonal.
-		/// MoveDataPoint still clamps Y to at least -96 and pins the ends.
+		/// Sets each point's Y equal to its X, so the control curve lies on the diagonal, up to the
+		/// cap just below 0 dB that a drag stops at. MoveDataPoint still clamps Y to at least -96
+		/// and pins the ends.
 		/// </summary>
 		private void menuItem3_Click(object sender, System.EventArgs e)
 		{
 			foreach(WeldeLin.Graphing.DataPoint dp in Curves[0].Points)
 			{
-				MoveDataPoint(dp,dp.X,dp.X);
+				MoveDataPoint(dp,dp.X,Math.Min(dp.X,-Math.Pow(10,-4.775)));
 			}
 			
 			AddState();
