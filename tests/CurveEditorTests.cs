@@ -135,6 +135,30 @@ namespace Tests
         }
 
         [Fact]
+        public void CrossFaderUndoAndRedoRestoreCurveTwoAndItsHandles()
+        {
+            using (XFaderCurveEditorForm form = new XFaderCurveEditorForm())
+            {
+                XFaderCurveEditor ed = form.CurveEditor;
+                Show(form);
+                string start = Text(ed.BreakPoints2);
+                Drag(ed, -71, -13, -60, -30);
+                Menu(ed, "Add Point", -30, -54);
+                string edited = Text(ed.BreakPoints2);
+                Key(Focused(form), Keys.Control | Keys.Z);
+                Assert.Equal("(-90,6) (-60,-30) (-42,-42) (-20,-64) (6,-90)", Text(ed.BreakPoints2));
+                Key(Focused(form), Keys.Control | Keys.Z);
+                Assert.Equal(start, Text(ed.BreakPoints2));
+                Key(Focused(form), Keys.Control | Keys.Y);
+                Key(Focused(form), Keys.Control | Keys.Y);
+                Assert.Equal(edited, Text(ed.BreakPoints2));
+                // The point that Redo brought back has its handle where it lies.
+                Drag(ed, ed.BreakPoints2[3].X, ed.BreakPoints2[3].Y, -30, -70);
+                Assert.Equal("(-30,-70)", Text(ed.BreakPoints2[3]));
+            }
+        }
+
+        [Fact]
         public void SingleCrossFaderKeepsItsCurveBelowZeroDecibelsWithThePowerComplementBeside()
         {
             using (XFaderCurveEditorSingle ed = new XFaderCurveEditorSingle())

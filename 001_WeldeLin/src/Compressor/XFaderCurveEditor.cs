@@ -1075,7 +1075,7 @@ namespace WeldeLin.Compressor
 
 		#region undo/redo functions
 		/// <summary>
-		/// Records the current shape of curve 1 at undoindex and drops any redo entries after it.
+		/// Records the current shape of both curves at undoindex and drops any redo entries after it.
 		/// The history is capped: once it is full, the oldest entry is removed and the new one goes
 		/// at index 20.
 		/// </summary>
@@ -1101,7 +1101,7 @@ namespace WeldeLin.Compressor
 				}
 
 				// insert at index undoindex
-				UndoRedo.Insert(undoindex, state);
+				UndoRedo.Insert(undoindex, new PointF[][] { state, state2 });
 
 				// Truncating after the insert makes this snapshot the newest entry, so a new edit
 				// after an undo discards the old redo path.
@@ -1136,15 +1136,16 @@ namespace WeldeLin.Compressor
 				}
 
 				// insert at index undoindex
-				UndoRedo.Insert(undoindex, state);
+				UndoRedo.Insert(undoindex, new PointF[][] { state, state2 });
 
 			}
 		}
 
 
 		/// <summary>
-		/// Undo and Redo restore only curve 1. If the point counts differ, points are removed
-		/// starting at index 1, so the first point is kept, or placeholders are appended. Every
+		/// Undo and Redo restore both curves and their drag points. Where a curve's point count
+		/// differs, points are removed starting at index 1, so the first point is kept, or
+		/// placeholders are appended. Every
 		/// point is then moved to the stored coordinates, which also re-applies the end-point
 		/// pinning. At index 0 the call re-applies the oldest state.
 		/// </summary>
@@ -1155,29 +1156,35 @@ namespace WeldeLin.Compressor
 				undoindex--;
 			}
 
-			PointF[] state = (PointF[])UndoRedo[undoindex];
+			// Curve 1 is Curves[0] with dragpoints, curve 2 is Curves[2] with dragpoints2.
+			for(int c=0; c<3; c+=2)
+			{
+				PointF[] state = ((PointF[][])UndoRedo[undoindex])[c/2];
+				ArrayList drags = c==0 ? dragpoints : dragpoints2;
 
-			if(state.Length < Curves[0].Points.Count)
-			{
-				int diff = Curves[0].Points.Count - state.Length;
-				Curves[0].Points.RemoveRange(1, diff);
-				dragpoints.RemoveRange(1, diff);
-			}
-			if(state.Length > Curves[0].Points.Count)
-			{
-				while(state.Length > Curves[0].Points.Count)
+				if(state.Length < Curves[c].Points.Count)
 				{
-					Curves[0].Points.Add(new DataPoint(0,0));
-					DragPoint dp1 = new DragPoint(this, new Size(10,10));
-					dp1.MouseDown +=new MouseEventHandler(dp_MouseDown);
-					dp1.MouseUp +=new MouseEventHandler(dp_MouseUp);
-					dragpoints.Add(dp1);
+					int diff = Curves[c].Points.Count - state.Length;
+					Curves[c].Points.RemoveRange(1, diff);
+					drags.RemoveRange(1, diff);
 				}
-			}
+				if(state.Length > Curves[c].Points.Count)
+				{
+					while(state.Length > Curves[c].Points.Count)
+					{
+						Curves[c].Points.Add(new DataPoint(0,0));
+						DragPoint dp1 = new DragPoint(this, new Size(10,10));
+						if(c==2) dp1.BackColor = new SolidBrush(Color.GreenYellow);
+						dp1.MouseDown +=new MouseEventHandler(dp_MouseDown);
+						dp1.MouseUp +=new MouseEventHandler(dp_MouseUp);
+						drags.Add(dp1);
+					}
+				}
 
-			for(int j=0; j<Curves[0].Points.Count;j++)
-			{
-				this.MoveDataPoint(Curves[0].Points[j], state[j].X, state[j].Y);
+				for(int j=0; j<Curves[c].Points.Count;j++)
+				{
+					this.MoveDataPoint(Curves[c].Points[j], state[j].X, state[j].Y);
+				}
 			}
 			this.OnCurve1Changed();
 			this.OnCurve2Changed();
@@ -1189,29 +1196,35 @@ namespace WeldeLin.Compressor
 			{
 				undoindex++;
 			}
-			PointF[] state = (PointF[])UndoRedo[undoindex];
+			// Curve 1 is Curves[0] with dragpoints, curve 2 is Curves[2] with dragpoints2.
+			for(int c=0; c<3; c+=2)
+			{
+				PointF[] state = ((PointF[][])UndoRedo[undoindex])[c/2];
+				ArrayList drags = c==0 ? dragpoints : dragpoints2;
 
-			if(state.Length < Curves[0].Points.Count)
-			{
-				int diff = Curves[0].Points.Count - state.Length;
-				Curves[0].Points.RemoveRange(1, diff);
-				dragpoints.RemoveRange(1, diff);
-			}
-			if(state.Length > Curves[0].Points.Count)
-			{
-				while(state.Length > Curves[0].Points.Count)
+				if(state.Length < Curves[c].Points.Count)
 				{
-					Curves[0].Points.Add(new DataPoint(0,0));
-					DragPoint dp1 = new DragPoint(this, new Size(10,10));
-					dp1.MouseDown +=new MouseEventHandler(dp_MouseDown);
-					dp1.MouseUp +=new MouseEventHandler(dp_MouseUp);
-					dragpoints.Add(dp1);
+					int diff = Curves[c].Points.Count - state.Length;
+					Curves[c].Points.RemoveRange(1, diff);
+					drags.RemoveRange(1, diff);
 				}
-			}
+				if(state.Length > Curves[c].Points.Count)
+				{
+					while(state.Length > Curves[c].Points.Count)
+					{
+						Curves[c].Points.Add(new DataPoint(0,0));
+						DragPoint dp1 = new DragPoint(this, new Size(10,10));
+						if(c==2) dp1.BackColor = new SolidBrush(Color.GreenYellow);
+						dp1.MouseDown +=new MouseEventHandler(dp_MouseDown);
+						dp1.MouseUp +=new MouseEventHandler(dp_MouseUp);
+						drags.Add(dp1);
+					}
+				}
 
-			for(int j=0; j<Curves[0].Points.Count;j++)
-			{
-				this.MoveDataPoint(Curves[0].Points[j], state[j].X, state[j].Y);
+				for(int j=0; j<Curves[c].Points.Count;j++)
+				{
+					this.MoveDataPoint(Curves[c].Points[j], state[j].X, state[j].Y);
+				}
 			}
 			this.OnCurve1Changed();
 			this.OnCurve2Changed();
