@@ -68,12 +68,16 @@ namespace Tests
             Assert.Equal(new[] { 1, 2.0 }, table.Values);
             Assert.Equal(2, resized);
 
-            // RMSTable keeps its 33 points whatever the editor hands back.
+            // RMSTable keeps its 33 points whatever the editor hands back; a shorter table leaves zeros after it.
             RMSTable rms = new RMSTable();
             Click(rms, "Graph");
             TextOf(OpenEditor()).Text = string.Join("\n", Enumerable.Range(1, 35));
             Click(rms, "Graph");
             Assert.Equal(Enumerable.Range(1, 33).Select(i => (double)i), rms.Values);
+            Click(rms, "Graph");
+            TextOf(OpenEditor()).Text = "4\n3\n2\n1";
+            Click(rms, "Graph");
+            Assert.Equal(new double[] { 4, 3, 2, 1 }.Concat(new double[29]), rms.Values);
 
             RMSMixer mixer = new RMSMixer();
             int first = 0, second = 0;
@@ -83,7 +87,7 @@ namespace Tests
             TextOf(OpenEditor()).Text = "0.1\n0.2";
             OpenEditor().Close();
             Assert.Equal(new[] { 0, 1 }, new[] { first, second });
-            Assert.Equal(new[] { 0.1, 0.2 }, mixer.Values2.Take(2));
+            Assert.Equal(new[] { 0.1, 0.2 }.Concat(new double[31]), mixer.Values2);
             Assert.All(mixer.Values, v => Assert.Equal(0.5, v));
         }
 

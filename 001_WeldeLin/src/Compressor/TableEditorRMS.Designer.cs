@@ -214,6 +214,8 @@ namespace WeldeLin.Compressor
 			{
 				values=new double[numValues];
 			}
+			// A shorter table leaves zeros after its lines, not the old values.
+			Array.Clear(values, numValues, values.Length-numValues);
 
 			for(int i=0;i<syntaxEditor1.Document.Lines.Count;i++)
 			{
