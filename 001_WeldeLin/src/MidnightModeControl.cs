@@ -59,7 +59,7 @@ namespace WeldeLin
 
 		/// <summary>
 		/// The editor is created with the control and shown from the hidden text box; it is never
-		/// disposed here.
+		/// disposed here: the user closing it only hides it, so it can be shown again.
 		/// </summary>
 		public MidnightModeEditor MME = new MidnightModeEditor();
 		public bool EditMode;
@@ -69,6 +69,10 @@ namespace WeldeLin
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			MME.FormClosing += delegate(object sender, FormClosingEventArgs e)
+			{
+				if(e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; ((Form)sender).Hide(); }
+			};
 			Assembly thisExe;
 			thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 			// The manifest name is the default namespace plus the folder path and file name, so
