@@ -32,5 +32,11 @@ namespace Tests
             Assert.Equal(0, db[0], 6);
             Assert.True(db[4] < -20);
         }
+
+        [Fact]
+        public void ArgOnTheNegativeImaginaryAxisIs270()
+        {
+            Assert.Equal(270, new Complex(0, -1).Arg(), 6);
+        }
     }
 }

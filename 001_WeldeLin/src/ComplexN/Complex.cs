@@ -275,7 +275,7 @@ namespace Analog.ComplexN
 			}
 			if (this.re == 0 && this.im < 0)
 			{
-				arg = -90;
+				arg = 270;
 			} 
 			if (this.im < 0 && this.re < 0)
 			{
