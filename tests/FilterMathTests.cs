@@ -51,6 +51,13 @@ namespace Tests
         }
 
         [Fact]
+        public void EllipticalHighPassHasItsPolesInsideTheUnitCircle()
+        {
+            FilterCoefficients c = FilterMath.EllipticalHighPass(1000, 1, 0.5, Fs, 2);
+            Assert.True(Math.Abs(c.A2) < 1 && Math.Abs(c.A1) < 1 + c.A2, "A1 " + c.A1 + ", A2 " + c.A2);
+        }
+
+        [Fact]
         public void ACutMirrorsABoost()
         {
             foreach (double f in new[] { 50.0, 300, 1000, 4000, 20000 })

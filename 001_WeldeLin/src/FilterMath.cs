@@ -658,10 +658,9 @@ namespace WeldeLin
 			double[] c0= new double[r];
 			T=(1/Fs);
 			W2=2*Math.PI*frequency;
-			// The high-pass form uses a negative reciprocal prewarp, -1/tan(pi * frequency / Fs).
-			// This turns the low-pass prototype into a high-pass one, and it is why the b1 and a1
-			// signs below are flipped.
-			X= -1 / Math.Tan(W2 * T / 2);
+			// The high-pass form uses a reciprocal prewarp, 1/tan(pi * frequency / Fs). The b1 and a1
+			// signs below are flipped to turn the low-pass prototype into a high-pass one.
+			X= 1 / Math.Tan(W2 * T / 2);
 			// This loop runs the same way as the low-pass one: a single pass, only when r is 1.
 			for (int m=1; m==r;m++){
 				if (Math.IEEERemainder(n,2)==0)
