@@ -43,6 +43,7 @@ namespace Tests
                 Tuple.Create(FilterMath.NotchFilter(1000, 2, -3, Fs), 0.0, -3.0),
                 Tuple.Create(FilterMath.FirstOrderFilters(1000, FirstOrderType.allpass, 500, FirstOrderType.lowpass, -3, -2, true, true, Fs), 0.0, -5.0),
                 Tuple.Create(FilterMath.FirstOrderFilters(1000, FirstOrderType.allpass, 500, FirstOrderType.lowpass, -3, -2, true, false, Fs), 7000.0, -3.0),
+                Tuple.Create(FilterMath.FirstOrderFilters(1000, FirstOrderType.highpass, 500, FirstOrderType.lowpass, -3, -2, true, false, Fs), 24000.0, -3.0),
             };
             foreach (var c in cases)
                 Assert.Equal(c.Item3, Db(c.Item1, c.Item2), 3);

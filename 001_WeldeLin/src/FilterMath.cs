@@ -795,8 +795,8 @@ namespace WeldeLin
 				Double omegac;
 				omegac = 2.0 * Math.PI * frequency;
 				Coefficients.A1 = Math.Pow(2.7 , (-omegac/fs));
-				Coefficients.B0 = k * Coefficients.A1;
-				Coefficients.B1 = -Coefficients.A1 * k;
+				Coefficients.B0 = k * (1.0 + Coefficients.A1) / 2.0;
+				Coefficients.B1 = -Coefficients.B0;
 			}
 			else if ( type ==FirstOrderType.allpass)
 			{
