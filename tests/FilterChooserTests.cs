@@ -47,9 +47,15 @@ namespace Tests
                 cell.textBox1.Text = "1";
                 Raise(cell.textBox1, "OnLostFocus", EventArgs.Empty);
                 Assert.Equal(3, cell.Frequency);
+                cell.textBox1.Text = "2345.5";
+                Raise(cell.textBox1, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal(2345.5, cell.Frequency);
                 cell.textBox2.Text = "x";
                 Raise(cell.textBox2, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Equal("1000", cell.textBox2.Text);
+                cell.textBox2.Text = "1234.5";
+                Raise(cell.textBox2, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal(1234.5, cell.mySpin2.CurrentValue);
 
                 int asked = 0;
                 cell.DoubleClicked += delegate { asked++; cell.FGSettings = new FilterGroup(); };

@@ -298,7 +298,7 @@ namespace WeldeLin
         {
             try
             {
-                double enteredfreq = Convert.ToInt32(textBox1.Text);
+                double enteredfreq = Convert.ToDouble(textBox1.Text);
                 if (enteredfreq >= mySpin1.SetMax)
                 {
                     mySpin1.CurrentValue = mySpin1.SetMax;
@@ -325,7 +325,7 @@ namespace WeldeLin
         {
             try
             {
-                double enteredfreq = Convert.ToInt32(textBox2.Text);
+                double enteredfreq = Convert.ToDouble(textBox2.Text);
                 if (enteredfreq >= mySpin2.SetMax)
                 {
                     mySpin2.CurrentValue = mySpin2.SetMax;
