@@ -39,7 +39,7 @@ namespace Tests
         [Fact]
         public void EditedPanelsReportEachChangeAndReloadWithTheirValues()
         {
-            EditAndReload(new Chebyshev(), (p, fs) => p.LoadFilter(fs),
+            EditAndReload(new Chebyshev { Name = "chebyshev1" }, (p, fs) => p.LoadFilter(fs),
                 p => new double[] { p.myCombo1.SelectedIndex, p.Frequency, p.Gain, p.Ripple }, new[] { 1, 2000, 3, 1.5 },
                 p => p.myCombo1.SelectedIndex = 1, p => p.Frequency = 2000, p => p.Gain = 3, p => p.Ripple = 1.5);
             EditAndReload(new General(), (p, fs) => p.LoadFilter(fs),
@@ -57,7 +57,7 @@ namespace Tests
             EditAndReload(new TrebleBass(), (p, fs) => p.LoadFilter(fs),
                 p => new[] { p.TrebleFrequency, p.TrebleBoost, p.BassFrequency, p.BassBoost }, new[] { 8000, 2, 200, -3.0 },
                 p => p.TrebleFrequency = 8000, p => p.TrebleBoost = 2, p => p.BassFrequency = 200, p => p.BassBoost = -3);
-            EditAndReload(new FirstOrderLowHigh(), (p, fs) => p.LoadFilter(fs),
+            EditAndReload(new FirstOrderLowHigh { Name = "firstOrderLowHigh1" }, (p, fs) => p.LoadFilter(fs),
                 p => new[] { (double)p.FilterType1, p.Frequency1, p.Gain1, (double)p.FilterType2, p.Frequency2, p.Gain2, p.Active2 ? 1 : 0 },
                 new[] { 2, 500, 2, 1, 5000, -1.0, 0 },
                 p => p.FilterType1 = (FirstOrderType)2, p => p.Frequency1 = 500, p => p.Gain1 = 2,

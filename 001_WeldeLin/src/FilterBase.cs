@@ -94,8 +94,8 @@ namespace WeldeLin
 
   
   /// <summary>
-  /// Keys are built from the child's index in Controls plus this control's Name. Reordering the
-  /// children or renaming the control therefore changes the keys. Types are matched exactly, so
+  /// Keys are built from the child's index in Controls plus the class name, which a reloaded panel
+  /// reads as its Name. Reordering the children changes the keys. Types are matched exactly, so
   /// subclasses of these controls are not saved. The coefficients themselves are not written.
   /// </summary>
   public virtual void GetObjectData(SerializationInfo info,StreamingContext context)
@@ -105,36 +105,36 @@ namespace WeldeLin
     if (Controls[i].GetType()==typeof(newknob))
     {
      double newctrl=((newknob)Controls[i]).Value;
-     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+     info.AddValue("ArrayCtrlValue"+i+GetType().Name,newctrl);
     }
     if (Controls[i].GetType()==typeof(DoubleKnob))
     {
      double newctrl=((DoubleKnob)Controls[i]).SumValue;
-     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+     info.AddValue("ArrayCtrlValue"+i+GetType().Name,newctrl);
     }
     if (Controls[i].GetType()==typeof(MySpinText))
     {
      double newctrl=((MySpinText)Controls[i]).CurrentValue;
-     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+     info.AddValue("ArrayCtrlValue"+i+GetType().Name,newctrl);
     }
     if(Controls[i].GetType()==typeof(MyCombo))
     {
      int newctrl=((MyCombo)Controls[i]).SelectedIndex;
-     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+     info.AddValue("ArrayCtrlValue"+i+GetType().Name,newctrl);
     }
     if(Controls[i].GetType()==typeof(MyNumericUpDown))
     {
      decimal newctrl=((MyNumericUpDown)Controls[i]).Value;
-     info.AddValue("ArrayCtrlValue"+i+this.Name,newctrl);
+     info.AddValue("ArrayCtrlValue"+i+GetType().Name,newctrl);
     }
     // A slider stores two entries, one for XPosition and one for Value. They use an "x" or "y"
     // prefix so they don't clash with the single-value key.
     if(Controls[i].GetType()==typeof(MySliderEQ))
     {
      double newctrl=((MySliderEQ)Controls[i]).XPosition;
-     info.AddValue("ArrayCtrlValuex"+i+this.Name,newctrl);
+     info.AddValue("ArrayCtrlValuex"+i+GetType().Name,newctrl);
      double newctrl2=((MySliderEQ)Controls[i]).Value;
-     info.AddValue("ArrayCtrlValuey"+i+this.Name,newctrl2);
+     info.AddValue("ArrayCtrlValuey"+i+GetType().Name,newctrl2);
 
     }
 

@@ -115,8 +115,8 @@ namespace WeldeLin
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
-            info.AddValue("Active1" + Name, Active1);
-            info.AddValue("Active2" + Name, Active2);
+            info.AddValue("Active1" + GetType().Name, Active1);
+            info.AddValue("Active2" + GetType().Name, Active2);
         }
 
         public FirstOrderLowHigh LoadFilter(System.IO.FileStream fs)
