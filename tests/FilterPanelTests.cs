@@ -1,3 +1,5 @@
+using static Tests.UserInput;
+
 namespace Tests
 {
     public class FilterPanelTests
@@ -44,7 +46,8 @@ namespace Tests
                 p => p.myCombo1.SelectedIndex = 1, p => p.Frequency = 2000, p => p.Gain = 3, p => p.Ripple = 1.5);
             EditAndReload(new General(), (p, fs) => p.LoadFilter(fs),
                 p => new double[] { p.comboBox1.SelectedIndex, p.Frequency, p.Gain, p.Q }, new[] { 3, 2000, -4, 2.37 },
-                p => p.comboBox1.SelectedIndex = 3, p => p.Frequency = 2000, p => p.Gain = -4, p => p.Q = 2.37);
+                p => p.comboBox1.SelectedIndex = 3, p => p.Frequency = 2000, p => p.Gain = -4,
+                p => { Click(p.numericUpDown1); Type(p.numericUpDown1, "2.37"); });
             EditAndReload(new BesselButter(), (p, fs) => p.LoadFilter(fs),
                 p => new double[] { p.comboBox1.SelectedIndex, p.Frequency, p.Gain }, new[] { 2, 150, 6.5 },
                 p => p.comboBox1.SelectedIndex = 2, p => p.Frequency = 150, p => p.Gain = 6.5);

@@ -409,12 +409,9 @@ namespace WeldeLin
 
 		private void numericUpDown1_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (manualchange)
-			{
-				doubleKnob1.DoubleValueChanged -= new EventHandler(doubleKnob1_DoubleValueChanged);
-				doubleKnob1.SumValue = (double)numericUpDown1.Value;
-				doubleKnob1.DoubleValueChanged += new EventHandler(doubleKnob1_DoubleValueChanged);
-			}
+			doubleKnob1.DoubleValueChanged -= new EventHandler(doubleKnob1_DoubleValueChanged);
+			doubleKnob1.SumValue = (double)numericUpDown1.Value;
+			doubleKnob1.DoubleValueChanged += new EventHandler(doubleKnob1_DoubleValueChanged);
 			UpdateParams();
 		}
 
