@@ -48,6 +48,9 @@ namespace Tests
                 p => new double[] { p.comboBox1.SelectedIndex, p.Frequency, p.Gain, p.Q }, new[] { 3, 2000, -4, 2.37 },
                 p => p.comboBox1.SelectedIndex = 3, p => p.Frequency = 2000, p => p.Gain = -4,
                 p => { Click(p.numericUpDown1); Type(p.numericUpDown1, "2.37"); });
+            EditAndReload(new FrequencyQandGain(), (p, fs) => p.LoadFilter(fs),
+                p => new[] { p.Frequency, p.Gain, p.Q }, new[] { 2500, -2, 3.5 },
+                p => p.Frequency = 2500, p => p.Gain = -2, p => p.Q = 3.5);
             EditAndReload(new BesselButter(), (p, fs) => p.LoadFilter(fs),
                 p => new double[] { p.comboBox1.SelectedIndex, p.Frequency, p.Gain }, new[] { 2, 150, 6.5 },
                 p => p.comboBox1.SelectedIndex = 2, p => p.Frequency = 150, p => p.Gain = 6.5);

@@ -27,7 +27,7 @@ namespace Tests
                     new BinaryFormatter().Serialize(fs, peak);
                 Peaking back;
                 using (FileStream fs = File.OpenRead(file))
-                    back = new FrequencyQandGain().LoadFilter(fs);
+                    back = new Peaking().LoadFilter(fs);
                 Assert.Equal(new[] { 2000.0, 6, 2, -3 }, new[] { back.Frequency, back.Boost, back.Q, back.Gain });
                 FilterCoefficients c = FilterMath.Peaking(back.Boost, back.Frequency, back.Q, back.Gain, 48000);
                 Assert.Equal(3, MagnitudeDb(c, back.Frequency, 48000), 6);

@@ -54,6 +54,28 @@ namespace WeldeLin
 			this.Font = new Font("MS Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 		}
 
+		public FrequencyQandGain(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext ctxt)
+		{
+			InitializeComponent();
+			doubleKnob1.SetResolution(1);
+			this.Font = new Font("MS Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			for (int i = 0; i < Controls.Count; i++)
+			{
+				if (Controls[i].GetType() == typeof(MyNumericUpDown))
+				{
+					((MyNumericUpDown)Controls[i]).Value = (decimal)info.GetValue("ArrayCtrlValue" + i + Name, typeof(decimal));
+				}
+				if (Controls[i].GetType() == typeof(MySpinText))
+				{
+					((MySpinText)Controls[i]).CurrentValue = (double)info.GetValue("ArrayCtrlValue" + i + Name, typeof(double));
+				}
+				if (Controls[i].GetType() == typeof(DoubleKnob))
+				{
+					((DoubleKnob)Controls[i]).SumValue = (double)info.GetValue("ArrayCtrlValue" + i + Name, typeof(double));
+				}
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
@@ -269,11 +291,11 @@ namespace WeldeLin
 		}
 
 
-		public Peaking LoadFilter(System.IO.FileStream fs)
+		public FrequencyQandGain LoadFilter(System.IO.FileStream fs)
 		{
-			Peaking f = new Peaking();
+			FrequencyQandGain f = new FrequencyQandGain();
 			BinaryFormatter b = new BinaryFormatter();
-			f = (Peaking)b.Deserialize(fs);
+			f = (FrequencyQandGain)b.Deserialize(fs);
 			return f;
 		}
 
