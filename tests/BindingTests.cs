@@ -1,3 +1,5 @@
+using static Tests.UserInput;
+
 namespace Tests
 {
     public class BindingTests
@@ -108,6 +110,23 @@ namespace Tests
             Assert.Equal(2, mode.Data);
             box.Text = "0.5";
             Assert.Equal(0.5, level.Data);
+            form.Close();
+        }
+
+        [Fact]
+        public void FormattedAndCustomComboBindingsWriteTheControlIntoTheItem()
+        {
+            UIData level = new UIData(null, "Level", 0.25);
+            IntListField mode = new IntListField("Mode", false, "Off", "Low", "High");
+            TextBox box = new TextBox();
+            ComboBox combo = new ComboBox { DataSource = mode.GetIntList(), DisplayMember = "Name", ValueMember = "This" };
+            Form form = Host(box, combo);
+            box.TextChanged += new FormatBinding("Text", level, "DataString", "F3").EventAddBind(box);
+            combo.SelectedIndexChanged += new ComboBinding("SelectedValue", mode, "DataName", "", false).EventAddBind(combo);
+            box.Text = "2.5";
+            Assert.Equal(2.5, level.Data);
+            combo.SelectedIndex = 1;
+            Assert.Equal(1, mode.Data);
             form.Close();
         }
     }

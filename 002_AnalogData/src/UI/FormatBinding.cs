@@ -51,7 +51,7 @@ namespace Analog.Data.UI
 				Cevent.Value = info.GetValue(DataSource,null);
 			}
 			base.OnFormat(Cevent);
-			ds.DefaultFormat = origin;
+			ds.DefaultFormat = origin == "" ? null : origin;
 		}
 
 		public string FormatAtBind

@@ -24,7 +24,7 @@ namespace Analog.FixInt {
 		/// <param name="valueOnly"></param>
 		public ComboBinding(string property, object dataSource, string dataMember, string aformat, bool valueOnly)
 			:
-		base("SelectedValue", dataSource, "DataNamed", aformat)
+		base(property, dataSource, dataMember, aformat)
 		{
 			valOnly = valueOnly;
 		}
