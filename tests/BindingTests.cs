@@ -67,25 +67,38 @@ namespace Tests
         [Fact]
         public void WinFormsBindingsFollowTheItem()
         {
-            Form form = new Form();
             UIData gain = new UIData(null, "Gain", 3m);
-            UIData level = new UIData(null, "Level", 0.25);
+            UIData level = new UIData(null, "Level", 0.25), trim = new UIData(null, "Trim", 0.25);
+            level.DefaultFormat = "F1"; // FormatBinding swaps its own "F3" in while it reads
             NumericUpDown upDown = new NumericUpDown();
-            TextBox box = new TextBox();
-            RadioButton preset = new RadioButton();
-            form.Controls.AddRange(new Control[] { upDown, box, preset });
-            form.Show();
+            TextBox box = new TextBox(), trimBox = new TextBox();
+            CheckBox preset = new CheckBox();
+            RadioButton muted = new RadioButton();
+            ComboBox combo = new ComboBox();
+            Form form = Host(upDown, box, trimBox, preset, muted, combo);
             new CtrlBinding("Value", gain, "Data").EventAddBind(upDown);
             new FormatBinding("Text", level, "DataString", "F3").EventAddBind(box);
+            new TextBinding(trimBox, trim, "DataString", "").EventAddBind(trimBox);
             IntField mode = new IntField("Mode", false, 3);
-            Binding presetBinding = PresetBinding.Bind(preset, 6, mode);
+            PresetBinding.Bind(preset, 6, mode);
+            BoolField mute = new BoolField("Mute");
+            new RadioButtonBinding(muted, mute, "DataBool").EventAddBind(muted);
+            IntListField output = new IntListField("Output", false, "Off", "Low", "High");
+            new ComboBinding(combo, output, output.GetIntList(), "DataName", "", false).EventAddBind(combo);
             Assert.Equal(3m, upDown.Value);
             Assert.Equal("0.250", box.Text);
             gain.Data = 6m;
-            Assert.Equal(6m, upDown.Value);
+            level.Data = 4.5;
+            trim.Data = 4.5;
             mode.Data = 6;
-            presetBinding.ReadValue(); // Mono's PropertyManager.ResumeBinding does not re-read the source
+            mute.DataBool = true;
+            output.Data = 2;
+            Assert.Equal(6m, upDown.Value);
+            Assert.Equal("4.500", box.Text);
+            Assert.Equal("4.5", trimBox.Text);
             Assert.True(preset.Checked);
+            Assert.True(muted.Checked);
+            Assert.Equal("High", combo.Text);
             form.Close();
         }
 

@@ -10,23 +10,26 @@ namespace Analog.Data.UI
 	public class CtrlBinding:Binding 
 	{
 		protected internal bool isNotParsing = true;
+		protected internal bool isReading = false;
 
 		public CtrlBinding(string property,object dataSource,string dataMember):base(property,dataSource,dataMember)
 		{}
 	
 		/// <summary>
-		/// A call from the bound control writes to the source; any other sender only resumes
-		/// binding so the control re-reads.
+		/// A call from the bound control writes to the source; any other sender makes the control
+		/// re-read the source, once: Mono's Binding lets a read set off another (FormatBinding's
+		/// swap of DefaultFormat raises DataChanged), so a change raised during the read is skipped.
 		/// </summary>
 		protected internal virtual void UpdateBinding(object sender, EventArgs e)
 		{
 			Control ctrl = this.Control;
 			if(sender == ctrl)
 				UpdateSource();
-			else if(IsBinding)
+			else if(IsBinding && !isReading)
 			{
-				PropertyManager pm = (PropertyManager)this.BindingManagerBase;
-				pm.ResumeBinding();
+				isReading = true;
+				try { ReadValue(); }
+				finally { isReading = false; }
 			}
 		}
 
