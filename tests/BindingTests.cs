@@ -142,5 +142,26 @@ namespace Tests
             Assert.Equal(1, mode.Data);
             form.Close();
         }
+
+        [Fact]
+        public void AnEmptiedBoxDoesNotEndItsBinding()
+        {
+            UIData level = new UIData(null, "Level", 1.5);
+            TextBox box = new TextBox();
+            Form form = Host(box);
+            level.BindDataString(box);
+            box.Focus();
+            Record.Exception(() => Enter(box, "")); // the item refuses an empty text
+            Enter(box, "3.5");
+            Assert.Equal(3.5, level.Data);
+            form.Close();
+        }
+
+        // Text typed into the focused box and ended with Return, whose key up ends the edit.
+        static void Enter(TextBox box, string text)
+        {
+            box.Text = text;
+            Raise(box, "OnKeyUp", new KeyEventArgs(Keys.Return));
+        }
     }
 }

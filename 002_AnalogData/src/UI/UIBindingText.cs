@@ -85,8 +85,9 @@ namespace Analog.Data.UI
 			ctrl.MouseLeave -= EditModeOutMouse;
 			ctrl.KeyUp-=new KeyEventHandler(EditModeOutKey);
 			ctrl.LostFocus -=EditModeOutLostFocus;
-			UpdateSource(this,new EventArgs());
-			ctrl.TextChanged += TextChanged;
+			// Hooked again even when the source refuses the text, so later edits still write.
+			try { UpdateSource(this,new EventArgs()); }
+			finally { ctrl.TextChanged += TextChanged; }
 
 		}
 
