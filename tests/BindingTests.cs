@@ -42,6 +42,9 @@ namespace Tests
             Assert.Equal(0, gain.GetBonds().Count);
             gain.Data = 4m;
             Assert.Equal(3m, second.Value);
+            gain.BindData(first, "Value");
+            gain.Unbind();
+            Assert.Equal(0, gain.GetBonds().Count);
         }
 
         [Fact]

@@ -309,8 +309,8 @@ namespace Analog.Data.UI
 	        if(!(dataSource is IUIBindable)) return;
 	        UIBondList uibonds = (UIBondList)((IUIBindable)dataSource).GetBonds();
 
-	        // A null control list means every bond of the data source is affected.
-	        if(ctrls == null)
+	        // A null or empty control list means every bond of the data source is affected.
+	        if(ctrls == null || ctrls.Length == 0)
 	        {
                 while (uibonds.Count > 0)
                 {
