@@ -37,6 +37,30 @@ namespace Tests
             Assert.Equal(2, mode.Data);
         }
 
+        // Ten items, a number and a name in turn, holding their saved values or blanks.
+        static UIGroup Channels(bool saved)
+        {
+            UIGroup root = new UIGroup(null, "Amp");
+            for (int i = 0; i < 10; i++)
+                root.AddUIData(false, "Ch" + i, i % 2 == 0 ? (object)(saved ? i + 0.5 : 0.0) : saved ? "In" + i : "");
+            return root;
+        }
+
+        [Theory]
+        [InlineData(ContentSelection.UIData)]
+        public void ContentRecallsIntoAFreshTreeOfTheSameShape(ContentSelection selection)
+        {
+            SettingsFileOptions options = new SettingsFileOptions(Path.GetTempPath(), "Amp");
+            options.Content = new PersistorContent(selection, false);
+            StreamingContext context = new StreamingContext(StreamingContextStates.File, options);
+            MemoryStream stream = new MemoryStream();
+            new FlatBinary(new UIDataNavigator(false, Channels(true))).Save(stream, context);
+            UIGroup fresh = Channels(false);
+            new FlatBinary(new UIDataNavigator(false, fresh)).Recall(new MemoryStream(stream.ToArray()), context);
+            Assert.Equal(Channels(true).GetItems().Cast<IUIData>().Select(d => d.Data),
+                fresh.GetItems().Cast<IUIData>().Select(d => d.Data));
+        }
+
         [Fact]
         public void CustomContentKeepsOnlyTheListedItems()
         {

@@ -118,6 +118,7 @@ namespace Analog.Data.UI
                     // and SetObjectData has no case to restore it.
                     switch (op.Content.Selection)
                     {
+                        case ContentSelection.UIData:
                         case ContentSelection.Custom:
                         case ContentSelection.HirachyNameValues:
                             info.AddValue(name, ((IUIData)uiData).Data);
@@ -189,6 +190,7 @@ namespace Analog.Data.UI
                     uiData = this[key].Node;
                     switch (onlyContent.Selection)
                     {
+                        case ContentSelection.UIData:
                         case ContentSelection.Custom:
                         case ContentSelection.HirachyNameValues:
                             // The target type is taken from the current Data value, so Data must
