@@ -48,6 +48,7 @@ namespace Tests
 
         [Theory]
         [InlineData(ContentSelection.UIData)]
+        [InlineData(ContentSelection.Values)]
         public void ContentRecallsIntoAFreshTreeOfTheSameShape(ContentSelection selection)
         {
             SettingsFileOptions options = new SettingsFileOptions(Path.GetTempPath(), "Amp");

@@ -108,8 +108,7 @@ namespace Analog.Data.UI
             while (etor.MoveNext())
             {
                 key = etor.Key;
-                // Only keys that LocalUIName names are written. i counts only the named entries,
-                // so numbering has no gaps.
+                // Only keys that LocalUIName names are written.
                 name = LocalUIName(op.Content, key, i);
                 if (name != null)
                 {
@@ -291,7 +290,7 @@ namespace Analog.Data.UI
 
         /// <summary>
         /// Name under which a data item is stored: its dotted name below the top node, its own
-        /// name (NameValues), its position i (Values), or null for groups, for inactive items
+        /// name (NameValues), its place in the tree (Values), or null for groups, for inactive items
         /// when ActiveOnly is set, and for names missing from a Custom list.
         /// </summary>
         protected virtual string LocalUIName(PersistorContent content, object key, int i)
@@ -303,7 +302,7 @@ namespace Analog.Data.UI
                 if (content.ActiveOnly && !uiData.Active) return null;
                 string local = key.ToString().Substring(_topKey.ToString().Length);
                 if (sel == ContentSelection.NameValues) return uiData.Name;
-                if (sel == ContentSelection.Values) return "Value" + i;
+                if (sel == ContentSelection.Values) return "Value" + this[key].Order;
                 if (sel == ContentSelection.Custom && Array.IndexOf(content.CustomList, local) < 0) return null;
                 return local;
             }
