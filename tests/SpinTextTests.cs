@@ -31,6 +31,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AClickOnEitherSpinTextsArrowTakesOneStep()
+        {
+            ParametricEQControl.MySpinText bw = new ParametricEQControl.MySpinText { Location = new Point(0, 40), Increment = 1 };
+            using (Form f = Host(new MySpinText(), bw))
+            {
+                MySpinText spin = (MySpinText)f.Controls[0];
+                // Pressed and let go before the repeat timer's first tick.
+                spin.BeginInvoke((MethodInvoker)delegate { Raise(spin, "OnMouseUp", Mouse(spin.Width / 6, 5)); });
+                Raise(spin, "OnMouseDown", Mouse(spin.Width / 6, 5));
+                bw.BeginInvoke((MethodInvoker)delegate { Raise(bw, "OnMouseUp", Mouse(10, 5)); });
+                Raise(bw, "OnMouseDown", Mouse(10, 5));
+                Assert.Equal(new[] { 1.0, 1 }, new[] { spin.CurrentValue, bw.CurrentValue });
+            }
+        }
+
+        [Fact]
         public void ParametricEqSpinTextStepsByItsIncrementAndRoundsToItsDecimals()
         {
             // As TableLayout sets up a band's bandwidth cell.

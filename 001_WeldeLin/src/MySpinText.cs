@@ -436,10 +436,10 @@ namespace WeldeLin
 				Graphics g=this.CreateGraphics();
 				g.SmoothingMode = SmoothingMode.AntiAlias;
 				
-				// Each press attaches one Tick handler chosen by the arrow direction; MouseUp
-				// detaches both, so at most one stays attached between presses.
-				if(CurrentArrowDir==Directions.leftright){myTimer.Tick += new EventHandler(TimerEventProcessor1);}
-				if(CurrentArrowDir==Directions.updown){myTimer.Tick += new EventHandler(TimerEventProcessor2);}
+				// Each press takes one step at once and attaches one Tick handler, chosen by the arrow
+				// direction, that repeats it; MouseUp detaches both, so at most one stays attached between presses.
+				if(CurrentArrowDir==Directions.leftright){myTimer.Tick += new EventHandler(TimerEventProcessor1);TimerEventProcessor1(this,EventArgs.Empty);}
+				if(CurrentArrowDir==Directions.updown){myTimer.Tick += new EventHandler(TimerEventProcessor2);TimerEventProcessor2(this,EventArgs.Empty);}
 				myTimer.Interval = 100;
 				myTimer.Start();
 

@@ -566,14 +566,17 @@ namespace ParametricEQControl
 				if(CurrentArrowDir == Directions.leftright)
 				{
 					myTimer.Tick += new EventHandler(TimerEventProcessor1);
+					TimerEventProcessor1(this, EventArgs.Empty);
 				}
 
 				if(CurrentArrowDir == Directions.updown)
 				{
 					myTimer.Tick += new EventHandler(TimerEventProcessor2);
+					TimerEventProcessor2(this, EventArgs.Empty);
 				}
 
-				// Every press starts at a 100 ms repeat until MouseMove picks a faster interval.
+				// Every press takes one step at once, then repeats every 100 ms until MouseMove picks a
+				// faster interval.
 				myTimer.Interval = 100;
 				myTimer.Start();
 
