@@ -52,6 +52,20 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void SetupButtonOpensTheSlidersSettings()
+        {
+            using (Form1Shown f = new Form1Shown())
+            {
+                MySliderEQ slider = (MySliderEQ)f.Form.Controls["mySliderEQ3"];
+                Click(slider.Controls.OfType<NewButton>().Single(b => b.Visible));
+                SliderSettings settings = Application.OpenForms.OfType<SliderSettings>().Single();
+                double max = ((NumericTextBox)settings.Controls["maxtext"]).Value;
+                settings.Close();
+                Assert.Equal(10, max);
+            }
+        }
+
         /// <summary>
         /// Form1 as Main creates it, shown.
         /// </summary>

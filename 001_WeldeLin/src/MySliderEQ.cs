@@ -1383,6 +1383,9 @@ namespace WeldeLin
 
 		protected virtual void Setup(object sender, System.EventArgs e)
 		{
+			SliderSettings mys=new SliderSettings(this);
+			mys.DesktopLocation=new Point(Cursor.Position.X,Cursor.Position.Y);
+			mys.Show();
 		}
 
 		/// <summary>
