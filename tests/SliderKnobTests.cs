@@ -135,8 +135,7 @@ namespace Tests
         [Fact]
         public void DoubleKnobSumsCoarseAndFineAndKnobPlusTextKeepsKnobAndTextInStep()
         {
-            DoubleKnob dk = new DoubleKnob { Maximum = 15, Padding = 10, Size = new Size(88, 88) };
-            dk.SetResolution(1);                         // as its hosts set it up
+            DoubleKnob dk = new DoubleKnob { Maximum = 15, Padding = 10, Size = new Size(88, 88) };   // in steps of 1
             KnobPlusText kt = new KnobPlusText { Location = new Point(100, 0) };
             using (Form f = Show(new Form(), dk, kt))
             {

@@ -13,7 +13,7 @@ namespace Tests
             volume.Level = -40;
             volume.CurveType = 2;
             volume.TimeConstant = 3;
-            volume.LevelMin = -80;
+            volume.LevelMin = -80;                 // the minimum and, keeping the 1 dB step, the resolution change
 
             SWAdjustableVolumeCtrl sw = new SWAdjustableVolumeCtrl();
             sw.ParamsChanged += delegate { raised += "swparams "; };
@@ -42,7 +42,7 @@ namespace Tests
             tracking.PeakVal = 6;
             Type(Field<KnobPlusText>(tracking, "knobPlusText1").numericTextBox1, "2.5");
 
-            Assert.Equal("params params params indirect swparams swstep slew gain invert deemph tgain peak q", raised);
+            Assert.Equal("params params params indirect indirect swparams swstep slew gain invert deemph tgain peak q", raised);
             Assert.Equal(new[] { -40, 2, 3, -80.0 }, new[] { volume.Level, volume.CurveType, volume.TimeConstant, volume.LevelMin });
             Assert.Equal(new[] { -20, 23, 1, 2.5 }, new[] { sw.Level, sw.StepSize, slew.StepSize, gain.LGain });
             Assert.True(inverter.IsChecked);

@@ -29,26 +29,30 @@ namespace Tests
             }
         }
 
+        // A new limit keeps the step: the resolution follows the span, and the value stays on its step.
         [Fact]
-        public void RightClickOpensSliderSettingsWhoseMaximumReachesTheSlider()
+        public void RightClickOpensSettingsWhoseLimitsReachTheSliderAndKnobKeepingTheirStep()
         {
             using (Form1Shown f = new Form1Shown())
             {
-                MySliderEQ slider = (MySliderEQ)f.Form.Controls["mySliderEQ2"];
-                Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 20, 100, 0));
-                SliderSettings settings = Application.OpenForms.OfType<SliderSettings>().Single();
-                try
-                {
-                    NumericTextBox maxtext = (NumericTextBox)settings.Controls["maxtext"];
-                    Assert.Equal(10, maxtext.Value);
-                    maxtext.Text = "20";
-                    Raise(maxtext, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-                    Assert.Equal(20, slider.MaximumY);
-                }
-                finally
-                {
-                    settings.Close();
-                }
+                MySliderEQ slider = (MySliderEQ)f.Form.Controls["mySliderEQ2"];     // -10..10 in steps of 0.2
+                slider.Value = 10;
+                Assert.Equal(new[] { 20.0, 10, 150 }, Set(slider, "maxtext", "20", () => new double[] { slider.MaximumY, slider.Value, slider.Resolution }));
+                newknob knob = (newknob)f.Form.Controls["newknob1"];                // 0..100 in steps of 1
+                Assert.Equal(new[] { 50.0, 50 }, Set(knob, "mintext", "50", () => new double[] { knob.Minimum, knob.Resolution }));
+            }
+        }
+
+        // Right-clicks c, types text into the settings window's box and reads back before closing it.
+        static double[] Set(Control c, string box, string text, Func<double[]> read)
+        {
+            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 20, 20, 0));
+            using (SliderSettings settings = Application.OpenForms.OfType<SliderSettings>().Single())
+            {
+                Type(settings.Controls[box], text);
+                double[] r = read();
+                settings.Close();
+                return r;
             }
         }
 

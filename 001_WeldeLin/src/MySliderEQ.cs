@@ -330,14 +330,14 @@ namespace WeldeLin
 			{
 				if (value!=minimum)
 				{
-					// The step and the new resolution are computed from the range as it stands
-					// before the new limit is stored.
+					// The step is taken from the range as it stands, and the resolution rebuilt from
+					// it once the new limit is stored, so the step size is kept.
 					double step=(maximum-minimum)/resolution;
-					SetResolution(step);
 					// Scale must always equal maximum minus minimum. The tick spacing and the
 					// value/position conversions divide by it.
 					minimum=value;
 					scale=maximum-minimum;
+					SetResolution(step);
 					Rescale();
 					Invalidate();
 					OnMinChanged();
@@ -355,12 +355,12 @@ namespace WeldeLin
 			{
 				if (value!=maximum)
 				{
-					// The step and the new resolution are computed from the range as it stands
-					// before the new limit is stored.
+					// The step is taken from the range as it stands, and the resolution rebuilt from
+					// it once the new limit is stored, so the step size is kept.
 					double step=(maximum-minimum)/resolution;
-					SetResolution(step);
 					maximum=value;
 					scale=maximum-minimum;
+					SetResolution(step);
 					Rescale();
 					Invalidate();
 					OnMaxChanged();

@@ -138,15 +138,15 @@ namespace WeldeLin
 		}
 		public double Minimum
 		{	get{return minimum;}
-			// Resolution is rebuilt from the old span before the bound changes, so the step size
-			// is kept and the step count follows the new span. For example, 0..100 at resolution
-			// 100 has a step of 1; setting Minimum to 50 then gives resolution 50.
+			// The step is taken from the old span and the resolution rebuilt from it once the bound
+			// changes, so the step size is kept and the step count follows the new span. For example,
+			// 0..100 at resolution 100 has a step of 1; setting Minimum to 50 then gives resolution 50.
 			set
 			{	if(value != minimum)
 				{
                     double res = (maximum - minimum) / resolution;
-					SetResolution(res);
 					minimum = value; 
+					SetResolution(res);
                     
 
 					updateAndInvalidate();
@@ -158,8 +158,8 @@ namespace WeldeLin
 		{	get{return maximum;}
 			set
 			{	double res = (maximum - minimum) / resolution;
-				SetResolution(res);
 				maximum = value;
+				SetResolution(res);
 				updateAndInvalidate();
 				OnMaxChanged();
 			}
