@@ -87,6 +87,21 @@ namespace Tests
         }
 
         [Fact]
+        public void FreshMiniSimpleAndEQPlusSlidersTakeTheirFirstDragOverTheirWholeTravel()
+        {
+            // Left at their own sizes (52x248, 52x168, 40x200), 0..100; each is dragged from the bottom to a
+            // quarter of its travel: toppad + 3/4 of the travel, plus the grip 8 px below the thumb's top.
+            MySliderEQ[] sliders = { new MySliderEQMini(), new MySliderSimple { Left = 60 }, new EQPlus { Left = 120 } };
+            int[] to = { 5 + 167 + 8, 20 + 95 + 8, 26 + 99 + 8 };
+            using (Form f = Host(sliders))
+            {
+                for (int i = 0; i < 3; i++)
+                    DragThumb(sliders[i], to[i] - ((int)sliders[i].TPos.Y + 8));
+                Assert.Equal(new[] { 25.0, 25, 25 }, sliders.Select(s => s.Value));
+            }
+        }
+
+        [Fact]
         public void EqSliderQuantisesToItsResolutionAndItsBoxesRefuseBadEntries()
         {
             using (Form f = Show(new WindowsApplication2.Form1()))

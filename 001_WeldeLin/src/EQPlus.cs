@@ -64,9 +64,11 @@ namespace WeldeLin
 			textbox1.Size = new Size(34,12);
 			textbox1.BackColor = Color.LightSteelBlue;			
 			button1.Visible = false;
-			// Space above and below the track left for the icon box and value box.
+			// Space above and below the track left for the icon box and value box; the track is
+			// laid out again for it.
 			toppad = 26;
 			btmpad = 27;
+			UpdateParams();
 			DoubleClick += new EventHandler(this.OnDoubleClicked);
 
 			// Each assignment to B1 is in load order peak, low shelf, high shelf, so the icon box
@@ -174,11 +176,11 @@ namespace WeldeLin
 		{
 			// The width is always forced to 40 whatever the designer sets.
 			if ((this.Size.Width > 40) | (this.Size.Width < 40)) {this.Size = new Size(40, this.Size.Height);}
+			TPos = new PointF(this.Size.Width/2- 18, (float)(this.Size.Height - 17 - btmpad));
+			this.SetPoints();
 			// Track height: distance from the top to points[2].Y, minus two 8-pixel margins and
 			// toppad, plus 1.
 			sheight = this.Size.Height - (this.Size.Height - points[2].Y) - 8 - 8 - toppad + 1;
-			TPos = new PointF(this.Size.Width/2- 18, (float)(this.Size.Height - 17 - btmpad));
-			this.SetPoints();
 			range = this.Size.Height - 46;
 			
 			textbox1.Location = new Point(this.Size.Width/2 - textbox1.Width/2 ,this.Size.Height - 20 );

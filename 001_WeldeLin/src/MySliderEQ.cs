@@ -1127,13 +1127,12 @@ namespace WeldeLin
 			{
 				this.Size=new Size(52,this.Size.Height);
 			}
-			// The travel uses points from the previous layout, since SetPoints runs after this.
-			sheight=this.Size.Height-(this.Size.Height-points[2].Y)-16-toppad+1;
-
 			// The thumb starts at the bottom of its travel: height - 17 - 26 gives 205 for a
 			// height of 248.
 			TPos=new PointF(this.Size.Width/2-18,this.Size.Height-17-btmpad);
 			SetPoints();
+			// The travel follows the points just set, so it matches the current padding.
+			sheight=this.Size.Height-(this.Size.Height-points[2].Y)-16-toppad+1;
 			range=this.Size.Height-46;
 			textbox1.Location=new Point((this.Size.Width/2)-textbox1.Width/2,this.Size.Height-22);
 			button1.Location=new Point((this.Size.Width/2)-textbox1.Width/2,3);
