@@ -87,6 +87,9 @@ namespace WeldeLin
 			
 			CellBorderStyle		= System.Windows.Forms.
 			TableLayoutPanelCellBorderStyle.Outset;
+			// Fifteen styled columns and a sixteenth, with no style and no width, for the hidden
+			// coefficient box that ends each row.
+			ColumnCount = 16;
 			
 			// Column widths in order: 23 for the row number, seven columns of 65 for the spin
 			// boxes, two of 100 for the combo boxes, four of 35 for the check boxes and 30 for the
@@ -326,8 +329,11 @@ namespace WeldeLin
 			this.Controls.Add(viewarr[i] as System.Windows.Forms.CheckBox);
 			this.Controls.Add(bypassarr[i] as System.Windows.Forms.CheckBox);
 			this.Controls.Add(colorfieldarr[i] as Label);
-			// The hidden coefficient box is the sixteenth control in a fifteen-column layout.
+			// The hidden coefficient box takes the sixteenth cell of the row.
 			this.Controls.Add(iirCoefA1arr[i] as NumericUpDown);
+			// The cells are sized for the controls themselves (60 x 20 spin boxes in 65 x 23 cells), so the
+			// controls take no margin; with the default one a spin box is squeezed below its 60 x 20.
+			foreach (Control c in this.Controls) c.Margin = Padding.Empty;
 			(filtertypearr[i] as ComboBox).SelectedIndex=0;
 			(filtertypearrnew[i] as ComboBox).SelectedIndex=0;
 

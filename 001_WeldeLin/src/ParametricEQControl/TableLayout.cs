@@ -76,6 +76,7 @@ namespace ParametricEQControl
 		{
 			this.SuspendLayout();
 			this.CellBorderStyle = TableLayoutPanelCellBorderStyle.Outset;
+			this.ColumnCount = 15;
 			this.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 23));	//EQ
 			this.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 65));	//Frequency
 			this.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 65));	//BandWidth
@@ -233,6 +234,9 @@ namespace ParametricEQControl
 			this.Controls.Add((System.Windows.Forms.CheckBox)viewarr[i]);
 			this.Controls.Add((System.Windows.Forms.CheckBox)bypassarr[i]);
 			this.Controls.Add((System.Windows.Forms.Label)colorfieldarr[i]);
+			// The cells are sized for the controls themselves (60 x 20 spin boxes in 65 x 23 cells), so the
+			// controls take no margin; with the default one a spin box is squeezed below its 60 x 20.
+			foreach (Control c in this.Controls) c.Margin = Padding.Empty;
 			((System.Windows.Forms.ComboBox)filtertypearr[i]).SelectedIndex = 0;
 			((System.Windows.Forms.ComboBox)filtertypearrnew[i]).SelectedIndex = 0;
 		}
