@@ -106,6 +106,10 @@ namespace Tests
 
             Mouse(tool, "MouseDown", 10, 10);
             Assert.True(g.Zoomable);
+            Point click = g.ValueToPixelPosition(new DataPoint(70, -3));    // a plain click draws no rectangle
+            Mouse(g, "MouseDown", click);
+            Mouse(g, "MouseUp", click);
+            Assert.Equal(new[] { 20.0, 20000, -10, 10 }, new[] { g.XMinimumValue, g.XMaximumValue, g.YMinimumValue, g.YMaximumValue });
             // A drag begun in the margin is clamped to the plot's edge.
             Point to = g.ValueToPixelPosition(new DataPoint(2000, -4));
             Mouse(g, "MouseDown", g.drawspace.Left - 20, g.drawspace.Top - 10);

@@ -1072,10 +1072,10 @@ namespace WeldeLin.Graphing
 		/// <param name="e">Argumenty události</param>
 		protected virtual void Graph_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// Zooming needs a real drag: a plain click leaves selectrect at size 0, which IsEmpty
+			// Zooming needs a real drag: a plain click leaves selectrect at size 0, which Size.IsEmpty
 			// reports, so nothing happens. The flag is cleared before ZoomIn so the Invalidate
 			// below repaints without the selection box.
-			if(clicked&&!selectrect.IsEmpty&&zoomable)
+			if(clicked&&!selectrect.Size.IsEmpty&&zoomable)
 			{
 				clicked=false;
 				ZoomIn(selectrect);
