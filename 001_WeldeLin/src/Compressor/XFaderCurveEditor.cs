@@ -1155,7 +1155,10 @@ namespace WeldeLin.Compressor
 			{
 				undoindex--;
 			}
-
+			RestoreState();
+		}
+		private void RestoreState()
+		{
 			// Curve 1 is Curves[0] with dragpoints, curve 2 is Curves[2] with dragpoints2.
 			for(int c=0; c<3; c+=2)
 			{
@@ -1196,39 +1199,7 @@ namespace WeldeLin.Compressor
 			{
 				undoindex++;
 			}
-			// Curve 1 is Curves[0] with dragpoints, curve 2 is Curves[2] with dragpoints2.
-			for(int c=0; c<3; c+=2)
-			{
-				PointF[] state = ((PointF[][])UndoRedo[undoindex])[c/2];
-				ArrayList drags = c==0 ? dragpoints : dragpoints2;
-
-				if(state.Length < Curves[c].Points.Count)
-				{
-					int diff = Curves[c].Points.Count - state.Length;
-					Curves[c].Points.RemoveRange(1, diff);
-					drags.RemoveRange(1, diff);
-				}
-				if(state.Length > Curves[c].Points.Count)
-				{
-					while(state.Length > Curves[c].Points.Count)
-					{
-						Curves[c].Points.Add(new DataPoint(0,0));
-						DragPoint dp1 = new DragPoint(this, new Size(10,10));
-						if(c==2) dp1.BackColor = new SolidBrush(Color.GreenYellow);
-						dp1.MouseDown +=new MouseEventHandler(dp_MouseDown);
-						dp1.MouseUp +=new MouseEventHandler(dp_MouseUp);
-						drags.Add(dp1);
-					}
-				}
-
-				for(int j=0; j<Curves[c].Points.Count;j++)
-				{
-					this.MoveDataPoint(Curves[c].Points[j], state[j].X, state[j].Y);
-				}
-			}
-			this.OnCurve1Changed();
-			this.OnCurve2Changed();
-			this.Invalidate();
+			RestoreState();
 		}
 		#endregion
 
