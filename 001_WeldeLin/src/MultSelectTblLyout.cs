@@ -331,12 +331,19 @@ namespace WeldeLin
 			this.Controls.Add(colorfieldarr[i] as Label);
 			// The hidden coefficient box takes the sixteenth cell of the row.
 			this.Controls.Add(iirCoefA1arr[i] as NumericUpDown);
-			// The cells are sized for the controls themselves (60 x 20 spin boxes in 65 x 23 cells), so the
-			// controls take no margin; with the default one a spin box is squeezed below its 60 x 20.
-			foreach (Control c in this.Controls) c.Margin = Padding.Empty;
 			(filtertypearr[i] as ComboBox).SelectedIndex=0;
 			(filtertypearrnew[i] as ComboBox).SelectedIndex=0;
 
+		}
+
+		/// <summary>
+		/// The cells are sized for the controls themselves (60 x 20 spin boxes in 65 x 23 cells), so
+		/// each control takes no margin; with the default one a spin box is squeezed below its 60 x 20.
+		/// </summary>
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			e.Control.Margin = Padding.Empty;
+			base.OnControlAdded(e);
 		}
 	}
 }

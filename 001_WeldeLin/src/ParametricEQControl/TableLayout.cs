@@ -234,11 +234,18 @@ namespace ParametricEQControl
 			this.Controls.Add((System.Windows.Forms.CheckBox)viewarr[i]);
 			this.Controls.Add((System.Windows.Forms.CheckBox)bypassarr[i]);
 			this.Controls.Add((System.Windows.Forms.Label)colorfieldarr[i]);
-			// The cells are sized for the controls themselves (60 x 20 spin boxes in 65 x 23 cells), so the
-			// controls take no margin; with the default one a spin box is squeezed below its 60 x 20.
-			foreach (Control c in this.Controls) c.Margin = Padding.Empty;
 			((System.Windows.Forms.ComboBox)filtertypearr[i]).SelectedIndex = 0;
 			((System.Windows.Forms.ComboBox)filtertypearrnew[i]).SelectedIndex = 0;
+		}
+
+		/// <summary>
+		/// The cells are sized for the controls themselves (60 x 20 spin boxes in 65 x 23 cells), so
+		/// each control takes no margin; with the default one a spin box is squeezed below its 60 x 20.
+		/// </summary>
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			e.Control.Margin = Padding.Empty;
+			base.OnControlAdded(e);
 		}
 	}
 }
