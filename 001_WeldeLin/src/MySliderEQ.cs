@@ -794,10 +794,8 @@ namespace WeldeLin
 			}
 			if (e.Button==MouseButtons.Right)
 			{
-				// A right click opens the settings window for this slider at the cursor position.
-				SliderSettings mys=new SliderSettings(this);
-				mys.DesktopLocation=new Point(Cursor.Position.X,Cursor.Position.Y);
-				mys.Show();
+				// A right click opens the settings window for this slider, as the setup button does.
+				Setup(this,EventArgs.Empty);
 			}
 		}
 
@@ -1380,6 +1378,9 @@ namespace WeldeLin
 			}
 		}
 
+		/// <summary>
+		/// Opens the settings window for this slider at the cursor position.
+		/// </summary>
 		protected virtual void Setup(object sender, System.EventArgs e)
 		{
 			SliderSettings mys=new SliderSettings(this);
