@@ -1224,7 +1224,7 @@ namespace WeldeLin.SurroundSound
 				this.SurroundControl.Invalidate();
 			}
 			this.SurroundControl.CalculateGain();
-			this.SurroundControl.OnPositionWindowChanged();
+			this.SurroundControl.RaisePositionChange();
 		}
 
 		private void HeadPositionsChanged(object sender, System.EventArgs e)
@@ -1236,7 +1236,7 @@ namespace WeldeLin.SurroundSound
 			else 
 				this.SurroundControl.Head1.PolarLocation = new PolarPoint((float)this.xhead.Value, (double)this.yhead.Value);
 			this.SurroundControl.CalculateGain();
-			this.SurroundControl.OnPositionWindowChanged();
+			this.SurroundControl.RaisePositionChange();
 			this.SurroundControl.Invalidate();
 		}
 
@@ -1392,7 +1392,7 @@ namespace WeldeLin.SurroundSound
 		{
 			this.surroundcontrol.Knob.Visible = false;
 			this.SurroundControl.RoomDim = new Dimensions((double)this.width.Value, (double)this.length.Value, this.SurroundControl.RoomUnits);
-			this.SurroundControl.OnPositionWindowChanged();
+			this.SurroundControl.RaisePositionChange();
 				
 		}
 

@@ -744,11 +744,7 @@ namespace WeldeLin.SurroundSound
 		protected virtual void OnPositionChanged()
 		{
 			// Listeners hear about the change before the position window refreshes its boxes.
-			EventArgs e = new EventArgs();
-			if (this.go != null)
-			{
-				this.go(this, e);
-			}
+			RaisePositionChange();
 			if (this.PW != null)
 			{
 				this.PW.SetCurrentValues(this);
@@ -756,10 +752,11 @@ namespace WeldeLin.SurroundSound
 		}
 
 		/// <summary>
-		/// Raised for an edit made in the position window: its boxes already hold the new values,
-		/// and a change of units converts them one by one, so they are not reloaded from here.
+		/// Raises PositionChange alone. An edit made in the position window calls it directly: its
+		/// boxes already hold the new values, and a change of units converts them one by one, so
+		/// they are not reloaded from here.
 		/// </summary>
-		internal void OnPositionWindowChanged()
+		internal void RaisePositionChange()
 		{
 			if (this.go != null)
 			{
