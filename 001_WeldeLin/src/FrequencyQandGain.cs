@@ -55,10 +55,8 @@ namespace WeldeLin
 		}
 
 		public FrequencyQandGain(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext ctxt)
+			: this()
 		{
-			InitializeComponent();
-			doubleKnob1.SetResolution(1);
-			this.Font = new Font("MS Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			for (int i = 0; i < Controls.Count; i++)
 			{
 				if (Controls[i].GetType() == typeof(MyNumericUpDown))
