@@ -57,6 +57,14 @@ namespace Tests
         }
 
         [Fact]
+        public void IntegerOnlyFormatsReadNegativesBack()
+        {
+            FixInt32 back = new FixInt32(new FixIntSize(true, 8, 0));
+            back.SetBytes(new byte[] { 0xFD }, 0);
+            Assert.Equal(-3.0, back.DataFloat);
+        }
+
+        [Fact]
         public void TextWithAnEqualSignAfterTheSizeParses()
         {
             Assert.Equal(0.5, FixInt32.Parse("s5^23=0.5").DataFloat);

@@ -169,7 +169,7 @@ namespace Analog.Data
 			if(atOne)
 				num |= (bits>=0 ? (int)(-1L << 32-bits) : (int)(0xffffffff >> 32+bits));
 			else
-				num &= (bits>=0 ? (int)(0xffffffff >> bits) : -1 << -bits);
+				num &= (bits>=0 ? (int)(0xffffffffL >> bits) : (int)(-1L << -bits));
 		}
 		public static void BitsForce(ref int num, int msbit, int lsbit, bool atOne)
 		{
