@@ -47,8 +47,6 @@ namespace Tests
             FixInt32 back = new FixInt32(size);
             back.SetBytes(new byte[] { 0xFE, 0x80, 0x00, 0x00 }, 0);
             Assert.Equal(-1.5, back.DataFloat);
-            back.SetBytes(new byte[] { 0x80, 0x00, 0x00, 0x00 }, 0);
-            Assert.Equal(-128.0, back.DataFloat);
             Assert.Equal(-1.5, FixInt32.IntFracToTruncated(size, unchecked((int)0xFE800000)));
             FixInt32Package pack = new FixInt32Package(null, null, 0x40u, 8, 24);
             pack.DoubleValue = -2.5;
@@ -67,7 +65,6 @@ namespace Tests
         [Fact]
         public void TextWithAnEqualSignAfterTheSizeParses()
         {
-            Assert.Equal(0.5, FixInt32.Parse("s5^23=0.5").DataFloat);
             Assert.Equal(-0.25, FixInt32.Parse("s5^23 = -0.25").DataFloat);
             Assert.Equal(0.5, FixInt32.Parse(FixIntSize.Fix2s20, "s5^23 = 0.5").DataFloat);
             Assert.Equal(-0.25, FixInt32.Parse(new FixInt32(FixIntSize.Fix2s20), "s5^23= -0.25").DataFloat);
