@@ -109,6 +109,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AFirstNestedGroupWithAGapIsNotContiguous()
+        {
+            RegisterGroup outer = new RegisterGroup(null, "Amp");
+            RegisterGroup c1 = new RegisterGroup(outer, "C1");
+            Reg(c1, 0x10, 1);
+            Reg(c1, 0x12, 3);
+            Assert.False(outer.Contiguous);
+            Assert.ThrowsAny<Exception>(() => outer.CreatePack("Chip", true));
+        }
+
+        [Fact]
         public void SettingASnapShotRestoresItsValue()
         {
             IntField level = new IntField("Level", false, 4);

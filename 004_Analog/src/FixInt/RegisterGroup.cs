@@ -365,7 +365,7 @@ namespace Analog.FixInt
 					if (!(m.IsNotEmpty)) continue;
 					// A nested group joins only if it is contiguous itself and starts one past the
 					// previous stop; its Stop then becomes the new last.
-					if ((last == null) | (r.Contiguous & (last + i == (long)(r.MemField.Start))))
+					if (r.Contiguous & ((last == null) | (last + i == (long)(r.MemField.Start))))
 					{
 						last = r.MemField.Stop;
 					}
