@@ -120,6 +120,27 @@ namespace Tests
         }
 
         [Fact]
+        public void RemovingFromANestedGroupReachesTheOuterGroup()
+        {
+            RegisterGroup outer = new RegisterGroup(null, "Amp");
+            RegisterGroup d1 = new RegisterGroup(outer, "D1");
+            Register first = Reg(d1, 0x10, 1);
+            Reg(d1, 0x11, 2);
+            new RegisterGroup(outer, "D2", Reg(null, 0x12, 3));
+            d1.Remove(first);
+            Assert.Equal(new[] { 0x11u, 0x12u }, new[] { outer.MemField.Start, outer.MemField.Stop });
+            Assert.Equal(0x11u, outer.CreatePack("Chip", true).address);
+
+            RegisterGroup e1 = new RegisterGroup(outer, "E1");
+            Reg(e1, 0x13, 4);
+            Register middle = Reg(e1, 0x14, 5);
+            Reg(e1, 0x15, 6);
+            Assert.True(outer.Contiguous);
+            e1.Remove(middle);
+            Assert.False(outer.Contiguous);
+        }
+
+        [Fact]
         public void SettingASnapShotRestoresItsValue()
         {
             IntField level = new IntField("Level", false, 4);

@@ -300,6 +300,15 @@ namespace Analog.FixInt
 			base.OnRemoveComplete(index, value);
 			// Contiguity is checked once the item has left the list.
 			CheckContiguous(true);
+			// The owning group rebuilds its range and contiguity, as this group has shrunk.
+			if (_owner is RegisterGroup) ((RegisterGroup)_owner).FinishRemoveReg();
+		}
+
+		protected void FinishRemoveReg()
+		{
+			RemoveMemField(null);
+			CheckContiguous(true);
+			if (_owner is RegisterGroup) ((RegisterGroup)_owner).FinishRemoveReg();
 		}
 
 		protected void AddMemField(object ui)
