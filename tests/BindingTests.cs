@@ -106,6 +106,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ClickedPresetBoxesShowCheckedWhileTheirItemsHoldThePreset()
+        {
+            IntField mode = new IntField("Mode", false, 3), output = new IntField("Output", false, 3);
+            CheckBox box = new CheckBox();
+            RadioButton radio = new RadioButton();
+            TextBox other = new TextBox();
+            Form form = Host(other, box, radio);
+            PresetBinding.Bind(box, 5, mode);
+            PresetBinding.Bind(radio, 5, output);
+            Click(box);
+            radio.Focus();
+            Click(radio);
+            other.Focus(); // the radio validates as the focus leaves it
+            Assert.Equal(5, mode.Data);
+            Assert.True(box.Checked);
+            Assert.Equal(5, output.Data);
+            Assert.True(radio.Checked);
+            form.Close();
+        }
+
+        [Fact]
         public void RadioComboAndTextBindingsWriteTheControlIntoTheItem()
         {
             Form form = new Form();

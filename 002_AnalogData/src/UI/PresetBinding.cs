@@ -27,25 +27,21 @@ namespace Analog.Data.UI
 	
 		protected override void OnFormat(ConvertEventArgs Cevent)
 		{
-			// The first format after a parse is skipped once so the value just parsed is not
-			// overwritten; the flag is then reset.
-			if(isNotParsing)
+			// Every format, the one right after a parse too, shows whether Data holds the preset, so
+			// a clicked box stays checked while its preset is in Data.
+			if(_presetValue!=null)
 			{
-				if(_presetValue!=null)
+				try
 				{
-					try
-					{
-						Type presetType = _presetValue.GetType();
-						// Data is looked up with the preset's type, so a source whose Data has
-						// another type yields null and the catch leaves the value unchanged.
-						PropertyInfo info = this.DataSource.GetType().GetProperty("Data",presetType);
-						_tempValue = info.GetValue(this.DataSource,null);
-						Cevent.Value = _tempValue.Equals(_presetValue);
-					}
-					catch{}
+					Type presetType = _presetValue.GetType();
+					// Data is looked up with the preset's type, so a source whose Data has
+					// another type yields null and the catch leaves the value unchanged.
+					PropertyInfo info = this.DataSource.GetType().GetProperty("Data",presetType);
+					_tempValue = info.GetValue(this.DataSource,null);
+					Cevent.Value = _tempValue.Equals(_presetValue);
 				}
+				catch{}
 			}
-			else isNotParsing = true;
 		}
 
 		protected override void OnParse(ConvertEventArgs Cevent)
