@@ -51,6 +51,23 @@ namespace Tests
         }
 
         [Fact]
+        public void HirachyXmlRecallsATreeHoldingAnEmptyString()
+        {
+            UIGroup root = new UIGroup(null, "Amp");
+            IUIData note = root.AddUIData(false, "Note", "");
+            IUIData gain = root.AddUIData(false, "Gain", 1.5);
+            HirachyXml xml = new HirachyXml(new UIDataNavigator(false, root));
+            StreamingContext context = new StreamingContext(StreamingContextStates.File, new SettingsFileOptions(Path.GetTempPath(), "Amp"));
+            MemoryStream stream = new MemoryStream();
+            xml.Save(stream, context);
+            note.Data = "Hall";
+            gain.Data = 0.0;
+            xml.Recall(new MemoryStream(stream.ToArray()), context);
+            Assert.Equal("", note.Data);
+            Assert.Equal(1.5, gain.Data);
+        }
+
+        [Fact]
         public void EachPickOfARecentFileRecallsThatFile()
         {
             string dir = NewDir();

@@ -511,9 +511,10 @@ namespace Analog.Data.UI
                     uiData.DataString = xmlTxt.GetAttribute("Data");
                 else
                 {
-                    // Save wrote Data as a nested XML element (a bool, for one); it is read back the same way.
+                    // Save wrote Data as a nested XML element (a bool or an empty string); it is read back the same
+                    // way and set as a value, as the Data setter would take a string for text to parse.
                     xmlTxt.ReadStartElement("UIData");
-                    uiData.Data = new XmlSerializer(uiData.Data.GetType()).Deserialize(xmlTxt);
+                    ((UIData)uiData).CheckSet(new XmlSerializer(uiData.Data.GetType()).Deserialize(xmlTxt));
                     xmlTxt.MoveToContent();
                 }
                 xmlTxt.Skip();
