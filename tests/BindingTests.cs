@@ -127,6 +127,23 @@ namespace Tests
         }
 
         [Fact]
+        public void AChangeSeenByTwoFormatBindingsRaisesDataChangedOnce()
+        {
+            UIData level = new UIData(null, "Level", 0.25);
+            TextBox fine = new TextBox(), coarse = new TextBox();
+            Form form = Host(fine, coarse);
+            new FormatBinding("Text", level, "DataString", "F3").EventAddBind(fine);
+            new FormatBinding("Text", level, "DataString", "F1").EventAddBind(coarse);
+            int changes = 0;
+            level.DataChanged += delegate { changes++; };
+            level.Data = 4.5;
+            Assert.Equal(1, changes);
+            Assert.Equal("4.500", fine.Text);
+            Assert.Equal("4.5", coarse.Text);
+            form.Close();
+        }
+
+        [Fact]
         public void RadioComboAndTextBindingsWriteTheControlIntoTheItem()
         {
             Form form = new Form();

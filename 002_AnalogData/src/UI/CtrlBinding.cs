@@ -17,8 +17,7 @@ namespace Analog.Data.UI
 	
 		/// <summary>
 		/// A call from the bound control writes to the source; any other sender makes the control
-		/// re-read the source, once: Mono's Binding lets a read set off another (FormatBinding's
-		/// swap of DefaultFormat raises DataChanged), so a change raised during the read is skipped.
+		/// re-read the source, once: a change raised during the read is skipped.
 		/// </summary>
 		protected internal virtual void UpdateBinding(object sender, EventArgs e)
 		{

@@ -38,9 +38,14 @@ namespace Analog.Data.UI
 			}
 			string dataMember = BindingMemberInfo.BindingMember;
 			string origin = ds.DefaultFormat;
-			// DefaultFormat is swapped for the read and put back afterwards; an exception in
-			// between leaves the bind format in place.
+			// DefaultFormat is swapped for the read and put back afterwards, each time with the
+			// source's events held, so the swap raises no DataChanged; an exception in between
+			// leaves the bind format in place.
+			IDataSource src = (IDataSource)this.DataSource;
+			bool suspended = src.SuspendEvents;
+			src.UnSuspendEvents = false;
 			ds.DefaultFormat = _formatAtBind;
+			src.UnSuspendEvents = !suspended;
 			if(dataMember == "DataString")
 				Cevent.Value = ds.DataString;
 			else 
@@ -51,7 +56,9 @@ namespace Analog.Data.UI
 				Cevent.Value = info.GetValue(DataSource,null);
 			}
 			base.OnFormat(Cevent);
+			src.UnSuspendEvents = false;
 			ds.DefaultFormat = origin == "" ? null : origin;
+			src.UnSuspendEvents = !suspended;
 		}
 
 		public string FormatAtBind
