@@ -184,13 +184,18 @@ namespace Tests
             form.Close();
         }
 
-        [Fact]
-        public void AnEmptiedBoxDoesNotEndItsBinding()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AnEmptiedBoxDoesNotEndItsBinding(bool textBinding)
         {
             UIData level = new UIData(null, "Level", 1.5);
             TextBox box = new TextBox();
             Form form = Host(box);
-            level.BindDataString(box);
+            if (textBinding)
+                new TextBinding(box, level, "DataString", "").EventAddBind(box);
+            else
+                level.BindDataString(box);
             box.Focus();
             Record.Exception(() => Enter(box, "")); // the item refuses an empty text
             Enter(box, "3.5");

@@ -128,8 +128,9 @@ namespace Analog.Data.UI
 			ctrl.MouseLeave -= EditModeOutMouse;
 			ctrl.KeyUp-=new KeyEventHandler(EditModeOutKey);
 			ctrl.LostFocus -=EditModeOutLostFocus;
-			UpdateSource();
-			ctrl.TextChanged += TextChanged;
+			// Hooked again even when the source refuses the text, so later edits still write.
+			try { UpdateSource(); }
+			finally { ctrl.TextChanged += TextChanged; }
 
 		}
 	}
