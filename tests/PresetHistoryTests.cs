@@ -108,15 +108,17 @@ namespace Tests
             Timer user = new Timer { Interval = 200 };
             user.Tick += delegate
             {
+                // One click a tick, so the dialog's loop runs after the refused OK, as for a user.
+                if (seen == null) { ((Button)editor.AcceptButton).PerformClick(); return; }
                 user.Stop();
-                ((Button)editor.AcceptButton).PerformClick();
-                Application.DoEvents();
                 stayed = editor.Visible;
                 editor.CheckText = null;
                 ((Button)editor.AcceptButton).PerformClick();
             };
             user.Start();
-            Assert.Equal(DialogResult.OK, editor.ShowDialog());
+            DialogResult result = editor.ShowDialog();
+            user.Stop();
+            Assert.Equal(DialogResult.OK, result);
             Assert.True(stayed);
             Assert.Equal(new[] { "Low", "High" }, seen);
         }
