@@ -159,6 +159,22 @@ namespace Tests
         }
 
         [Fact]
+        public void CrossFaderPointBroughtBackByUndoTakesADrag()
+        {
+            using (XFaderCurveEditorForm form = new XFaderCurveEditorForm())
+            {
+                XFaderCurveEditor ed = form.CurveEditor;
+                Show(form);
+                Menu(ed, "Add Point", -30, -30);
+                Key(Focused(form), Keys.Control | Keys.Z);
+                Menu(ed, "Remove Point", -45, -45);
+                Key(Focused(form), Keys.Control | Keys.Z);
+                Drag(ed, -45, -45, -45, -60);
+                Assert.Equal("(-45,-60)", Text(ed.BreakPoints1[2]));
+            }
+        }
+
+        [Fact]
         public void SingleCrossFaderKeepsItsCurveBelowZeroDecibelsWithThePowerComplementBeside()
         {
             using (XFaderCurveEditorSingle ed = new XFaderCurveEditorSingle())
@@ -186,6 +202,21 @@ namespace Tests
                 Assert.Equal("(-90,-90) (-72,-72) (-45,-45) (-20,-20) (6,0)", Text(ed.BreakPoints1));
                 Assert.All(ed.Curves[1].Points.ToArray(), p => Assert.InRange(p.Y, -90, -1e-6));
                 Assert.DoesNotContain(ed.Curves[2].Points.ToArray(), p => double.IsNaN(p.Y));
+            }
+        }
+
+        [Fact]
+        public void SingleCrossFaderPointBroughtBackByUndoTakesADrag()
+        {
+            using (XFaderCurveEditorSingle ed = new XFaderCurveEditorSingle())
+            {
+                ed.XMinimumValue = -90; ed.XMaximumValue = 6; ed.YMinimumValue = -100; ed.YMaximumValue = 0;
+                Menu(ed, "Add Point", -30, -40);
+                Key(ed, Keys.Control | Keys.Z);
+                Menu(ed, "Remove Point", -45, -51);
+                Key(ed, Keys.Control | Keys.Z);
+                Drag(ed, -45, -51, -45, -70);
+                Assert.Equal("(-45,-70)", Text(ed.BreakPoints1[2]));
             }
         }
     }

@@ -687,7 +687,8 @@ namespace WeldeLin.Compressor
 
 		private void dp_MouseDown(object sender, MouseEventArgs e)
 		{
-			if(e.Button == MouseButtons.Left)
+			// A handle dropped from dragpoints or dragpoints2 still hears the mouse; it no longer stands for a point.
+			if(e.Button == MouseButtons.Left && (dragpoints.Contains(sender) || dragpoints2.Contains(sender)))
 			{
 				lastclickedpoint = (DragPoint)sender;
 			}			

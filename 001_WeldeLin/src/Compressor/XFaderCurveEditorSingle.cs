@@ -716,8 +716,8 @@ namespace WeldeLin.Compressor
 
 		private void dp_MouseDown(object sender, MouseEventArgs e)
 		{
-		
-			if(e.Button == MouseButtons.Left)
+			// A handle dropped from dragpoints still hears the mouse; it no longer stands for a point.
+			if(e.Button == MouseButtons.Left && dragpoints.Contains(sender))
 			{
 				lastclickedpoint = (WeldeLin.Graphing.DragPoint)sender;
 			}
