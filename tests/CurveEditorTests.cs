@@ -175,6 +175,22 @@ namespace Tests
         }
 
         [Fact]
+        public void CrossFaderSetToFlatIsOneUndoStep()
+        {
+            using (XFaderCurveEditorForm form = new XFaderCurveEditorForm())
+            {
+                XFaderCurveEditor ed = form.CurveEditor;
+                Show(form);
+                Drag(ed, -45, -45, -45, -60);
+                Drag(ed, -71, -13, -71, -30);
+                string edited = Text(ed.BreakPoints1) + Text(ed.BreakPoints2);
+                Menu(ed, "Set To Flat");
+                Key(Focused(form), Keys.Control | Keys.Z);
+                Assert.Equal(edited, Text(ed.BreakPoints1) + Text(ed.BreakPoints2));
+            }
+        }
+
+        [Fact]
         public void SingleCrossFaderKeepsItsCurveBelowZeroDecibelsWithThePowerComplementBeside()
         {
             using (XFaderCurveEditorSingle ed = new XFaderCurveEditorSingle())

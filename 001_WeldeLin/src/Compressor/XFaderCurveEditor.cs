@@ -904,7 +904,6 @@ namespace WeldeLin.Compressor
 			{
 				this.MoveDataPoint(d, d.X, d.X);
 			}
-			this.AddState();
 			this.OnCurve1Changed();
 
 			foreach(DataPoint d in Curves[2].Points)
@@ -1353,7 +1352,7 @@ namespace WeldeLin.Compressor
 		}
 
 		/// <summary>
-		/// Ctrl+Z is Undo and Ctrl+Y is Redo. Both act on curve 1 only.
+		/// Ctrl+Z is Undo and Ctrl+Y is Redo. Both act on both curves.
 		/// </summary>
 		private void CompressorCurveEditor_KeyDown(object sender, KeyEventArgs e)
 		{
