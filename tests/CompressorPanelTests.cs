@@ -108,6 +108,43 @@ namespace Tests
             }
         }
 
+        static readonly System.Drawing.PointF[] Loaded = { new System.Drawing.PointF(-90, -90), new System.Drawing.PointF(-30, -30), new System.Drawing.PointF(6, -12) };
+
+        [Fact]
+        public void UndoInTheOpenedEditorGivesBackTheCurveThePanelLoaded()
+        {
+            GeneralCompressor c = new GeneralCompressor();
+            c.CurveInit(false, 33);
+            c.SetBreakPoints(Loaded);
+            Raise(c.Graph, "OnClick", EventArgs.Empty);
+            using (CurveEditorForm form = c.CurveForm)
+            {
+                Drag(form.CurveEditor, -30, -30, -30, -40);
+                Key(form.CurveEditor, Keys.Control | Keys.Z);
+                Assert.Equal(Text(Loaded), Text(c.GetBreakPoints()));
+                // Undo goes no further back than the loaded curve.
+                Key(form.CurveEditor, Keys.Control | Keys.Z);
+                Assert.Equal(Text(Loaded), Text(c.GetBreakPoints()));
+            }
+        }
+
+        [Fact]
+        public void UndoInTheOpenedHiResolutionEditorGivesBackTheCurveThePanelLoaded()
+        {
+            HiResolutionCompressor c = new HiResolutionCompressor();
+            c.CurveInit(false, 65);
+            c.SetBreakPoints(Loaded);
+            Raise(c.Graph, "OnClick", EventArgs.Empty);
+            using (HiResolutionCurveEditorForm form = c.HiResolutionCurveForm)
+            {
+                Drag(form.HiResolutionCurveEditor, -30, -30, -30, -40);
+                Key(form.HiResolutionCurveEditor, Keys.Control | Keys.Z);
+                Assert.Equal(Text(Loaded), Text(c.GetBreakPoints()));
+                Key(form.HiResolutionCurveEditor, Keys.Control | Keys.Z);
+                Assert.Equal(Text(Loaded), Text(c.GetBreakPoints()));
+            }
+        }
+
         [Fact]
         public void HiResolutionPanelTakesTheEditorsEditsAndResamplesTheCurve()
         {

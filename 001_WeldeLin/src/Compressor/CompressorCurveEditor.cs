@@ -784,8 +784,8 @@ public class CompressorCurveEditor : Graph
 	/// </summary>
 	private void Undo()
 		{
-		// Index 0 is the state saved by the constructor. Undo never goes below it and reloads that
-		// state instead.
+		// Index 0 is the state saved by the constructor, or the curve SetCurvesWithPoints loaded.
+		// Undo never goes below it and reloads that state instead.
 		if(undoindex > 0)
 			undoindex--;
 		PointF[] points = (PointF[])UndoRedo[undoindex];
@@ -886,20 +886,30 @@ protected virtual void OnCurveChanged()
 
 /// <summary>
 /// Curves[1] is the measured "actual" response and is replaced as given. The breakpoints go through
-/// MoveDataPoint, so the gain limits still apply. This path saves no undo state and raises no
-/// CurveChanged.
+/// MoveDataPoint, so the gain limits still apply. This path raises no CurveChanged. Breakpoints
+/// other than those shown (the panel's curve as the editor opens) start the undo history afresh,
+/// so Undo gives back that curve and none from before it.
 /// </summary>
 public virtual void SetCurvesWithPoints(DataPoint[] breakPoints, DataPoint[] dspPoints)
 {
 	Curves[1].Points.Clear();
 	Curves[1].Points.AddRange(dspPoints);
 	
+	bool newCurve = breakPoints.Length != Curves[0].Points.Count;
+	for (int i = 0; i < breakPoints.Length && !newCurve; i++)
+		newCurve = breakPoints[i].X != Curves[0].Points[i].X || breakPoints[i].Y != Curves[0].Points[i].Y;
 	int newBreakLength = breakPoints.Length;
 	UpdateBreakDragPointsLength(newBreakLength);
 	for (int i = 0; i < newBreakLength; i++)
 	{
 		DataPoint originalBreakPoint = breakPoints[i];
 		MoveDataPoint(Curves[0].Points[i], originalBreakPoint.X, originalBreakPoint.Y);
+	}
+	if (newCurve)
+	{
+		UndoRedo.Clear();
+		undoindex = -1;
+		AddState();
 	}
 	
 	Invalidate();

@@ -1036,12 +1036,19 @@ namespace WeldeLin.Compressor
 
         /// <summary>
         /// Shows the computed response in Curves[1] and moves the breakpoints to the given values.
-        /// It does not raise CurveChanged and does not add a history entry.
+        /// It does not raise CurveChanged. Breakpoints other than those shown (the panel's curve as
+        /// the editor opens) start the history afresh, so Undo gives back that curve and none from
+        /// before it.
         /// </summary>
         public virtual void SetCurvesWithPoints(DataPoint[] breakPoints, DataPoint[] dspPoints)
         {
             Curves[1].Points.Clear();
             Curves[1].Points.AddRange(dspPoints);
+            bool newCurve = breakPoints.Length != Curves[0].Points.Count;
+            for (int i = 0; i < breakPoints.Length && !newCurve; i++)
+            {
+                newCurve = breakPoints[i].X != Curves[0].Points[i].X || breakPoints[i].Y != Curves[0].Points[i].Y;
+            }
             int newBreakPointsLength = breakPoints.Length;
 
             //Update the breakpoints
@@ -1053,6 +1060,12 @@ namespace WeldeLin.Compressor
             {
                 DataPoint dp = breakPoints[i];
                 MoveDataPoint(Curves[0].Points[i], dp.X, dp.Y);
+            }
+            if (newCurve)
+            {
+                UndoRedo.Clear();
+                undoindex = -1;
+                AddState();
             }
             Invalidate();
         }
