@@ -25,6 +25,10 @@ namespace Tests
             }
             AssertBandsInTheirRows(peq, peq.frequencyarr, peq.colorfieldarr);
             AssertBandsInTheirRows(mult, mult.frequencyarr, mult.colorfieldarr);
+            // A band's fifteen shown controls fill the fifteen columns; the hidden coefficient box has a cell of its own
+            // past them, so the rows hold where a hidden control gets no cell (Windows .NET) as where it does (Mono).
+            Assert.Equal(15, mult.ColumnCount);
+            Assert.Equal(new TableLayoutPanelCellPosition(15, 2), mult.GetCellPosition((Control)mult.iirCoefA1arr[2]));
             using (Form f = Host(peq, mult))
             {
                 Pump(300);

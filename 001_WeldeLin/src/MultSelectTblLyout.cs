@@ -87,9 +87,9 @@ namespace WeldeLin
 			
 			CellBorderStyle		= System.Windows.Forms.
 			TableLayoutPanelCellBorderStyle.Outset;
-			// Fifteen styled columns and a sixteenth, with no style and no width, for the hidden
-			// coefficient box that ends each row.
-			ColumnCount = 16;
+			// Fifteen columns, one for each shown control of a band; the hidden coefficient box is
+			// given a cell of its own past them.
+			ColumnCount = 15;
 			
 			// Column widths in order: 23 for the row number, seven columns of 65 for the spin
 			// boxes, two of 100 for the combo boxes, four of 35 for the check boxes and 30 for the
@@ -329,8 +329,10 @@ namespace WeldeLin
 			this.Controls.Add(viewarr[i] as System.Windows.Forms.CheckBox);
 			this.Controls.Add(bypassarr[i] as System.Windows.Forms.CheckBox);
 			this.Controls.Add(colorfieldarr[i] as Label);
-			// The hidden coefficient box takes the sixteenth cell of the row.
-			this.Controls.Add(iirCoefA1arr[i] as NumericUpDown);
+			// The hidden coefficient box is the sixteenth control in a fifteen-column layout. Windows
+			// .NET gives a hidden control no cell and Mono gives it the next free one, so it is put in
+			// a cell of its own, column 15 of its row, and the next band starts its row on both.
+			this.Controls.Add(iirCoefA1arr[i] as NumericUpDown, 15, i);
 			(filtertypearr[i] as ComboBox).SelectedIndex=0;
 			(filtertypearrnew[i] as ComboBox).SelectedIndex=0;
 
