@@ -69,10 +69,7 @@ namespace WeldeLin
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			MME.FormClosing += delegate(object sender, FormClosingEventArgs e)
-			{
-				if(e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; ((Form)sender).Hide(); }
-			};
+			MME.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MME_FormClosing);
 			Assembly thisExe;
 			thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 			// The manifest name is the default namespace plus the folder path and file name, so
@@ -402,6 +399,11 @@ namespace WeldeLin
 		private void MidnightModeControl_DoubleClick(object sender, System.EventArgs e)
 		{
 			
+		}
+
+		private void MME_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		{
+			if(e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; ((Form)sender).Hide(); }
 		}
 
 
