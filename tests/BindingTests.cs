@@ -105,24 +105,34 @@ namespace Tests
             form.Close();
         }
 
-        [Fact]
-        public void ClickedPresetBoxesShowCheckedWhileTheirItemsHoldThePreset()
+        // Focus, click, then focus elsewhere, as a user does: each box validates as the focus leaves it.
+        static void ClickAndLeave(Control c, Control other)
         {
-            IntField mode = new IntField("Mode", false, 3), output = new IntField("Output", false, 3);
+            c.Focus();
+            Click(c);
+            other.Focus();
+        }
+
+        [Fact]
+        public void ClickedPresetBoxesShowCheckedWhileTheirItemHoldsThePreset()
+        {
+            IntField mode = new IntField("Mode", false, 3);
             CheckBox box = new CheckBox();
             RadioButton radio = new RadioButton();
             TextBox other = new TextBox();
-            Form form = Host(other, box, radio);
-            PresetBinding.Bind(box, 5, mode);
-            PresetBinding.Bind(radio, 5, output);
-            Click(box);
-            radio.Focus();
-            Click(radio);
-            other.Focus(); // the radio validates as the focus leaves it
-            Assert.Equal(5, mode.Data);
-            Assert.True(box.Checked);
-            Assert.Equal(5, output.Data);
+            Form form = Host(other, radio, box);
+            PresetBinding.Bind(radio, 3, mode);
+            PresetBinding.Bind(box, 6, mode);
+            ClickAndLeave(radio, other);
+            Assert.Equal(3, mode.Data);
             Assert.True(radio.Checked);
+            ClickAndLeave(box, other);
+            Assert.Equal(6, mode.Data);
+            Assert.True(box.Checked);
+            Assert.False(radio.Checked);
+            ClickAndLeave(box, other); // unchecking never clears Data, so the box shows its preset again
+            Assert.Equal(6, mode.Data);
+            Assert.True(box.Checked);
             form.Close();
         }
 

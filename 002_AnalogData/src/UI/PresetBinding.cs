@@ -51,22 +51,30 @@ namespace Analog.Data.UI
 			{
 				try
 				{
-					// Only a checked box writes; unchecking never clears Data. After writing,
-					// false goes to the bound member, so the preset lives only in Data.
+					// Only a checked box writes; unchecking never clears Data. A checked box,
+					// written or finding the preset already there, sends false to the bound
+					// member, so the preset lives only in Data.
 					if(((bool)Cevent.Value) == true)
 					{
 						Type presetType = _presetValue.GetType();
 						PropertyInfo info = this.DataSource.GetType().GetProperty("Data",presetType);
 						_tempValue = info.GetValue(this.DataSource,null);
 						if(!_tempValue.Equals(_presetValue))
-						{
 							info.SetValue(this.DataSource,_presetValue,null);
-							Cevent.Value = false;
-						}
+						Cevent.Value = false;
 					}
 				}
 				catch{}
 			}
+		}
+
+		protected internal override void UpdateSource()
+		{
+			base.UpdateSource();
+			// Windows formats the control again after its parse, Mono doesn't: reading it here shows
+			// a box that the user unchecked checked again while its preset stays in Data, on both.
+			if(this.IsBinding)
+				ReadValue();
 		}
 
 		public object PresetValue
