@@ -50,19 +50,22 @@ namespace Tests
             Assert.Equal(true, mute.Data);
         }
 
-        [Fact]
-        public void HirachyXmlRecallsATreeHoldingAnEmptyString()
+        [Theory]
+        [InlineData("xml")]
+        [InlineData("bin")]
+        public void RecallOfATreeHoldingAnEmptyString(string format)
         {
             UIGroup root = new UIGroup(null, "Amp");
             IUIData note = root.AddUIData(false, "Note", "");
             IUIData gain = root.AddUIData(false, "Gain", 1.5);
-            HirachyXml xml = new HirachyXml(new UIDataNavigator(false, root));
+            UIDataNavigator nav = new UIDataNavigator(false, root);
+            PersistorBase persistor = format == "xml" ? new HirachyXml(nav) : (PersistorBase)new FlatBinary(nav);
             StreamingContext context = new StreamingContext(StreamingContextStates.File, new SettingsFileOptions(Path.GetTempPath(), "Amp"));
             MemoryStream stream = new MemoryStream();
-            xml.Save(stream, context);
+            persistor.Save(stream, context);
             note.Data = "Hall";
             gain.Data = 0.0;
-            xml.Recall(new MemoryStream(stream.ToArray()), context);
+            persistor.Recall(new MemoryStream(stream.ToArray()), context);
             Assert.Equal("", note.Data);
             Assert.Equal(1.5, gain.Data);
         }

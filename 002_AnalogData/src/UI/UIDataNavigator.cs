@@ -193,17 +193,18 @@ namespace Analog.Data.UI
                         case ContentSelection.Custom:
                         case ContentSelection.HirachyNameValues:
                             // The target type is taken from the current Data value, so Data must
-                            // not be null before restore.
+                            // not be null before restore. The value is set as a value, as the Data
+                            // setter would take a string for text to parse.
                             type = ((IUIData)uiData).Data.GetType();
-                            ((IUIData)uiData).Data = info.GetValue(name, type);
+                            ((UIData)uiData).CheckSet(info.GetValue(name, type));
                             break;
                         case ContentSelection.NameValues:
                             type = ((IUIData)uiData).Data.GetType();
-                            ((IUIData)uiData).Data = info.GetValue(name, type);
+                            ((UIData)uiData).CheckSet(info.GetValue(name, type));
                             break;
                         case ContentSelection.Values:
                             type = ((IUIData)uiData).Data.GetType();
-                            ((IUIData)uiData).Data = info.GetValue(name, type);
+                            ((UIData)uiData).CheckSet(info.GetValue(name, type));
                             break;
                     }
                 }
