@@ -63,6 +63,19 @@ namespace Tests
         }
 
         [Fact]
+        public void BitsForceOnAUintTakesZeroAndThirtyTwoBitsAsTheySay()
+        {
+            uint num = 0x12345678;
+            BitMover.BitsForce(ref num, 0, true);
+            Assert.Equal(0x12345678u, num);
+            BitMover.BitsForce(ref num, 32, false);
+            Assert.Equal(0u, num);
+            num = 0x12345678;
+            BitMover.BitsForce(ref num, -32, false);
+            Assert.Equal(0u, num);
+        }
+
+        [Fact]
         public void TextWithAnEqualSignAfterTheSizeParses()
         {
             Assert.Equal(-0.25, FixInt32.Parse("s5^23 = -0.25").DataFloat);

@@ -160,9 +160,9 @@ namespace Analog.Data
 		public static void BitsForce(ref uint num, int bits, bool atOne)
 		{
 			if(atOne)
-				num |= (uint)(bits>=0 ? (uint)0xffffffff << 32-bits : (uint)0xffffffff >> 32+bits);
+				num |= (uint)(bits>=0 ? -1L << 32-bits : (uint)0xffffffff >> 32+bits);
 			else
-				num &= (uint)(bits>=0 ? (uint)0xffffffff >> bits : (uint)0xffffffff << -bits);
+				num &= (uint)(bits>=0 ? 0xffffffffL >> bits : -1L << -bits);
 		}
 		public static void BitsForce(ref int num, int bits, bool atOne)
 		{
