@@ -53,6 +53,7 @@ namespace WeldeLin
 		{
 			Chebyshev MyFilt = new Chebyshev();
 			BinaryFormatter formatter = new BinaryFormatter();
+			formatter.Binder = new Shelving2.FilterBinder();
 
 			MyFilt = (Chebyshev)formatter.Deserialize(fs);
 			return MyFilt;

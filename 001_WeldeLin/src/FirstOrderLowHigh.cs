@@ -123,6 +123,7 @@ namespace WeldeLin
         {
             FirstOrderLowHigh f = new FirstOrderLowHigh();
             BinaryFormatter b = new BinaryFormatter();
+            b.Binder = new Shelving2.FilterBinder();
             f = (FirstOrderLowHigh)b.Deserialize(fs);
             return f;
         }

@@ -137,7 +137,7 @@ namespace WeldeLin
         /// <summary>
         /// Restricts deserialization to the types a saved filter holds.
         /// </summary>
-        private sealed class FilterBinder : System.Runtime.Serialization.SerializationBinder
+        internal sealed class FilterBinder : System.Runtime.Serialization.SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {

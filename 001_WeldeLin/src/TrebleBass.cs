@@ -78,6 +78,7 @@ namespace WeldeLin
         {
             TrebleBass f = new TrebleBass();
             BinaryFormatter b = new BinaryFormatter();
+            b.Binder = new Shelving2.FilterBinder();
             f = (TrebleBass)b.Deserialize(fs);
             return f;
         }
