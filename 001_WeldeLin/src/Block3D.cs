@@ -191,6 +191,9 @@ namespace WeldeLin
 										 new Point(this.Width - borderwidth , this.Height - borderwidth)});
 			rr	= new Region(pr);
 
+			if (borderwidth <= 0 || this.Width <= 0 || this.Height <= 0)
+				return;
+
 			// Brushes are only replaced when Look is Extrude or Indent; any other value keeps the
 			// previous brushes.
 			if (Look == shadow.Extrude)
