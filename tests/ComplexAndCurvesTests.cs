@@ -90,5 +90,12 @@ namespace Tests
             public bool Equals(double a, double b) { return Math.Abs(a - b) < 1e-9; }
             public int GetHashCode(double a) { return 0; }
         }
+
+        [Fact]
+        public void ZTimesItsInverseIsOneOverTheDefaultGrid()
+        {
+            ComplexArr one = ComplexArr.z * new ComplexArr(new wArray(44100, 300, wArrayType.logarithmic, 20, 20000), -1.0);
+            Assert.All(one.cArray, c => { Assert.Equal(1, c.Real, 9); Assert.Equal(0, c.Imaginary, 9); });
+        }
     }
 }

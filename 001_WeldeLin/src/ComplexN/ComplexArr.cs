@@ -341,9 +341,9 @@ namespace Analog.ComplexN
 		{
 			get
 			{
-				// A new default array is built on every read: 300 zero points on a logarithmic 20
+				// A new default array is built on every read: 300 unit phasors e^(jw) on a logarithmic 20
 				// Hz to 20 kHz grid at 44100 Hz. It is not a cached z vector.
-				ComplexArr z = new ComplexArr();
+				ComplexArr z = new ComplexArr(new wArray(44100,300,wArrayType.logarithmic,20,20000),1);
 				return z;
 			}
 		}
