@@ -128,5 +128,18 @@ namespace Tests
             Assert.Equal(new[] { 200, -6.25, 20 }, new[] { limiter.RMSvalue, limiter.Threshold, limiter.Decay });
             Assert.Equal(new[] { 300, 12.0 }, new[] { mixer.TimeConstant, mixer.Step });
         }
+
+        [Fact]
+        public void ALookUpTableBuiltWithItsCountStepsOnFromThatCount()
+        {
+            LookUpTableCTRL table = new LookUpTableCTRL(65);
+            MySpinText spin = Field<MySpinText>(table, "mySpinText1");
+            using (Form f = Host(table))
+            {
+                spin.BeginInvoke((MethodInvoker)delegate { Raise(spin, "OnMouseUp", Mouse(10, 5)); });
+                Raise(spin, "OnMouseDown", Mouse(10, 5));
+                Assert.Equal(Enumerable.Repeat(1.0, 66), table.Values);
+            }
+        }
     }
 }

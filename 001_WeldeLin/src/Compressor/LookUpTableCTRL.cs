@@ -46,6 +46,7 @@ namespace WeldeLin.Compressor
 			InitializeComponent();
 			_numValues = numberofpoints;
 			values = new double[numberofpoints];
+			mySpinText1.SetInitialValue = numberofpoints;
 			for (int i=0;i<numberofpoints;i++)
 			{
 				values[i] =1;
