@@ -282,17 +282,17 @@ namespace WeldeLin.CustomGrid
 			this.pressed = true;
 			if (ArrowUpOrDown == ArrowDirection.Down)
 			{
-				// Pressed arrow points lack the ActualLocation offset that UpdateParams adds, so
-				// they are relative to the field's own origin.
-				points[0] = new PointF(7.15f * xblock,3.15f * yblock);
-				points[1] = new PointF(12.85f * xblock,3.15f * yblock);
-				points[2] = new PointF(10 * xblock,6.85f * yblock);  
+				// Pressed arrow points carry the same ActualLocation offset that UpdateParams adds,
+				// so they are in parent coordinates.
+				points[0] = new PointF(this.ActualLocation.X + 7.15f * xblock,this.ActualLocation.Y + 3.15f * yblock);
+				points[1] = new PointF(this.ActualLocation.X + 12.85f * xblock,this.ActualLocation.Y + 3.15f * yblock);
+				points[2] = new PointF(this.ActualLocation.X + 10 * xblock,this.ActualLocation.Y + 6.85f * yblock);  
 			}
 			else
 			{
-				points[0] = new PointF(7.15f * xblock,6.85f * yblock);
-				points[1] = new PointF(12.85f * xblock,6.85f * yblock);
-				points[2] = new PointF(10 * xblock,3.15f * yblock);  
+				points[0] = new PointF(this.ActualLocation.X + 7.15f * xblock,this.ActualLocation.Y + 6.85f * yblock);
+				points[1] = new PointF(this.ActualLocation.X + 12.85f * xblock,this.ActualLocation.Y + 6.85f * yblock);
+				points[2] = new PointF(this.ActualLocation.X + 10 * xblock,this.ActualLocation.Y + 3.15f * yblock);  
 			}
 
 			// Angle 235 flips the shading ring gradient so the bevel looks sunken.
@@ -310,9 +310,9 @@ namespace WeldeLin.CustomGrid
 				return;
 			}
 
-			points[0] = new PointF(7f * xblock,3f * yblock);
-			points[1] = new PointF(13f * xblock,3f * yblock);
-			points[2] = new PointF(10 * xblock,7f * yblock);   
+			points[0] = new PointF(this.ActualLocation.X + 7f * xblock,this.ActualLocation.Y + 3f * yblock);
+			points[1] = new PointF(this.ActualLocation.X + 13f * xblock,this.ActualLocation.Y + 3f * yblock);
+			points[2] = new PointF(this.ActualLocation.X + 10 * xblock,this.ActualLocation.Y + 7f * yblock);   
 
 			lgb = new LinearGradientBrush(ClientRectangle, Color.LightGray, Color.FromArgb(75,75,75),45);
 			lgb2 = new LinearGradientBrush(ClientRectangle, ButtonColor, buttondark, 45);
