@@ -79,13 +79,14 @@ namespace WeldeLin.CustomGrid
 		{
 			get {return selectedindex;}
 			set {
-				// The index is not range-checked. Setting -1 or a value of Items.Count or more
-				// throws from the ArrayList indexer after selectedindex has already been stored.
+				// The index is not range-checked. Setting -1 clears the selection; a value below -1
+				// or of Items.Count or more throws from the ArrayList indexer after selectedindex has
+				// already been stored.
 				if (selectedindex != value)
 				{
 					selectedindex = value;
-					selectedtext = items[(int)value].ToString();
-					selectedobject = items[(int)value];
+					selectedtext = value == -1 ? null : items[(int)value].ToString();
+					selectedobject = value == -1 ? null : items[(int)value];
 					OnSelectedIndexChanged();
 				}
 			}
