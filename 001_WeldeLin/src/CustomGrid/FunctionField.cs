@@ -46,6 +46,7 @@ namespace WeldeLin.CustomGrid
 			set
 			{
 				this.function = value;
+				this.OnFunctionChanged();
 			}
 		}
 		bool codemode;
@@ -153,6 +154,7 @@ namespace WeldeLin.CustomGrid
 		{
 			// A disabled or read-only cell never creates an editor.
 			if (!_enabled | _displayOnly) return;
+			FinishEdit();
 			fp = new DumbFunctionParser();
 			fp.Font = ParentField.ParentControl.Font;
 			fp.BackColor = backcolor;
@@ -287,7 +289,7 @@ namespace WeldeLin.CustomGrid
 
 		private void FunctionField_MouseDown(object sender, MouseEventArgs e)
 		{
-			StartEdit();
+			if (_autoStartEdit) StartEdit();
 			
 		}
 	}
