@@ -179,5 +179,22 @@ namespace Tests
                 Assert.Equal(1 + 1000 - row.Frequency, changes);
             }
         }
+
+        [Fact]
+        public void AFractionalIncrementKeepsItsDecimalsWhereTheCultureWritesADecimalComma()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                LevelDetectorGridItem row = new LevelDetectorGridItem(new MyDataGrid(), "ld", 0, 1000, 1, 2);
+                row.Q = 2.25;
+                Assert.Equal(2.25, row.Q);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }

@@ -197,6 +197,7 @@ namespace WeldeLin.CustomGrid
         public void StartEdit()
 		{
 			if (!_enabled || _displayOnly) return;
+			FinishEdit();
 
 			// Create NumericTextBox
             numericbox = new NumericTextBox();
@@ -336,8 +337,8 @@ namespace WeldeLin.CustomGrid
             {
                 increment = value;
                 // Decimals come from the increment's text form: 0.25 gives 2 and 5 gives 0. The
-                // split is on '.', so a culture that writes a comma gives 0.
-                string[] temp = value.ToString().Split('.');
+                // text is written in the invariant culture, so the split on '.' holds everywhere.
+                string[] temp = value.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
                 if (temp.Length == 2)
                     this.decimals = temp[1].Length;
                 else
@@ -543,9 +544,9 @@ namespace WeldeLin.CustomGrid
             xblock = 2;
             yblock = 2;
  
-            clickregion = new Region(new Rectangle(ActualLocation, new Size(20, 20)));
+            clickregion = new Region(new Rectangle(ownerX, ownerY + size.Height / 2 - 10, 20, 20));
             this.gp.Reset();
-            this.gp.AddEllipse(ownerX + size.Height / 2 - 9, ownerY + 2, 18, 18);
+            this.gp.AddEllipse(ownerX + 2, ownerY + size.Height / 2 - 9, 18, 18);
             reg = new Region(gp);
 
             lgb1 = new LinearGradientBrush(new RectangleF(2 * xblock, 2 * yblock, 6 * xblock, 6 * yblock), buttoncolor.Color, Color.White, 90);
@@ -566,7 +567,7 @@ namespace WeldeLin.CustomGrid
         private void NumericControlField_MouseDown(object sender, MouseEventArgs e)
         {
             if (!_enabled || _displayOnly) return;
-            // clickregion is the 20x20 square at the field's origin. Clicks outside it count as
+            // clickregion is the 20x20 square around the button. Clicks outside it count as
             // edit-area clicks, and only clicks inside the ellipse reg start spinning.
             if (clickregion.IsVisible(e.X, e.Y))
             {
