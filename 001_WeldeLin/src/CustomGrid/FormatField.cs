@@ -141,6 +141,7 @@ namespace WeldeLin.CustomGrid
 		public void StartEdit()
 		{
 			if (!_enabled | _displayOnly) return;
+			FinishEdit();
 			numericbox = new FormatTextBox();
 			// Rebuilt from the parsed widths, so a stored "8" opens as "8.0".
 			numericbox.Text = intwidth.ToString() + "." + fracwidth.ToString();
@@ -215,7 +216,7 @@ namespace WeldeLin.CustomGrid
 
 		private void FormatField_MouseDown(object sender, MouseEventArgs e)
 		{
-			StartEdit();
+			if (_autoStartEdit) StartEdit();
 		}
 
 	}

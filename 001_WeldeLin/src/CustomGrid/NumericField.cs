@@ -125,7 +125,7 @@ namespace WeldeLin.CustomGrid
 
 		private void NumericField_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			this.StartEdit();
+			if (this._autoStartEdit) this.StartEdit();
 		}
 
 		private void t_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -147,13 +147,13 @@ namespace WeldeLin.CustomGrid
 		}
 
 		/// <summary>
-		/// Each call creates and adds a new editor. A previous one still on the parent stays there,
-		/// since only the latest reference is kept.
+		/// Each call closes an editor still open and creates and adds a new one.
 		/// </summary>
 		public void StartEdit ()
 		{
 			if (!_enabled | _displayOnly)
 				return;
+			this.FinishEdit();
 			numericbox = new NumericTextBox();
 			numericbox.Text = this.val.ToString();
 			numericbox.Font = this.ParentField.ParentControl.Font;

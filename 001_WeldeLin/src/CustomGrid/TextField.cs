@@ -77,6 +77,7 @@ namespace WeldeLin.CustomGrid
 		{
 			// Read-only and disabled fields never create an editor, so clicks on them do nothing.
 			if (!_enabled || _displayOnly) return;
+			this.FinishEdit();
 			textbox = new TextBox();
 			textbox.Text = this.text;
 			// The editor is placed on the parent control rather than inside this field, so its
@@ -177,7 +178,7 @@ namespace WeldeLin.CustomGrid
 		}
 		private void TextField_MouseDown(object sender, MouseEventArgs e)
 		{
-			this.StartEdit();
+			if (_autoStartEdit) this.StartEdit();
 		}
 		#endregion Private/protected methods
 	}
