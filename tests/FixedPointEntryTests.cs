@@ -73,5 +73,17 @@ namespace Tests
             Type(rb.numericTextBox1, "5");
             Assert.Equal(23, rb.numericTextBox2.Value);
         }
+
+        [Fact]
+        public void DCInputListenersSeeAFormatThatFillsTheWord()
+        {
+            DCInput dc = new DCInput();
+            double seen = 0;
+            dc.ValueChanged += delegate { seen = dc.FormatMSB + dc.FormatLSB; };
+            Type(dc.numericTextBox2, "20");
+            Assert.Equal(28, seen);
+            Type(dc.numericTextBox3, "1");
+            Assert.Equal(28, seen);
+        }
     }
 }

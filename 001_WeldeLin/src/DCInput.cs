@@ -237,11 +237,12 @@ namespace WeldeLin
 		{
 			if(!valuechanging)
 			{
-				OnValueChanged();
 				valuechanging = true;
-				// Listeners are notified before this recompute, so during the event the two format
-				// fields may not yet sum to DataLength.
+				// Listeners are notified after this recompute, so during the event the two format
+				// fields sum to DataLength.
 				numericTextBox3.Value = datalength - numericTextBox2.Value;
+				valuechanging = false;
+				OnValueChanged();
 			}
 			valuechanging = false;
 		}
@@ -250,9 +251,10 @@ namespace WeldeLin
 		{
 			if(!valuechanging)
 			{
-				OnValueChanged();
 				valuechanging = true;
 				numericTextBox2.Value = datalength - numericTextBox3.Value;
+				valuechanging = false;
+				OnValueChanged();
 			}
 			valuechanging = false;
 		}
