@@ -491,10 +491,9 @@ namespace WeldeLin
 			// Bilinear prewarp of the cutoff: X = tan(pi * frequency / Fs). Example: 1 kHz at 48
 			// kHz gives X of about 0.0655.
 			X= Math.Tan(W2 * T / 2);
-			// The condition is m == r, not m <= r. The body runs once, with m = 1, only when r is
-			// 1; for any other r no coefficients are set here. Inside it, indexing with [m]
-			// reaches the second section.
-			for (int m=1; m==r;m++)
+			// The body runs once for each m from 1 to r. In the even branch, indexing with [m]
+			// reaches the following section, so that block is skipped at m = r.
+			for (int m=1; m<=r;m++)
 			{
 				if (Math.IEEERemainder(n,2)==0)
 				{
@@ -507,7 +506,7 @@ namespace WeldeLin
 						a1[m-1]=((2 * d[m-1]) - (2 / Math.Pow(X,2))) / c0[m-1];
 						a2[m-1]=(1 / Math.Pow(X,2) - gp[m-1] / X + d[m-1]) / c0[m-1];
 					}
-					if (r>1)
+					if (r>1 && m<r)
 					{
 						c0[0]= 1/Math.Pow(X,2) + gp[0] / X +d[0] ; 
 						b0[0]= C * ((1 / Math.Pow(X,2) + fs[0] )/c0[0]);
@@ -525,20 +524,20 @@ namespace WeldeLin
 				}
 				else 
 				{
-					// For odd orders, index 0 is the first-order real-pole section, so its b2 and
-					// a2 are zero.
+					// For odd orders, index 0 first takes the first-order real-pole section (b2 and
+					// a2 zero); for m = 1 the second-order section below then overwrites it.
 					c0[0] = 1 / X + P;
 					b0[0] = C / c0[0];
 					b1[0] = b0[0];
 					b2[0] = 0;
 					a1[0] = (P-1/X) / c0[0];
 					a2[0] = 0;
-					c0[m] = 1/Math.Pow(X,2) + (gp[m] / X) + d[m] ; 
-					b0[m]= (1 / Math.Pow(X,2) + fs[m] ) /c0[m];
-					b1[m] =((2 * fs[m]) - (2 / Math.Pow(X,2)))/c0[m];
-					b2[m]= b0[m];
-					a1[m]= ((2 * d[m]) - (2 / Math.Pow(X,2))) / c0[m];
-					a2[m]= (1 / Math.Pow(X,2) - gp[m] / X +d[m]) / c0[m];
+					c0[m-1] = 1/Math.Pow(X,2) + (gp[m-1] / X) + d[m-1] ; 
+					b0[m-1]= (1 / Math.Pow(X,2) + fs[m-1] ) /c0[m-1];
+					b1[m-1] =((2 * fs[m-1]) - (2 / Math.Pow(X,2)))/c0[m-1];
+					b2[m-1]= b0[m-1];
+					a1[m-1]= ((2 * d[m-1]) - (2 / Math.Pow(X,2))) / c0[m-1];
+					a2[m-1]= (1 / Math.Pow(X,2) - gp[m-1] / X +d[m-1]) / c0[m-1];
 				}
 			}
 			// Each pass overwrites the previous one, so only the last section (index r - 1) is
@@ -661,8 +660,8 @@ namespace WeldeLin
 			// The high-pass form uses a reciprocal prewarp, 1/tan(pi * frequency / Fs). The b1 and a1
 			// signs below are flipped to turn the low-pass prototype into a high-pass one.
 			X= 1 / Math.Tan(W2 * T / 2);
-			// This loop runs the same way as the low-pass one: a single pass, only when r is 1.
-			for (int m=1; m==r;m++){
+			// This loop runs the same way as the low-pass one.
+			for (int m=1; m<=r;m++){
 				if (Math.IEEERemainder(n,2)==0)
 				{
 					if (r == 1)
@@ -674,7 +673,7 @@ namespace WeldeLin
 						a1[m-1]=(-2 * d[m-1] + 2 / Math.Pow(X,2)) / c0[m-1];
 						a2[m-1]=(1 / Math.Pow(X,2) - gp[m-1] / X + d[m-1]) / c0[m-1];
 					}
-					if (r>1)
+					if (r>1 && m<r)
 					{
 						c0[0]= 1/Math.Pow(X,2) + gp[0] / X +d[0] ; 
 						b0[0]= C * ((1 / Math.Pow(X,2) + fs[0] )/c0[0]);
@@ -698,12 +697,12 @@ namespace WeldeLin
 					b2[0] = 0;
 					a1[0] = (-P + 1/X) / c0[0];
 					a2[0] = 0;
-					c0[m] = 1/Math.Pow(X,2) + gp[m] / X +d[m] ; 
-					b0[m]= (1 / Math.Pow(X,2) + fs[m] ) /c0[m];
-					b1[m] =(-2 * fs[m] + 2 / Math.Pow(X,2))/c0[m];
-					b2[m]= b0[m];
-					a1[m] =(-2 * d[m] + 2 / Math.Pow(X,2)) / c0[m];
-					a2[m]=(1 / Math.Pow(X,2) - gp[m] / X + d[m]) / c0[m];
+					c0[m-1] = 1/Math.Pow(X,2) + gp[m-1] / X +d[m-1] ; 
+					b0[m-1]= (1 / Math.Pow(X,2) + fs[m-1] ) /c0[m-1];
+					b1[m-1] =(-2 * fs[m-1] + 2 / Math.Pow(X,2))/c0[m-1];
+					b2[m-1]= b0[m-1];
+					a1[m-1] =(-2 * d[m-1] + 2 / Math.Pow(X,2)) / c0[m-1];
+					a2[m-1]=(1 / Math.Pow(X,2) - gp[m-1] / X + d[m-1]) / c0[m-1];
 				}
 			}
 
