@@ -167,7 +167,10 @@ namespace WeldeLin
 		/// <param name="e">Arguments reqarding the event</param>
 		private void LevelIndicator_Paint(object sender, PaintEventArgs e)
 		{
-			FillRoundedRectangle(ClientRectangle, 2f, e.Graphics, new SolidBrush(BackColor));
+			using(SolidBrush backBrush = new SolidBrush(BackColor))
+			{
+				FillRoundedRectangle(ClientRectangle, 2f, e.Graphics, backBrush);
+			}
 			e.Graphics.FillRectangle(lgb1, levelrect);
 			// The peak marker is drawn only in normal mode, as a 2 pixel line just above the peak
 			// level.
@@ -198,7 +201,10 @@ namespace WeldeLin
 			{
 				// The brush spans the whole client area, so a bar always shows the part of the
 				// gradient that matches its height, not the full range.
-				lgb1 = new LinearGradientBrush(ClientRectangle, Color.Red, Color.Yellow, 90);
+				if(ClientRectangle.Width > 0 && ClientRectangle.Height > 0)
+				{
+					lgb1 = new LinearGradientBrush(ClientRectangle, Color.Red, Color.Yellow, 90);
+				}
 			
 				// yunit is recomputed on every resize, so a stored position keeps its percentage
 				// when the control's height changes.
@@ -207,7 +213,10 @@ namespace WeldeLin
 			}
 			else
 			{
-				lgb1 = new LinearGradientBrush(ClientRectangle, Color.Yellow, Color.Lime, 90);
+				if(ClientRectangle.Width > 0 && ClientRectangle.Height > 0)
+				{
+					lgb1 = new LinearGradientBrush(ClientRectangle, Color.Yellow, Color.Lime, 90);
+				}
 
 				yunit = this.Height / 100.00;
 				levelrect = new Rectangle(0, 0, this.Width, (int)(yunit * position));
