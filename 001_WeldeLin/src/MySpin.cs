@@ -421,7 +421,7 @@ namespace WeldeLin
 				else if(xoffset >80 && xoffset < 100) {CurrentValue += 50*speed*increment;}
 				else if(xoffset >100 && xoffset < 150) {CurrentValue += 100*speed*increment;}
 				else if(xoffset >150 && xoffset < 200) {CurrentValue += 200*speed*increment;}
-				else if(xoffset >200) {CurrentValue = (int)(CurrentValue * 1.08);}
+				else if(xoffset >200) {CurrentValue = Math.Max(CurrentValue * 1.08, CurrentValue + increment);}
 				else{CurrentValue += increment;}
 			}
 			if(xdist < 0) 
@@ -432,7 +432,7 @@ namespace WeldeLin
 					else if(xoffset >80 && xoffset < 100) {CurrentValue -= 50*speed*increment;}
 					else if(xoffset >100 && xoffset < 150) {CurrentValue -= 100*speed*increment;}
 					else if(xoffset >150 && xoffset < 200) {CurrentValue -= 200*speed*increment;}
-					else if(xoffset >200) {CurrentValue = (int)(CurrentValue / 1.08);}
+					else if(xoffset >200) {CurrentValue = Math.Min(CurrentValue / 1.08, CurrentValue - increment);}
 				else{CurrentValue -= increment;}				
 				
 			}

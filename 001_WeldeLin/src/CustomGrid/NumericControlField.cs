@@ -440,7 +440,7 @@ namespace WeldeLin.CustomGrid
                                         Value += 200 * this.speed*increment;
                                     else
                                         if (dif > 200)
-                                            Value = (int)(Value * 1.08);
+                                            Value = Math.Max(Value * 1.08, Value + increment);
                                         else
                                             Value += increment;
 
@@ -466,7 +466,7 @@ namespace WeldeLin.CustomGrid
                                         Value -= 200 * this.speed*increment;
                                     else
                                         if (dif > 200)
-                                            Value = (int)(Value / 1.08);
+                                            Value = Math.Min(Value / 1.08, Value - increment);
                                         else
                                             Value -= increment;
             }
