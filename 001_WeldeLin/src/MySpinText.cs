@@ -160,6 +160,9 @@ namespace WeldeLin
 				// when on the right.
 				if(CurrentPos==ButtonPos.right)offset=20*xblock;
 				UpdateControl();
+				SetArrowDir();
+				lgb1 = new LinearGradientBrush(new RectangleF(2*xblock+offset,2*yblock,6*xblock, 6*yblock),buttoncolor.Color,System.Drawing.Color.White,90);
+				lgb2 = new LinearGradientBrush(new RectangleF(2*xblock+offset,2*yblock,6*xblock, 6*yblock),buttoncolor.Color,System.Drawing.Color.White,0f);
 				Invalidate();
 			}
 		}
@@ -391,9 +394,9 @@ namespace WeldeLin
 				{
 					if(ButtonPosition==ButtonPos.left)
 					{
-						// The comparison uses yblock on the x axis, so the left/right split
-						// follows the control height, not the width.
-						if(e.X>(int)(5*yblock))
+						// The comparison uses xblock on the x axis, so the left/right split
+						// follows the button centre across the width.
+						if(e.X>(int)(5*xblock))
 						{
 							xdist = 1; 
 						}
@@ -404,7 +407,7 @@ namespace WeldeLin
 					}
 					if(ButtonPosition==ButtonPos.right)
 					{
-						if(e.X>(int)(25*yblock))
+						if(e.X>(int)(25*xblock))
 						{
 							xdist = 1; 
 						}
@@ -515,7 +518,7 @@ namespace WeldeLin
 				else if(test>80 && test<100) CurrentValue += 50*speed*increment;
 				else if(test>100 && test<150) CurrentValue += 100*speed*increment;
 				else if(test>150 && test<200) CurrentValue += 200*speed*increment;
-				else if(test>200) CurrentValue=(int)(CurrentValue*1.08);
+				else if(test>200) CurrentValue=Math.Max(CurrentValue*1.08, CurrentValue+increment);
 				
 				else CurrentValue += increment;
 			}
@@ -527,7 +530,7 @@ namespace WeldeLin
 				else if(test>80 && test<100) CurrentValue -= 50*speed*increment;
 				else if(test>100 && test<150) CurrentValue -= 100*speed*increment;
 				else if(test>150 && test<200) CurrentValue -= 200*speed*increment;
-				else if(test>200) CurrentValue=(int)(CurrentValue/1.08);
+				else if(test>200) CurrentValue=Math.Min(CurrentValue/1.08, CurrentValue-increment);
 				
 				else CurrentValue -= increment;
 			}
