@@ -267,6 +267,9 @@ namespace ParametricEQControl
 				}
 
 				UpdateControl();
+				SetArrowDir();
+				lgb1 = new LinearGradientBrush(new RectangleF(2 * xblock + offset, 2 * yblock, 6 * xblock, 6 * yblock), buttoncolor.Color, Color.White, 90);
+				lgb2 = new LinearGradientBrush(new RectangleF(2 * xblock + offset, 2 * yblock, 6 * xblock, 6 * yblock), buttoncolor.Color, Color.White, 0f);
 				this.Invalidate();
 			}
 		}
@@ -512,7 +515,7 @@ namespace ParametricEQControl
 				{
 					if(ButtonPosition == ButtonPos.left)
 					{
-						if(e.X > (int) (5 * yblock))
+						if(e.X > (int) (5 * xblock))
 						{
 							xdist = 1;
 						}
@@ -525,7 +528,7 @@ namespace ParametricEQControl
 					
 					if(ButtonPosition == ButtonPos.right)
 					{
-						if(e.X > (int) (25 * yblock))
+						if(e.X > (int) (25 * xblock))
 						{
 							xdist = 1;
 						}
@@ -735,10 +738,10 @@ namespace ParametricEQControl
 									{
 										if(temp > 200)
 										{
-											// Beyond 200 px the value grows by 8 % and is
-											// truncated to a whole number. For example, 50 becomes
-											// 54, and 0 stays 0.
-											CurrentValue = (int) (CurrentValue * 1.08);
+											// Beyond 200 px the value grows by 8 %, and by at
+											// least one increment. For example, 50 becomes 54,
+											// and 0 becomes the increment.
+											CurrentValue = Math.Max(CurrentValue * 1.08, CurrentValue + increment);
 										}
 						
 										else
@@ -799,10 +802,10 @@ namespace ParametricEQControl
 									{
 										if(temp > 200)
 										{
-											// Dividing by 1.08 and truncating shrinks the value.
-											// For example, 54 becomes 50, and values below 1.08
-											// drop to 0.
-											CurrentValue = (int) (CurrentValue / 1.08);
+											// Dividing by 1.08 shrinks the value, by at least
+											// one increment. For example, 54 becomes 50, and 0
+											// becomes minus the increment.
+											CurrentValue = Math.Min(CurrentValue / 1.08, CurrentValue - increment);
 										}
 						
 										else
