@@ -129,6 +129,28 @@ namespace Tests
         }
 
         [Fact]
+        public void AMetricRoomOverThirtyMetresChangesToFeetAndOpensAgain()
+        {
+            using (Form form = new Form())
+            {
+                Surround s = new Surround();
+                form.Controls.Add(s);
+                form.Show();
+                PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
+                Mouse(s, "OnMouseDown", MouseButtons.Right, new PointF(5, 5));
+                PositionWindow pw = s.PW;
+                ((ComboBox)pw.Controls["units"]).SelectedIndex = 1;
+                ((NumericUpDown)pw.Controls["width"]).Value = 40;
+                ((Button)pw.Controls["resize"]).PerformClick();
+                ((ComboBox)pw.Controls["units"]).SelectedIndex = 0;
+                Assert.Equal(131.232m, ((NumericUpDown)pw.Controls["width"]).Value);
+                pw.Close();
+                using (PositionWindow again = new PositionWindow(s))
+                    Assert.Equal(131.232m, ((NumericUpDown)again.Controls["width"]).Value);
+            }
+        }
+
+        [Fact]
         public void DimensionsRoundTripThroughSerialisation()
         {
             BinaryFormatter f = new BinaryFormatter();

@@ -89,10 +89,10 @@ namespace WeldeLin.SurroundSound
 			// combos start at index -1, so this assignment always raises SelectedIndexChanged and
 			// loads the boxes for the chosen system.
 			coordinates.SelectedIndex = s.CoorMode;
-			// width and length accept 1 to 100 (the designer minimum and the default maximum);
-			// NumericUpDown throws when a room size outside that range is assigned.
-			width.Value = (decimal) s.RoomDim.Width;
-			length.Value = (decimal) s.RoomDim.Length;
+			// width and length accept 1 to 100 (the designer minimum and the default maximum),
+			// widened where the room is larger, as it is after a change to feet.
+			width.Value = this.Fit(width, (decimal) s.RoomDim.Width);
+			length.Value = this.Fit(length, (decimal) s.RoomDim.Length);
 			
 			// Index 0 is "English (US)", the feet entry; 1 is "Metric".
 			if(s.RoomDim.RoomUnits == Units.Feet){
@@ -800,6 +800,15 @@ namespace WeldeLin.SurroundSound
 		}
 		#endregion
 
+		/// <summary>
+		/// Widens the range of box when needed so that v can be assigned to it, and returns v.
+		/// </summary>
+		private decimal Fit(NumericUpDown box, decimal v){
+			if(v > box.Maximum) box.Maximum = v;
+			if(v < box.Minimum) box.Minimum = v;
+			return v;
+		}
+
 		private void PositionWindow_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
@@ -821,43 +830,43 @@ namespace WeldeLin.SurroundSound
 						// 3.2808 converts metres to feet, so 5.00 m becomes 16.404 ft. width and
 						// length have no ValueChanged handler, so the room size in the control
 						// changes only when Resize is clicked.
-						this.width.Value = this.width.Value * (decimal)3.2808;
-						this.length.Value = this.length.Value * (decimal)3.2808;
+						this.width.Value = this.Fit(this.width, this.width.Value * (decimal)3.2808);
+						this.length.Value = this.Fit(this.length, this.length.Value * (decimal)3.2808);
 						if(this.mode == 0){
 							label1.Text = "x (ft)";
 							label2.Text = "y (ft)";
 							label10.Text = "x (ft)";
 							label9.Text = "y (ft)";
-							this.xhead.Value = this.xhead.Value * (decimal)3.2808;
-							this.yhead.Value = this.yhead.Value * (decimal)3.2808;
+							this.xhead.Value = this.Fit(this.xhead, this.xhead.Value * (decimal)3.2808);
+							this.yhead.Value = this.Fit(this.yhead, this.yhead.Value * (decimal)3.2808);
 							
 							// Only boxes for sources that exist are converted; the others keep
 							// their values.
 							for(int i = 0; i<this.surroundcontrol.SourceList.Count; i++){
 								switch(i){
 									case 0:
-										this.xs1.Value = this.xs1.Value * (decimal)3.2808;
-										this.ys1.Value = this.ys1.Value * (decimal)3.2808;
+										this.xs1.Value = this.Fit(this.xs1, this.xs1.Value * (decimal)3.2808);
+										this.ys1.Value = this.Fit(this.ys1, this.ys1.Value * (decimal)3.2808);
 										break;
 									case 1: 
-										this.xs2.Value = this.xs2.Value * (decimal)3.2808;
-										this.ys2.Value = this.ys2.Value * (decimal)3.2808;
+										this.xs2.Value = this.Fit(this.xs2, this.xs2.Value * (decimal)3.2808);
+										this.ys2.Value = this.Fit(this.ys2, this.ys2.Value * (decimal)3.2808);
 										break;
 									case 2: 
-										this.xs3.Value = this.xs3.Value * (decimal)3.2808;
-										this.ys3.Value = this.ys3.Value * (decimal)3.2808;
+										this.xs3.Value = this.Fit(this.xs3, this.xs3.Value * (decimal)3.2808);
+										this.ys3.Value = this.Fit(this.ys3, this.ys3.Value * (decimal)3.2808);
 										break;
 									case 3: 
-										this.xs4.Value = this.xs4.Value * (decimal)3.2808;
-										this.ys4.Value = this.ys4.Value *(decimal)3.2808;
+										this.xs4.Value = this.Fit(this.xs4, this.xs4.Value * (decimal)3.2808);
+										this.ys4.Value = this.Fit(this.ys4, this.ys4.Value *(decimal)3.2808);
 										break;
 									case 4: 
-										this.xs5.Value = this.xs5.Value * (decimal)3.2808;
-										this.ys5.Value = this.ys5.Value * (decimal)3.2808;
+										this.xs5.Value = this.Fit(this.xs5, this.xs5.Value * (decimal)3.2808);
+										this.ys5.Value = this.Fit(this.ys5, this.ys5.Value * (decimal)3.2808);
 										break;
 									case 5: 
-										this.xs6.Value = this.xs6.Value * (decimal)3.2808;
-										this.ys6.Value = this.ys6.Value * (decimal)3.2808;
+										this.xs6.Value = this.Fit(this.xs6, this.xs6.Value * (decimal)3.2808);
+										this.ys6.Value = this.Fit(this.ys6, this.ys6.Value * (decimal)3.2808);
 										break;
 								}
 							}
@@ -870,27 +879,27 @@ namespace WeldeLin.SurroundSound
 							label2.Text = "angle (deg)";
 							label10.Text = "r (ft)";
 							label9.Text = "angle (deg)";
-							this.xhead.Value = this.xhead.Value * (decimal)3.2808;
+							this.xhead.Value = this.Fit(this.xhead, this.xhead.Value * (decimal)3.2808);
 
 							for(int i = 0; i<this.surroundcontrol.SourceList.Count; i++){
 								switch(i){
 									case 0:
-										this.xs1.Value = this.xs1.Value * (decimal)3.2808;
+										this.xs1.Value = this.Fit(this.xs1, this.xs1.Value * (decimal)3.2808);
 										break;
 									case 1: 
-										this.xs2.Value = this.xs2.Value * (decimal)3.2808;
+										this.xs2.Value = this.Fit(this.xs2, this.xs2.Value * (decimal)3.2808);
 										break;
 									case 2: 
-										this.xs3.Value = this.xs3.Value * (decimal)3.2808;
+										this.xs3.Value = this.Fit(this.xs3, this.xs3.Value * (decimal)3.2808);
 										break;
 									case 3: 
-										this.xs4.Value = this.xs4.Value * (decimal)3.2808;
+										this.xs4.Value = this.Fit(this.xs4, this.xs4.Value * (decimal)3.2808);
 										break;
 									case 4: 
-										this.xs5.Value = this.xs5.Value * (decimal)3.2808;
+										this.xs5.Value = this.Fit(this.xs5, this.xs5.Value * (decimal)3.2808);
 										break;
 									case 5: 
-										this.xs6.Value = this.xs6.Value * (decimal)3.2808;
+										this.xs6.Value = this.Fit(this.xs6, this.xs6.Value * (decimal)3.2808);
 										break;
 								}
 							}
@@ -1311,6 +1320,7 @@ namespace WeldeLin.SurroundSound
 				this.xhead.Value = (decimal) s.Head1.PolarLocation.Radius;
 				this.yhead.Value = (decimal) s.Head1.PolarLocation.Angle;
 				for(int i=0; i<s.SourceList.Count;i++){
+					this.EnableCoor(i, true);
 					switch(i){
 						case 0:
 							this.xs1.Value = (decimal) ((Source)s.SourceList[0]).PolarLocation.Radius;
