@@ -118,5 +118,15 @@ namespace Tests
             Assert.Equal("max delay fmax fdelay lfo mix", raised);
             Assert.Equal(new[] { 30, 1.5, 50 }, new[] { flange.DelayValue, flange.LFOVal, flange.WDMix });
         }
+
+        [Fact]
+        public void TrackingFilterQIsTheKnobsValueFromTheStart()
+        {
+            TrackingFiltCTRL tracking = new TrackingFiltCTRL();
+            KnobPlusText knob = Field<KnobPlusText>(tracking, "knobPlusText1");
+            Assert.Equal(knob.Value, tracking.QVal);
+            tracking.QVal = 0.707;
+            Assert.Equal(tracking.QVal, knob.Value);
+        }
     }
 }

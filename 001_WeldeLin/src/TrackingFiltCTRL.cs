@@ -204,6 +204,7 @@ namespace WeldeLin
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			_Q = knobPlusText1.Value;
 		}
 
 		/// <summary> 
