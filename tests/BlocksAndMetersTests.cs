@@ -215,5 +215,20 @@ namespace Tests
                 Assert.Equal(5, delay.ComboB.SelectedItem);
             }
         }
+
+        [Fact]
+        public void ShadedPartsShrinkToNothingAndComeBack()
+        {
+            Block3D block = new Block3D();
+            Pipe3D pipe = new Pipe3D { Look = directions.updown };
+            LevelIndicator meter = new LevelIndicator { Width = 10 };
+            block.Height = pipe.Height = meter.Height = 0;   // docked parts of a minimized window
+            block.Height = pipe.Height = meter.Height = 40;
+            block.BorderWidth = 0;
+            pipe.CrossWidth = 0;
+            meter.Position = 50;
+            Color bar = Shot(meter).GetPixel(5, 35);
+            Assert.True(bar.R > 200 && bar.B < 100);   // the red to yellow bar, drawn at the new height
+        }
     }
 }

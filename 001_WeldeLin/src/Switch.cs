@@ -152,6 +152,8 @@ namespace WeldeLin
 
 		private void UpdateParams()
 		{
+			if (this.Width<=0 || this.Height<=0)
+				return;
 			// Work in grid units of a tenth of the width and a twentieth of the height; at the
 			// default 25x50, x is 2.5 and y is 2.5.
 			x=(float)(this.Width/10.0);

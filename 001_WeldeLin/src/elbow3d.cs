@@ -98,6 +98,8 @@ namespace WeldeLin
 
 		private void UpdateParams()
 		{
+			if (this.Width<=0 || this.Height<=0)
+				return;
 			if(Look == mode.upright)
 			{
 				path1.Reset();

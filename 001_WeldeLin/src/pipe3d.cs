@@ -187,17 +187,19 @@ namespace WeldeLin
 
 		private void UpdateParams()
 		{
+			if (this.Width<=0 || this.Height<=0)
+				return;
 			if (Look == directions.leftright)
 			{
 				lgb1=new LinearGradientBrush(this.ClientRectangle,PipeLight,PipeDark,90.0F);
 				lgb2=new LinearGradientBrush(this.ClientRectangle,PipeLight,PipeDark,0.0F);
-				lgb3=new LinearGradientBrush(new Rectangle(this.Width-crosswidth, 0,crosswidth,this.Height),EndLight,EndDark,0.0F);	
+				lgb3=new LinearGradientBrush(new Rectangle(this.Width-crosswidth, 0,Math.Max(1,crosswidth),this.Height),EndLight,EndDark,0.0F);	
 			}
 			if (Look == directions.updown)
 			{
 				lgb1=new LinearGradientBrush(this.ClientRectangle,PipeLight,PipeDark,0.0F);
 				lgb2=new LinearGradientBrush(this.ClientRectangle,PipeLight,PipeDark,90.0F);
-				lgb3=new LinearGradientBrush(new Rectangle(this.Width-crosswidth, 0,crosswidth,this.Height),EndLight,EndDark,0.0F);
+				lgb3=new LinearGradientBrush(new Rectangle(this.Width-crosswidth, 0,Math.Max(1,crosswidth),this.Height),EndLight,EndDark,0.0F);
 			}
 		}
 	}
