@@ -177,6 +177,7 @@ namespace Analog.BaseLib.IC
             FriendlyName = packFrom.FriendlyName;
             parameterName = packFrom.parameterName;
             address = packFrom.address;
+            repnumber = packFrom.repnumber;
             // Goes through CopyValueTo so the clone never shares the byte array with the source.
             packFrom.CopyValueTo(this);
             data = null;
