@@ -260,7 +260,7 @@ namespace Analog.Data
 			// still fills upward.
 			int lastPosition = EndRange(ref positionSrc, 32, -bitsActive, false);
 			EndRange(ref positionDst, destination.Count, bitsActive, true);
-			bitsActive--;	//pour le BitArray destination...
+			bitsActive = lastPosition + positionSrc;	//pour le BitArray destination...
 			while(positionSrc>=lastPosition)
 			{
 				destination[positionDst] = ((source & (uint)(1<<(bitsActive-positionSrc)))==0 ? false : true);
@@ -309,7 +309,7 @@ namespace Analog.Data
 		public static BitArray Bits(uint source, int bitsActive, bool rightJustify)	//bitsActive must be positive
 		{
 			BitArray list = new BitArray(bitsActive);
-			GetBits(ref list, 0, source, (rightJustify ? 0 : 32-bitsActive), bitsActive);
+			GetBits(ref list, 0, source, (rightJustify ? bitsActive-1 : 31), bitsActive);
 			return list;
 		}
 		public static BitArray Bits(int source, int bitsActive, bool rightJustify)	//bitsActive < 0 is sign signed
@@ -333,7 +333,7 @@ namespace Analog.Data
 			ulong temp = destination;
 			EndRange(ref positionSrc, source.Count, bitsActive, false);
 			int lastPosition = EndRange(ref positionDst, 8, bitsActive, true);
-			temp &= (byte)Mask(bitsActive, 1);
+			temp &= ~(((ulong)1<<(lastPosition+1)) - ((ulong)1<<positionDst));
 			while(positionDst<=lastPosition)
 			{
 				if(source[positionSrc])
@@ -347,7 +347,7 @@ namespace Analog.Data
 		{
 			EndRange(ref positionSrc, source.Count, bitsActive, false);
 			int lastPosition = EndRange(ref positionDst, 32, bitsActive, true);
-			destination = (uint)(destination & Mask(bitsActive, 4));
+			destination = (uint)(destination & ~(((ulong)1<<(lastPosition+1)) - ((ulong)1<<positionDst)));
 			while(positionDst<=lastPosition)
 			{
 				if(source[positionSrc])
@@ -360,7 +360,7 @@ namespace Analog.Data
 		{
 			EndRange(ref positionSrc, source.Count, bitsActive, false);
 			int lastPosition = EndRange(ref positionDst, 32, bitsActive, true);
-			destination = (int)(destination & Mask(bitsActive, 4));
+			destination &= ~(int)(((ulong)1<<(lastPosition+1)) - ((ulong)1<<positionDst));
 			while(positionDst<=lastPosition)
 			{
 				if(source[positionSrc])
