@@ -454,7 +454,7 @@ namespace Analog.Data
             string dest = "";
             int binLeft, binPreserved = 0;
             formatUp = formatUp.Remove(0, 1);
-            if (!(formatUp.StartsWith("D") || formatUp.StartsWith("X")))
+            if (!(formatUp.StartsWith("B") || formatUp.StartsWith("D") || formatUp.StartsWith("X")))
                 formatUp = "";
 
             if (formatUp.StartsWith("B"))	//binary print out
@@ -470,7 +470,7 @@ namespace Analog.Data
             }
             else	// any positif form array of byte fixed length 
             {
-                binPreserved = int.Parse(formatUp);
+                binPreserved = formatUp.Length > 1 ? int.Parse(formatUp.Remove(0, 1)) : (source.Length - msbytePosition) * 8 - bitOffset;
                 if (binPreserved > 0)
                     formatUp.Remove(0, (binPreserved > 9) ? 2 : 1); //the part before the ':'
                 binLeft = 0;
