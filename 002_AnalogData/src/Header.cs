@@ -16,7 +16,7 @@ namespace Analog.Data
                 sourceOffset = source.Length; return false;
             }
             source = source.ToUpper();
-            if (source.StartsWith(@"T")) { sourceOffset++; return true; }
+            if (source[sourceOffset] == 'T') { sourceOffset++; return true; }
             return false;
         }
         public static bool FindT(ref string source)
@@ -39,9 +39,10 @@ namespace Analog.Data
         }
         public static int FindName(string name, string source, int sourceOffset)
         {
-            if (source.IndexOf(name, sourceOffset) >= 0)
+            int found = source.IndexOf(name, sourceOffset);
+            if (found >= 0)
             {
-                sourceOffset += name.Length;
+                sourceOffset = found + name.Length;
                 AfterEqual(source, ref sourceOffset, 5);
             }
             return sourceOffset;
