@@ -34,6 +34,7 @@ namespace Analog.Data.Persistor {
 		}
 
 		public override MenuItem SettingsSubMenus(MenuItem settingsMenu, object target, object topOptions) {
+			Update(target);
 			settingsMenu.Disposed+=new EventHandler(disposeMenus);
 			settingsMenu.MenuItems.Add(new MenuItem("-"));
 			settingsMenu.MenuItems.Add(new MenuItem("-"));

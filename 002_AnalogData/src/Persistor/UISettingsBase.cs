@@ -34,7 +34,7 @@ namespace Analog.Data.Persistor {
 			return(persistor==null);
 		}
 		protected virtual void disposeMenus(object sender, EventArgs evt) {
-			if(IsClosed()) Close();
+			if(!IsClosed()) Close();
 		}
 		public bool IsProject {
 			get { return _isProject;}
