@@ -23,6 +23,7 @@ namespace Analog.Data {
 		public PopupHistory(Point location,object[] list) {
 			InitializeComponent();
 
+			StartPosition=FormStartPosition.Manual;
 			Top=location.Y;
 			Left=location.X;
 			listBox1.Items.AddRange(list);
