@@ -219,5 +219,16 @@ namespace Tests
             box.Text = text;
             Raise(box, "OnKeyUp", new KeyEventArgs(Keys.Return));
         }
+
+        [Fact]
+        public void InvertedAlarmBondTicksWhenTheDataLeavesTheAlarmValue()
+        {
+            UIData mode = new UIData(null, "Mode", 3);
+            CheckBox box = new CheckBox();
+            box.CheckedChanged += mode.Bind(box, "Checked", "", true, 3);
+            Assert.False(box.Checked);
+            mode.Data = 4;
+            Assert.True(box.Checked);
+        }
     }
 }

@@ -48,6 +48,7 @@ namespace Analog.Data.UI
 		/// </summary>
 		protected internal void CheckSet(ref object innerVal, object proposedVal)
 		{
+			if(proposedVal == null) { innerVal = null; return; }
 			Type t = proposedVal.GetType();
 			if(_isBool)
 			{
@@ -71,7 +72,7 @@ namespace Analog.Data.UI
 				
 					if(_dataMember == string.Empty)  //dataMember == string.empty so _dataSource is an IDataSource
 					{
-                        if(((IDataSource)_dataSource).Data.GetType() == t)
+                        if(((IDataSource)_dataSource).Data == null || ((IDataSource)_dataSource).Data.GetType() == t)
 						{
 							innerVal = proposedVal;
 							return;
@@ -81,9 +82,9 @@ namespace Analog.Data.UI
 					
 					//Check if it is a field or a property
 					property =  _dataSource.GetType().GetProperty(_dataMember,t);
-                    // A matching property with a null current value is not accepted here and falls
-                    // through to the descriptor check.
-                    if(property != null) if(property.GetValue(_dataSource,null) != null)
+                    // A property whose declared type matches is accepted here; otherwise the
+                    // descriptor check runs.
+                    if(property != null)
 					{
 						innerVal = proposedVal;
 						return;
@@ -245,6 +246,7 @@ namespace Analog.Data.UI
 				else
 			{
 				UIBindingAlarm uibond = new UIBindingAlarm(ctrl,property,dataSource,dataMember,alarmValue);
+				uibond.InvertLogic = invertLogic;
 				return uibond.Bind();
 			}
 		}
@@ -260,11 +262,12 @@ namespace Analog.Data.UI
 		}
 			
 		/// <summary>
-		/// Falls back to Equals for non-comparable values and reports any inequality as 1; x must
-		/// not be null.
+		/// Falls back to Equals for non-comparable values and reports any inequality as 1; a null
+		/// x equals only a null y.
 		/// </summary>
 		public int Compare(object x, object y)
 		{
+			if(x == null) return (y == null) ? 0 : 1;
 			if(x is IComparable) return ((IComparable)x).CompareTo(y);
             else if(x.Equals(y)) return 0;
             return 1;
