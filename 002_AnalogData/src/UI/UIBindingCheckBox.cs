@@ -20,10 +20,13 @@ namespace Analog.Data.UI
         public UIBindingCheckBox(CheckBox box, object dataSource, string dataMember, params object[] alarmValues )
             :base(box,"CheckState",dataSource,dataMember,alarmValues[0])
         {
+            _checkedValue = alarmValues[0];
         }
     	public UIBindingCheckBox(string name, CheckBox box, object dataSource, string dataMember, params object[] alarmValues )
             :base(name, box,"CheckState",dataSource,dataMember,alarmValues[0])
-        {}
+        {
+            _checkedValue = alarmValues[0];
+        }
 
         internal override void ClearEvents()
         {
