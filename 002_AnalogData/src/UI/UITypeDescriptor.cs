@@ -97,7 +97,7 @@ namespace Analog.Data.UI
 
         #region class overides
 
-        public override bool Equals(object obj) { return _innerType.Equals(obj); }
+        public override bool Equals(object obj) { UITypeDescriptor d = obj as UITypeDescriptor; return _innerType.Equals(d != null ? d._innerType : obj); }
         public override string ToString()
         {
             return _innerType.ToString();
