@@ -76,6 +76,14 @@ namespace Tests
         }
 
         [Fact]
+        public void DecimalFormatsWithPrefixOrSeparatorShowTheValue()
+        {
+            FixInt32 value = new FixInt32(8, 4, 12.3125);
+            Assert.Equal("12|5", value.ToString("D|", null));
+            Assert.Equal("12.31", value.ToString("TF2", null));
+        }
+
+        [Fact]
         public void TextWithAnEqualSignAfterTheSizeParses()
         {
             Assert.Equal(-0.25, FixInt32.Parse("s5^23 = -0.25").DataFloat);

@@ -436,6 +436,7 @@ namespace Analog.FixInt
 				}
 				else
 				{
+					string numFormat=format.Substring(formatOffset).Replace(sep.ToString(),"").Replace("!","");
 					switch(format[formatOffset])
 					{
 						case 'D':
@@ -443,12 +444,12 @@ namespace Analog.FixInt
 							{
 								//int width has been limited to 2 byte on parse it could be more int width,
 								//but reading back on float into corresponding fixInt would cotain only 2 bytes.
-								resultStr=fixInt._integer.ToString(format,formatProvider)+spStr+fixInt._fraction.ToString(format,formatProvider);
+								resultStr=fixInt._integer.ToString(numFormat,formatProvider)+spStr+fixInt._fraction.ToString(numFormat,formatProvider);
 							}
 							else
 							{
 								int uncutted=fixInt.DataInt;
-								resultStr=uncutted.ToString(format,formatProvider);
+								resultStr=uncutted.ToString(numFormat,formatProvider);
 								// If the formatted raw word does not begin with a digit, plain
 								// decimal is used instead.
 								if(resultStr.Length>0&&!Char.IsDigit(resultStr[0]))
@@ -459,7 +460,7 @@ namespace Analog.FixInt
 							break;
 						default:
 							// Any other format code formats the float value.
-							resultStr=fixInt.DataFloat.ToString(format,formatProvider);  //in C use format U string
+							resultStr=fixInt.DataFloat.ToString(numFormat,formatProvider);  //in C use format U string
 							break;
 					}
 				}
