@@ -47,10 +47,10 @@ namespace Analog.FixInt
 			{
 				fieldBitsCounter -= _fields[fieldIndex].BitCount;
 				object tmpData = null;
-				// tmpData starts as 1, so every field that already has a word is reset to 1 after
-				// it is attached; only a field without a word keeps its own Data.
+				// tmpData starts as 1, so only a field without Data is set to 1 after it is
+				// attached; a field with Data keeps its own value.
 				tmpData = 1;
-				if (_fields[fieldIndex].word == null && _fields[fieldIndex].Data != null)
+				if (_fields[fieldIndex].Data != null)
 				{
 					tmpData = _fields[fieldIndex].Data;
 				}
