@@ -67,11 +67,14 @@ namespace Analog.FixInt {
 				return this.CheckSet(this.Range.Min);
 			} else {		// will perform copy within ConvertFromString()
 				// ConvertFromString may only write the bits, so SetDataWithWord is needed to carry
-				// them into Data. Either one failing rejects the text.
-				if (!this.ConvertFromString(source, ref endOfRead, null) || !SetDataWithWord()) { // also moves up endOfRead
+				// them into Data. A failed parse rejects the text; one that leaves Data as it was is
+				// no change.
+				int before = this.Data;
+				if (!this.ConvertFromString(source, ref endOfRead, null)) { // also moves up endOfRead
 					return false;
 				} else {
-					return true;
+					SetDataWithWord();
+					return this.Data != before;
 				}
 			}
 		}
