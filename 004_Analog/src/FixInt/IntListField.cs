@@ -180,7 +180,7 @@ namespace Analog.FixInt
 			{
 				foreach (NameInt fieldValue in fieldValues)
 				{
-					if (fieldValue.Name != "Na")
+					if (fieldValue.Name != "Na" && cnt < displayListLeng)
 					{
 						displayList[cnt] = fieldValue;
 						cnt++;
@@ -196,7 +196,7 @@ namespace Analog.FixInt
 				}
 				foreach (NameInt fieldValue in fieldValues)
 				{
-					if (fieldValue.Name != "Na" && fieldValue.Data <= Range.Max)
+					if (fieldValue.Name != "Na" && fieldValue.Data >= 0 && fieldValue.Data <= Range.Max)
 					{
 						displayList[fieldValue.Data] = fieldValue;
 					}
@@ -212,7 +212,7 @@ namespace Analog.FixInt
 				}
 				foreach (NameInt fieldValue in fieldValues)
 				{
-					if (fieldValue.Name != "Na" && fieldValue.Data <= Range.Max)
+					if (fieldValue.Name != "Na" && fieldValue.Data >= 0 && fieldValue.Data <= Range.Max)
 					{
 						displayList[displayListLeng - 1 - fieldValue.Data] = fieldValue;
 					}
@@ -352,9 +352,9 @@ namespace Analog.FixInt
 				_currentColor = Color.Empty;
 				if (_colors.Length > 1)
 				{
-					// The last entry of a multi-entry colour list is never compared, and when
+					// Every entry of a multi-entry colour list is compared, and when
 					// nothing matches the colour stays Empty.
-					for (int i = 0 ; i < _colors.Length - 1 ; i ++)
+					for (int i = 0 ; i < _colors.Length ; i ++)
 					{
 						if (_colors[i].Data == index)
 						{
