@@ -90,5 +90,14 @@ namespace Tests
             Assert.Equal(0.5, FixInt32.Parse(FixIntSize.Fix2s20, "s5^23 = 0.5").DataFloat);
             Assert.Equal(-0.25, FixInt32.Parse(new FixInt32(FixIntSize.Fix2s20), "s5^23= -0.25").DataFloat);
         }
+
+        [Fact]
+        public void ArrayElementSetFromOtherWidthsKeepsItsValue()
+        {
+            FixInt32Array arr = new FixInt32Array(FixIntSize.Fix5s23, 2);
+            arr[0] = new FixInt32(8, 24, 1.5);
+            arr.SetDataFloat(0.25, 1);
+            Assert.Equal(new[] { 1.5, 0.25 }, (double[])arr);
+        }
     }
 }

@@ -425,9 +425,9 @@ namespace Analog.FixInt
 			// offset 2, atIndex 5, Count 6 gives 8, clipped to 6 - 5 = 1, and 2 + 1 = 3 is
 			// returned, so exactly one element is copied.
 			int finalSourceIndex = array.Length - offsetArray;
-			// atIndex must name an existing element, so an empty FixInt32Array always throws here.
-			// An offset equal to the array length passes and copies nothing.
-			if (finalSourceIndex < 0 | offsetArray < 0 | atIndex < 0 | atIndex >= this.Count) 
+			// atIndex must name an existing element, except that atIndex 0 on an empty FixInt32Array
+			// passes and copies nothing. An offset equal to the array length passes and copies nothing.
+			if (finalSourceIndex < 0 | offsetArray < 0 | atIndex < 0 | (atIndex >= this.Count & atIndex > 0)) 
 			{
 				throw new ArgumentOutOfRangeException(null, "FixInt32Array offset : " + offsetArray.ToString() + "\nor atIndex : " +atIndex.ToString() + "\nor destination/source Length : " + array.Length.ToString() + " out of range 0 to " +  this.Count.ToString());
 			}
@@ -588,8 +588,8 @@ namespace Analog.FixInt
 		/// </summary>
 		public void Clear()
 		{
-			_integer = null;
-			_fraction = null;
+			_integer = new int[0];
+			_fraction = new int[0];
 			_count = 0;
 		}
 		#region Not implemented IList methods
@@ -630,9 +630,9 @@ namespace Analog.FixInt
 			}
 			set
 			{
-				// value must be a FixInt32, or the cast throws. It replaces _current, which every
-				// later conversion on this array then uses.
-				_current = (FixInt32)value;
+				// value must be a FixInt32, or the cast throws. Its value is re-encoded in this
+				// array's widths through _current before being stored.
+				_current.DataFloat = ((FixInt32)value).DataFloat;
 				_integer[index]  = _current.Integer;
 				_fraction[index] = _current.Fraction;
 			}
