@@ -145,5 +145,12 @@ namespace Tests
                 Assert.Equal("Board connected", connected.Text);
             }
         }
+
+        [Fact]
+        public void LongReadFromAOneByteAddressComesInChunks()
+        {
+            byte[] words = new byte[5000], address = { 0 };
+            Assert.True(WelriRio.USBi.ReadData(ref words, words.Length, ref address, 2, 0x34, WelriRio.CommsFormat.I2C));
+        }
     }
 }

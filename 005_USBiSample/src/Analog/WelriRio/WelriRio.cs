@@ -171,8 +171,7 @@ namespace Analog.WelriRio
                 MAXLEN = (MAXLEN/regByteLen)*regByteLen;
 
                 UInt16 addr=0;
-                // A one-byte address is read from byteAddress[0] only, but the loop below always
-                // writes two bytes back into byteAddress, so it must hold at least two.
+                // A one-byte address is read from and written back to byteAddress[0] only.
                 if (byteAddress.Length < 2)
                     addr = byteAddress[0];
                 else
@@ -187,8 +186,15 @@ namespace Analog.WelriRio
                 for (int i = 0; i < total; i++)
                 {
                     // get subset of data to copy 
-                    byteAddress[0] = (byte)(addr >> 8);
-                    byteAddress[1] = (byte)(addr & 0xFF);
+                    if (byteAddress.Length < 2)
+                    {
+                        byteAddress[0] = (byte)(addr & 0xFF);
+                    }
+                    else
+                    {
+                        byteAddress[0] = (byte)(addr >> 8);
+                        byteAddress[1] = (byte)(addr & 0xFF);
+                    }
 
                     int dataToCopy = Math.Min(MAXLEN, len - dataIndex);
                     // Recursion ends because dataToCopy never exceeds MAXLEN, so the nested call
