@@ -1057,9 +1057,9 @@ namespace WeldeLin.SurroundSound
 		/// RoomUnits is set while width and length are still 0, so its conversion multiplies zeros
 		/// and has no effect. Setting Width or Length first would convert the passed values.
 		/// </summary>
-		public Dimensions(double width, double length, Units blah)
+		public Dimensions(double width, double length, Units units)
 		{
-			this.RoomUnits = blah;
+			this.RoomUnits = units;
 			this.Width = width;
 			this.Length = length;
 		}
