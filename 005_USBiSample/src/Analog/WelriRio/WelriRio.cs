@@ -230,7 +230,7 @@ namespace Analog.WelriRio
                 _ctrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 _ctrlEndPt.ReqCode = CMD_WRITE_READ;
                 _ctrlEndPt.Value = (ushort)chipAddress;
-                _ctrlEndPt.Index = (UInt16)frmt;
+                _ctrlEndPt.Index = frmt;
 
                 int bytesToWrite = byteAddress.Length;
                 // The address is sent as a write with CMD_WRITE_READ, and the data is fetched by a
@@ -248,7 +248,7 @@ namespace Analog.WelriRio
                 _ctrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 _ctrlEndPt.ReqCode = CMD_READ;
                 _ctrlEndPt.Value = (ushort)chipAddress;
-                _ctrlEndPt.Index = (UInt16)frmt;
+                _ctrlEndPt.Index = frmt;
 
                 // len is passed by ref and may hold the count actually read afterwards.
                 if (false == _ctrlEndPt.Read(ref buf, ref len)) return false;
@@ -299,8 +299,7 @@ namespace Analog.WelriRio
                     tempBuf[0] = (byte)(addr >> 8);
                     tempBuf[1] = (byte)(addr & 0xFF);
 
-                    int index = 0;
-                    index = 2;
+                    int index = 2;
 
                     // Each chunk is filled from index 2 onward, and index ends as the chunk length
                     // including the address bytes.
