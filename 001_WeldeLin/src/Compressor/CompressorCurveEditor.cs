@@ -199,7 +199,7 @@ public class CompressorCurveEditor : Graph
 			{
 			// Linear mapping: 0 at the axis minimum and the full width at the maximum. The Y value
 			// is flipped because screen Y grows downward.
-			if((int)xcurrentscale == (int)WeldeLin.Graphing.scale.Linear)
+			if(xcurrentscale == WeldeLin.Graphing.scale.Linear)
 				{
 				xp = curve.Points[i].X;
 				v1 =( xp - xminvalue )/(xmaxvalue - xminvalue);
@@ -226,7 +226,7 @@ public class CompressorCurveEditor : Graph
 				int pixeldecade = tw /decades;
 				v2 = drawspace.X + (System.Math.Log10(xp)-System.Math.Log10(xminvalue))*pixeldecade;
 				}
-			if((int)ycurrentscale == (int)WeldeLin.Graphing.scale.Linear)
+			if(ycurrentscale == WeldeLin.Graphing.scale.Linear)
 				{
 				yp = curve.Points[i].Y;
 				v3 =( yp - yminvalue )/(ymaxvalue - yminvalue);
