@@ -66,8 +66,8 @@ namespace Tests
             EditAndReload(new FirstOrderLowHigh { Name = "firstOrderLowHigh1" }, (p, fs) => p.LoadFilter(fs),
                 p => new[] { (double)p.FilterType1, p.Frequency1, p.Gain1, (double)p.FilterType2, p.Frequency2, p.Gain2, p.Active2 ? 1 : 0 },
                 new[] { 2, 500, 2, 1, 5000, -1.0, 0 },
-                p => p.FilterType1 = (FirstOrderType)2, p => p.Frequency1 = 500, p => p.Gain1 = 2,
-                p => p.FilterType2 = (FirstOrderType)1, p => p.Frequency2 = 5000, p => p.Gain2 = -1, p => p.Active2 = false);
+                p => p.FilterType1 = FirstOrderType.allpass, p => p.Frequency1 = 500, p => p.Gain1 = 2,
+                p => p.FilterType2 = FirstOrderType.highpass, p => p.Frequency2 = 5000, p => p.Gain2 = -1, p => p.Active2 = false);
 
             FirstOrder first = new FirstOrder();
             int changes = 0;
