@@ -84,7 +84,6 @@ namespace Analog.Data
 
             if (owner != null && owner is IUIGroup)
             {
-                IUIGroup gr = (IUIGroup)owner;
                 bool added = ((IUIGroup)owner).Add(this);
                 if (!added)
                 {

@@ -329,7 +329,6 @@ namespace Analog.Data.UI
                     i++;
                 }
             }
-            string name2 = GetName(_topNodeInfo.Node);
             return dict;
         }
 
@@ -482,7 +481,6 @@ namespace Analog.Data.UI
             xmlTxt.MoveToContent();
             if (info.Node is IUIGroup)
             {
-                IUIGroup uiGroup = (IUIGroup)info.Node;
                 int count = info.Count;
                 // Expects the reader to be positioned on this group's start element. The group is
                 // read in the same pre-order that Save wrote it.
