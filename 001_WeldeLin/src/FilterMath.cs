@@ -427,13 +427,13 @@ namespace WeldeLin
 				sum = 0;
 				for (int i=0; i<=4; i++)
 				{
-					temp = Math.Pow(-1,i)*Math.Pow(D,i*(i+1))*Math.Sin((2*i+1)*Convert.ToDouble(w)*Math.PI/n);
+					temp = Math.Pow(-1,i)*Math.Pow(D,i*(i+1))*Math.Sin((2*i+1)*w*Math.PI/n);
 					sum  += temp;
 				}
 				ssum = 0;
 				for (int i=1; i<=4; i++ )
 				{
-					_delta = Math.Pow(-1,i)*Math.Pow(D,Math.Pow(i,2))*Math.Cos(2*i*Math.PI*Convert.ToDouble(w)/n);
+					_delta = Math.Pow(-1,i)*Math.Pow(D,Math.Pow(i,2))*Math.Cos(2*i*Math.PI*w/n);
 					ssum  +=_delta;
 				}
 				w11[m-1] = 2 * Math.Pow(D,0.25)*sum / (1 + 2 * ssum);
@@ -599,13 +599,13 @@ namespace WeldeLin
 				sum = 0;
 				for (int i=0; i<=4; i++)
 				{
-					temp = Math.Pow(-1,i)*Math.Pow(D,i*(i+1))*Math.Sin((2*i+1)*Convert.ToDouble(w)*Math.PI/n);
+					temp = Math.Pow(-1,i)*Math.Pow(D,i*(i+1))*Math.Sin((2*i+1)*w*Math.PI/n);
 					sum  += temp;
 				}
 				ssum = 0;
 				for (int i=1; i<=4; i++ )
 				{
-					_delta = Math.Pow(-1,i)*Math.Pow(D,Math.Pow(i,2))*Math.Cos(2*i*Math.PI*Convert.ToDouble(w)/n);
+					_delta = Math.Pow(-1,i)*Math.Pow(D,Math.Pow(i,2))*Math.Cos(2*i*Math.PI*w/n);
 					ssum  +=_delta;
 				}
 				w11[m-1] = 2 * Math.Pow(D,0.25)*sum / (1 + 2 * ssum);

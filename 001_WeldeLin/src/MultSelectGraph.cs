@@ -840,8 +840,8 @@ namespace WeldeLin
 			this.Frequency2 = this.FrequencyNextarray[i];
 			this.Gain1 =  this.Gainarray[i];
 			this.Gain2 = this.GainNextarray[i];
-			this.Active1 = (bool)FirstActive[i];
-			this.Active2 = (bool)SecondActive[i];			
+			this.Active1 = FirstActive[i];
+			this.Active2 = SecondActive[i];			
 			if(this.Typearray[i] == 11)
 			{ 
 				// TypeNextarray values 0 to 3 select low/low, low/high, high/low and high/high for

@@ -1189,7 +1189,7 @@ namespace WeldeLin
 			int tickheight=points[2].Y-points[0].Y-8;
 			// The limit boxes are placed only for left-side ticks. The min box sits at the level
 			// of the lowest tick and the max box just below the top padding.
-			if ((int)tickstyle2==(int)ticks2.left)
+			if (tickstyle2==ticks2.left)
 			{
 				mintext.Location=new Point(this.Width-mintext.Width-2,(int)(toppad+tickheight-this.Font.SizeInPoints/2));
 				mintext.TextAlign=HorizontalAlignment.Right;

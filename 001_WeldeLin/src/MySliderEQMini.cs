@@ -188,7 +188,7 @@ namespace WeldeLin
             incrementd = (points[2].Y - points[0].Y - 16) / (scale);
             int workheight = (points[2].Y - points[0].Y) - 8;
 
-            if ((ticks)TickStyle1 == ticks.linear && MajorTicks
+            if (TickStyle1 == ticks.linear && MajorTicks
                 )
             {
                 // MajorTickFrequency must be positive, or this loop never ends.
@@ -199,14 +199,14 @@ namespace WeldeLin
                     int stringx = 0;
                     StringFormat strFormat = new StringFormat();
 
-                    if ((ticks2)TickStyle2 == ticks2.left)
+                    if (TickStyle2 == ticks2.left)
                     {
                         x = 2;
                         y = 8;
                         stringx = this.Size.Width;
                         strFormat.Alignment = StringAlignment.Far;
                     }
-                    if ((ticks2)TickStyle2 == ticks2.right)
+                    if (TickStyle2 == ticks2.right)
                     {
                         x = 40;
                         y = 46;
@@ -239,12 +239,12 @@ namespace WeldeLin
                             int minorx = 0;
                             int minory = (int)(toppad + workheight - (incrementd * D) - Z * minoroffset);
 
-                            if ((ticks2)TickStyle2 == ticks2.left)
+                            if (TickStyle2 == ticks2.left)
                             {
                                 minorx = 5;
                                 minorx2 = 8;
                             }
-                            if ((ticks2)TickStyle2 == ticks2.right)
+                            if (TickStyle2 == ticks2.right)
                             {
                                 minorx = 40;
                                 minorx2 = 43;
@@ -256,7 +256,7 @@ namespace WeldeLin
             }
 
             //paint the arbitrary tick and text
-            if ((ticks)TickStyle1 == ticks.arbitrary)
+            if (TickStyle1 == ticks.arbitrary)
             {
                 double position2 = 0;
                 //paint the major ticks
@@ -273,14 +273,14 @@ namespace WeldeLin
                     int stringy = (int)(position2 - (this.Font.SizeInPoints / 2));
                     StringFormat strFormat = new StringFormat();
 
-                    if ((ticks2)TickStyle2 == ticks2.left)
+                    if (TickStyle2 == ticks2.left)
                     {
                         x = 4;
                         x2 = 10;
                         stringx = this.Size.Width;
                         strFormat.Alignment = StringAlignment.Far;
                     }
-                    if ((ticks2)TickStyle2 == ticks2.right)
+                    if (TickStyle2 == ticks2.right)
                     {
                         x = 40;
                         x2 = 46;
@@ -303,12 +303,12 @@ namespace WeldeLin
                     int ypos = ((int)(position2));
                     int ypos2 = (int)(position2);
 
-                    if ((ticks2)TickStyle2 == ticks2.left)
+                    if (TickStyle2 == ticks2.left)
                     {
                         x = 7;
                         x2 = 10;
                     }
-                    if ((ticks2)TickStyle2 == ticks2.right)
+                    if (TickStyle2 == ticks2.right)
                     {
                         x = 40;
                         x2 = 43;

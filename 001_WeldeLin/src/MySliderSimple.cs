@@ -156,7 +156,7 @@ namespace WeldeLin
             // tick at toppad + cheight.
             int cheight = points[2].Y - points[0].Y - 8;
 
-            if ((ticks2)TickStyle2 == ticks2.left)
+            if (TickStyle2 == ticks2.left)
             {
                 mintext.Location = new Point(this.Width - mintext.Width - 2, (int)(toppad + cheight - (this.Font.SizeInPoints / 2)) - 2);
                 mintext.TextAlign = HorizontalAlignment.Right;
@@ -228,7 +228,7 @@ namespace WeldeLin
             // 136 and toppad 5, ticks run from y 133 up to y 13.
             int workheight = (points[2].Y - points[0].Y) - 8;
 
-            if ((ticks)TickStyle1 == ticks.linear && MajorTicks)
+            if (TickStyle1 == ticks.linear && MajorTicks)
             {
                 // MajorTickFrequency must be positive, or this loop never ends.
                 for (double D = 0; D <= scale; D += MajorTickFrequency)
@@ -238,7 +238,7 @@ namespace WeldeLin
                     int stringx = 0;
                     StringFormat strFormat = new StringFormat();
 
-                    if ((ticks2)TickStyle2 == ticks2.left)
+                    if (TickStyle2 == ticks2.left)
                     {
                         // Left style draws ticks from x 8 to x 2, with labels right-aligned to the
                         // control's right edge. Right style draws from 46 to 40, with labels
@@ -248,7 +248,7 @@ namespace WeldeLin
                         stringx = this.Size.Width;
                         strFormat.Alignment = StringAlignment.Far;
                     }
-                    if ((ticks2)TickStyle2 == ticks2.right)
+                    if (TickStyle2 == ticks2.right)
                     {
                         x = 40;
                         y = 46;
@@ -281,12 +281,12 @@ namespace WeldeLin
                             int minorx = 0;
                             int minory = (int)(toppad + workheight - (incrementd * D) - Z * minoroffset);
 
-                            if ((ticks2)TickStyle2 == ticks2.left)
+                            if (TickStyle2 == ticks2.left)
                             {
                                 minorx = 5;
                                 minorx2 = 8;
                             }
-                            if ((ticks2)TickStyle2 == ticks2.right)
+                            if (TickStyle2 == ticks2.right)
                             {
                                 minorx = 40;
                                 minorx2 = 43;
@@ -298,7 +298,7 @@ namespace WeldeLin
             }
 
             //paint the arbitrary tick and text
-            if ((ticks)TickStyle1 == ticks.arbitrary)
+            if (TickStyle1 == ticks.arbitrary)
             {
                 // Arbitrary positions are fractions of workheight measured from the top of the
                 // control, with no toppad added. A position of 0.5 with workheight 128 gives y 64.
@@ -315,14 +315,14 @@ namespace WeldeLin
                     int stringy = (int)(position2 - (this.Font.SizeInPoints / 2));
                     StringFormat strFormat = new StringFormat();
 
-                    if ((ticks2)TickStyle2 == ticks2.left)
+                    if (TickStyle2 == ticks2.left)
                     {
                         x = 4;
                         x2 = 10;
                         stringx = this.Size.Width;
                         strFormat.Alignment = StringAlignment.Far;
                     }
-                    if ((ticks2)TickStyle2 == ticks2.right)
+                    if (TickStyle2 == ticks2.right)
                     {
                         x = 40;
                         x2 = 46;
@@ -345,12 +345,12 @@ namespace WeldeLin
                     int ypos = ((int)(position2));
                     int ypos2 = (int)(position2);
 
-                    if ((ticks2)TickStyle2 == ticks2.left)
+                    if (TickStyle2 == ticks2.left)
                     {
                         x = 7;
                         x2 = 10;
                     }
-                    if ((ticks2)TickStyle2 == ticks2.right)
+                    if (TickStyle2 == ticks2.right)
                     {
                         x = 40;
                         x2 = 43;

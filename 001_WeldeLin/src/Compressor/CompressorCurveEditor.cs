@@ -536,7 +536,7 @@ public class CompressorCurveEditor : Graph
 		{
 		get
 			{
-			return (DataPoint[])Curves[0].Points.ToArray();
+			return Curves[0].Points.ToArray();
 			}
 		// Replaces all breakpoints with fresh handles. Handles are created first and positioned in
 		// a second pass, because MoveDataPoint looks each point up by index.

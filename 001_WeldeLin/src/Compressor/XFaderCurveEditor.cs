@@ -786,7 +786,7 @@ namespace WeldeLin.Compressor
 		{
 			get
 			{
-				return (DataPoint[])Curves[0].Points.ToArray();
+				return Curves[0].Points.ToArray();
 			}
 			set
 			{
@@ -819,7 +819,7 @@ namespace WeldeLin.Compressor
 		{
 			get
 			{
-				return (DataPoint[])Curves[2].Points.ToArray();
+				return Curves[2].Points.ToArray();
 			}
 			set
 			{

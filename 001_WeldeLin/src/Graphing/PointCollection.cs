@@ -126,7 +126,7 @@ namespace WeldeLin.Graphing
 		{
 			get
 			{
-				return (int)points.Count;
+				return points.Count;
 			}
 		}
 		public void CopyTo(Array array, int index)
