@@ -177,7 +177,7 @@ namespace Analog.Data
         ///              positive value is on the lsb side and negative on the msbyte side </param>
         public static void SetNum(byte[] source, int msbytePosition, ref uint destination, int preservedBytes)
         {
-            destination = (uint)0;
+            destination = 0;
             int bytecount = 4;
             IndexRange(ref bytecount, ref preservedBytes, msbytePosition, source.Length);
             while (bytecount-- > preservedBytes)
@@ -194,7 +194,7 @@ namespace Analog.Data
         ///              positive value is on the lsb side and negative on the msbyte side </param>
         public static void SetNum(byte[] source, int msbytePosition, ref int destination, int preservedBytes)
         {
-            destination = (int)0;
+            destination = 0;
             int bytecount = 4;
             IndexRange(ref bytecount, ref preservedBytes, msbytePosition, source.Length);
             while (bytecount-- > preservedBytes)

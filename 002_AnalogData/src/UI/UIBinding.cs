@@ -192,7 +192,7 @@ namespace Analog.Data.UI
                     {
                         _currentValue = iData.Data;
                         System.Reflection.PropertyInfo property = _ctrl.GetType().GetProperty(_property,typeof(bool));
-                        property.SetValue(_ctrl,_invertLogic ? (bool)! ((bool)_currentValue) : (bool)_currentValue, null);
+                        property.SetValue(_ctrl,_invertLogic ? ! ((bool)_currentValue) : (bool)_currentValue, null);
                     }
                     else
                     {
@@ -212,7 +212,7 @@ namespace Analog.Data.UI
                         _currentValue = propertyD.GetValue(_dataSource,null);
 
 			            System.Reflection.PropertyInfo property = _ctrl.GetType().GetProperty(_property,typeof(bool));
-			            property.SetValue(_ctrl,_invertLogic ? (bool)! ((bool)_currentValue) : (bool)_currentValue,null);
+			            property.SetValue(_ctrl,_invertLogic ? ! ((bool)_currentValue) : (bool)_currentValue,null);
                     }
                     else
                     {

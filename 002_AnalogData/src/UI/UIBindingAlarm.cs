@@ -174,7 +174,7 @@ namespace Analog.Data.UI
             bool val =(Compare(_currentValue,_alarmValue) == 0);
 		
             PropertyInfo property = _ctrl.GetType().GetProperty(_property,typeof(bool));
-            property.SetValue(_ctrl,_invertLogic ? (bool)! val : (bool)val, null);
+            property.SetValue(_ctrl,_invertLogic ? ! val : val, null);
 		}
 
 		//Update the Control whenever the Data Source Changes
