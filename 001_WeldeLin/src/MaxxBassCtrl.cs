@@ -320,7 +320,7 @@ namespace WeldeLin
 			set
 			{
 				cutofffreq = value;
-				mySpinText1.CurrentValue = (double) value;
+				mySpinText1.CurrentValue = value;
 			}
 		}
 		//********************************************

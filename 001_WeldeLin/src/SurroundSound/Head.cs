@@ -136,14 +136,14 @@ namespace WeldeLin.SurroundSound
 			set
 			{
 				gp.Reset();
-				System.Drawing.PointF point = (PointF) value;
+				System.Drawing.PointF point = value;
 				float headwidth = (float) (HeadBitmap.Width/10d);
 				float headheight = (float) (HeadBitmap.Height/10d);
 				// This is the same face ellipse that Resize paints, moved to the head's screen
 				// position, so only the face responds to the mouse and the ears and hair do not.
 				gp.AddEllipse( point.X + (float) (headwidth*1.25), point.Y + headheight, (float)(headwidth*7.5), (float)(headheight*8));
 				HeadRegion = new Region(gp);
-				truelocation = (PointF) value;
+				truelocation = value;
 				
 				//update actual location
 				double x, y;
@@ -217,7 +217,7 @@ namespace WeldeLin.SurroundSound
 			}
 			set
 			{
-				roomsize = (Size) value;
+				roomsize = value;
 			}
 		}
 		/// <summary>
@@ -259,7 +259,7 @@ namespace WeldeLin.SurroundSound
 
 			//region..for mouse..somewhat inefficient
 			gp.Reset();
-			PointF point = (PointF) TrueLocation;
+			PointF point = TrueLocation;
 			gp.AddEllipse( point.X + (float) (width*1.25), height, point.Y + (float)(width*7.5), (float)(height*8));
 			
 			HeadRegion = new Region(gp);
