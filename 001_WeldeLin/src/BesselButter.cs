@@ -89,7 +89,7 @@ namespace WeldeLin {
                     = new System.Runtime.Serialization.Formatters.Binary.
                         BinaryFormatter();
 
-            form1.Binder = new Shelving2.FilterBinder();
+            form1.Binder = new FilterBinder();
             cs = (BesselButter)form1.Deserialize(fs);
             return cs;
         }

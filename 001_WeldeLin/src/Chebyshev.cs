@@ -53,7 +53,7 @@ namespace WeldeLin
 		{
 			Chebyshev MyFilt = new Chebyshev();
 			BinaryFormatter formatter = new BinaryFormatter();
-			formatter.Binder = new Shelving2.FilterBinder();
+			formatter.Binder = new FilterBinder();
 
 			MyFilt = (Chebyshev)formatter.Deserialize(fs);
 			return MyFilt;

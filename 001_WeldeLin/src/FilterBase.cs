@@ -145,6 +145,40 @@ namespace WeldeLin
 
 
   }
+
+  /// <summary>
+  /// Restricts deserialization to the types a saved filter holds.
+  /// </summary>
+  protected sealed class FilterBinder : System.Runtime.Serialization.SerializationBinder
+  {
+   public override Type BindToType(string assemblyName, string typeName)
+   {
+    System.Reflection.Assembly own = typeof(FilterBase).Assembly;
+    // Only simple names are compared, so the version, culture and key token in the
+    // stored assembly name are ignored.
+    string simpleName = new System.Reflection.AssemblyName(assemblyName).Name;
+    Type found = null;
+    if (simpleName == own.GetName().Name)
+    {
+     found = own.GetType(typeName, false);
+    }
+    else if (simpleName == typeof(object).Assembly.GetName().Name)
+    {
+     Type candidate = typeof(object).Assembly.GetType(typeName, false);
+     // From the core library, only primitives, decimal and string are accepted,
+     // which covers the doubles, ints and decimals the saved fields hold.
+     if (candidate != null && (candidate.IsPrimitive || candidate == typeof(decimal) || candidate == typeof(string)))
+     {
+      found = candidate;
+     }
+    }
+    if (found == null)
+    {
+     throw new System.Runtime.Serialization.SerializationException("Type not allowed: " + typeName);
+    }
+    return found;
+   }
+  }
   #endregion
  }
 }

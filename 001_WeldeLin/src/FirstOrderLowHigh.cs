@@ -123,7 +123,7 @@ namespace WeldeLin
         {
             FirstOrderLowHigh f = new FirstOrderLowHigh();
             BinaryFormatter b = new BinaryFormatter();
-            b.Binder = new Shelving2.FilterBinder();
+            b.Binder = new FilterBinder();
             f = (FirstOrderLowHigh)b.Deserialize(fs);
             return f;
         }

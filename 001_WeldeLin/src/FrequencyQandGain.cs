@@ -293,7 +293,7 @@ namespace WeldeLin
 		{
 			FrequencyQandGain f = new FrequencyQandGain();
 			BinaryFormatter b = new BinaryFormatter();
-			b.Binder = new Shelving2.FilterBinder();
+			b.Binder = new FilterBinder();
 			f = (FrequencyQandGain)b.Deserialize(fs);
 			return f;
 		}

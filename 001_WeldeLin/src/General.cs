@@ -101,7 +101,7 @@ namespace WeldeLin
 			General ret= new General();
 
 			BinaryFormatter bf = new BinaryFormatter();
-			bf.Binder = new Shelving2.FilterBinder();
+			bf.Binder = new FilterBinder();
 			ret = (General)bf.Deserialize(fs);
 			return ret;
 		}

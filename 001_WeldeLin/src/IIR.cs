@@ -82,7 +82,7 @@ namespace WeldeLin
             IIR iir = new IIR();
 
             BinaryFormatter bin = new BinaryFormatter();
-            bin.Binder = new Shelving2.FilterBinder();
+            bin.Binder = new FilterBinder();
 			
 			iir = (IIR)bin.Deserialize(fs);
 

@@ -88,7 +88,7 @@ namespace WeldeLin
 		{
 			Peaking f = new Peaking();
 			BinaryFormatter b = new BinaryFormatter();
-			b.Binder = new Shelving2.FilterBinder();
+			b.Binder = new FilterBinder();
 			f = (Peaking)b.Deserialize(fs);
 			return f;
 		}

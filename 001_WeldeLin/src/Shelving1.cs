@@ -108,7 +108,7 @@ namespace WeldeLin
         {
             Shelving1 f = new Shelving1();
             BinaryFormatter formatter = new BinaryFormatter();
-            formatter.Binder = new Shelving2.FilterBinder();
+            formatter.Binder = new FilterBinder();
             f = (Shelving1)formatter.Deserialize(fs);
             return f;
 

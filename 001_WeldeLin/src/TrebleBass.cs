@@ -78,7 +78,7 @@ namespace WeldeLin
         {
             TrebleBass f = new TrebleBass();
             BinaryFormatter b = new BinaryFormatter();
-            b.Binder = new Shelving2.FilterBinder();
+            b.Binder = new FilterBinder();
             f = (TrebleBass)b.Deserialize(fs);
             return f;
         }
