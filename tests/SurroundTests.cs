@@ -26,6 +26,14 @@ namespace Tests
             return d <= knee ? 6 - 10 * Math.Log10((d + knee) / knee) : 8.989 - 20 * Math.Log10((d + knee) / knee);
         }
 
+        // The right click opens the context menu, and its first item opens the position window.
+        static PositionWindow OpenPositionWindow(Surround s)
+        {
+            PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
+            Mouse(s, "OnMouseDown", MouseButtons.Right, new PointF(5, 5));
+            return s.PW;
+        }
+
         static PointF Centre(Source s)
         {
             return new PointF(s.TrueLocation.X + s.SourceSize.Width / 2f, s.TrueLocation.Y + s.SourceSize.Height / 2f);
@@ -75,9 +83,7 @@ namespace Tests
                 s.AddSource();
                 s.AddSource();
                 Source src1 = (Source)s.SourceList[0], src2 = (Source)s.SourceList[1];
-                PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
-                Mouse(s, "OnMouseDown", MouseButtons.Right, new PointF(5, 5));
-                PositionWindow pw = s.PW;
+                PositionWindow pw = OpenPositionWindow(s);
                 Assert.True(pw.Visible);
                 Func<string, NumericUpDown> box = name => (NumericUpDown)pw.Controls[name];
                 // Each edit reaches the host as a drag does, with the gains already worked out.
@@ -136,9 +142,7 @@ namespace Tests
                 Surround s = new Surround();
                 form.Controls.Add(s);
                 form.Show();
-                PickFromMenu(s, () => (Menu)typeof(Surround).GetField("contextMenu1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s), 0);
-                Mouse(s, "OnMouseDown", MouseButtons.Right, new PointF(5, 5));
-                PositionWindow pw = s.PW;
+                PositionWindow pw = OpenPositionWindow(s);
                 ((ComboBox)pw.Controls["units"]).SelectedIndex = 1;
                 ((NumericUpDown)pw.Controls["width"]).Value = 40;
                 ((Button)pw.Controls["resize"]).PerformClick();
