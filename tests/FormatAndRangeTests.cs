@@ -57,12 +57,22 @@ namespace Tests
             int used = 0;
             Assert.Equal(new RangeInt32(8, 15), RangeInt32.ConvertFromString("15:8]", 0, 5, ref used, new RangeInt32(0, 31)));
             Assert.Equal(new RangeInt32(3, 31), RangeInt32.ConvertFromString(":3", 0, 2, ref used, new RangeInt32(0, 31)));
+            RangeInt32 inverted = new RangeInt32(5, 2);
+            inverted.FlipAuto();
+            r.FlipAuto();
+            Assert.Equal(new RangeInt32(2, 5), r);
+            Assert.Equal(new RangeInt32(2, 5), inverted);
 
             RangeDouble d = new RangeDouble(-1.5, 2.5);
             Assert.True(2.5 == d);
             Assert.False(10.0 >= d);
             Assert.True(-1.5 >= d);
             Assert.Equal(new RangeDouble(-3.5, 4.5), d * 2.0);
+            RangeDouble flipped = new RangeDouble(2.5, -1.5);
+            flipped.FlipAuto();
+            d.FlipAuto();
+            Assert.Equal(new RangeDouble(-1.5, 2.5), d);
+            Assert.Equal(new RangeDouble(-1.5, 2.5), flipped);
             double x = -7;
             Assert.True(d.Clip(ref x));
             Assert.Equal(-1.5, x);

@@ -408,7 +408,7 @@ namespace Analog.Data
     /// <summary>Flip the Range to make it Positive</summary>
     public void FlipAuto()
     {
-      if(Min < Max)
+      if(Min > Max)
         this.Flip();
     }
     #endregion

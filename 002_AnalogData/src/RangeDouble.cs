@@ -42,7 +42,7 @@ namespace Analog.Data
         }
         public void FlipAuto()
         {
-            if (Min < Max) { Flip(); }
+            if (Min > Max) { Flip(); }
         }
         public static bool operator ==(double num, RangeDouble range)
         {
