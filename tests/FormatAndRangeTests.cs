@@ -62,6 +62,7 @@ namespace Tests
             r.FlipAuto();
             Assert.Equal(new RangeInt32(2, 5), r);
             Assert.Equal(new RangeInt32(2, 5), inverted);
+            Assert.Equal(new RangeInt32(-4, -1), new RangeInt32(new[] { -1, -4 }));
 
             RangeDouble d = new RangeDouble(-1.5, 2.5);
             Assert.True(2.5 == d);
@@ -73,6 +74,7 @@ namespace Tests
             d.FlipAuto();
             Assert.Equal(new RangeDouble(-1.5, 2.5), d);
             Assert.Equal(new RangeDouble(-1.5, 2.5), flipped);
+            Assert.Equal(new RangeDouble(1.5, 4.0), new RangeDouble(new[] { 4.0, 1.5 }));
             double x = -7;
             Assert.True(d.Clip(ref x));
             Assert.Equal(-1.5, x);

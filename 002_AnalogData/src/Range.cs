@@ -364,9 +364,9 @@ namespace Analog.Data
     /// <param name="nums">List of Nums</param>
     public RangeInt32(int[] nums)
     {
-      // Both bounds start at 0, so 0 always ends up inside: {3, 7} gives [0..7] and {-4, -1} gives
-      // [-4..0]. An empty array gives [0..0], and a null one throws.
-      this.Min = this.Max = 0;
+      // Both bounds start at the first number: {3, 7} gives [3..7]. An empty array gives [0..0],
+      // and a null one throws.
+      this.Min = this.Max = nums.Length > 0 ? nums[0] : 0;
       foreach(int num in nums)
       {
         if(num > Max)

@@ -18,8 +18,8 @@ namespace Analog.Data
         }
         public RangeDouble(double[] nums)
         {
-            Max = 0;
-            Min = 0;
+            Max = nums.Length > 0 ? nums[0] : 0;
+            Min = Max;
             double num;
             foreach (double num1 in nums)
             {
