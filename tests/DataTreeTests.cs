@@ -54,6 +54,10 @@ namespace Tests
             ((UIGroup)root["Amp.Left"]).Remove(left);
             Assert.Equal(new[] { 1, 2 }, new[] { ((UIGroup)root["Amp"]).FlatCount, root.FlatCount });
             Assert.Equal(2, root.GetFlatList().Length);
+            // An item whose name is taken stays out of the group.
+            UIData twin = new UIData(root["Amp.Right"], "Gain", 4.0);
+            Assert.Null(twin.Owner);
+            Assert.Equal(2, root.FlatCount);
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace Analog.Data
                 bool added = ((IUIGroup)owner).Add(this);
                 if (!added)
                 {
-                    // ChangeFailed re-adds the item to the old owner, which stays in _owner
+                    // ChangeFailed re-adds the item to the old owner, if any, which stays in _owner
                     // because this method returns before the assignment.
                     ChangeFailed();
                     return;
@@ -99,7 +99,8 @@ namespace Analog.Data
 
         protected virtual void ChangeFailed()
         {
-            ((IUIGroup)_owner).Add(this);
+            if (_owner != null)
+                ((IUIGroup)_owner).Add(this);
         }
 
         #region IUIBindable Members
