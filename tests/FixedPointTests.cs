@@ -22,6 +22,10 @@ namespace Tests
             Assert.Equal(size, parsed.Size);
             Assert.Equal(0.75, parsed.DataFloat);
             Assert.Equal("0.75", parsed.ToString());
+            // A text equal to the starting value parses too.
+            Assert.Equal(size, FixInt32.Parse("s5^23 0").Size);
+            Assert.Equal(size, FixInt32.Parse(size, "0").Size);
+            Assert.Equal(0.75, FixInt32.Parse(parsed, "0.75").DataFloat);
         }
 
         [Fact]

@@ -472,7 +472,7 @@ namespace Analog.FixInt
 		#region to from string
 		public static FixInt32 Parse(string source)
 		{
-			// An empty string, missing size or failed conversion gives Empty.
+			// An empty string, missing size or missing number gives Empty.
 			if(source.Length==0) return Empty;
 			int sourceOffset=0;
 			Analog.Data.Header.AfterEqual(source,ref sourceOffset,0);
@@ -483,8 +483,10 @@ namespace Analog.FixInt
 			Analog.Data.Header.AfterEqual(source,ref sourceOffset,5);
 			//generate number
 			FixInt32 result=new FixInt32(size);
-			//assign on set
-			if(ConvertFromString(source,ref sourceOffset,ref result))
+			//assign on set; ConvertFromString tells only whether the value changed, so a text that
+			//equals the starting value is read too, and only a missing number gives Empty
+			ConvertFromString(source,ref sourceOffset,ref result);
+			if(sourceOffset<source.Length)
 			{
 				return result;
 			}
@@ -509,8 +511,10 @@ namespace Analog.FixInt
 			}
 			//generate number
 			fixInt.Size=size;
-			//assign on set
-			if(ConvertFromString(source,ref sourceOffset,ref fixInt))
+			//assign on set; ConvertFromString tells only whether the value changed, so a text that
+			//equals the starting value is read too, and only a missing number gives Empty
+			ConvertFromString(source,ref sourceOffset,ref fixInt);
+			if(sourceOffset<source.Length)
 			{
 				return fixInt;
 			}
@@ -535,8 +539,10 @@ namespace Analog.FixInt
 			}
 			//generate number
 			FixInt32 result=new FixInt32(sizeFinal);
-			//assign on set
-			if(ConvertFromString(source,ref sourceOffset,ref result))
+			//assign on set; ConvertFromString tells only whether the value changed, so a text that
+			//equals the starting value is read too, and only a missing number gives Empty
+			ConvertFromString(source,ref sourceOffset,ref result);
+			if(sourceOffset<source.Length)
 			{
 				return result;
 			}
