@@ -91,6 +91,10 @@ namespace Tests
             gen.Size = 3;
             Assert.Equal(new object[] { 8, 9, 10 }, history.GetArray());
             Assert.Equal(new[] { 8, 9, 10 }, gen.GetArray());
+            history.Flush();
+            gen.Flush();
+            Assert.Equal(new object[] { 10 }, history.GetArray());
+            Assert.Equal(new[] { 10 }, gen.GetArray());
             History cyclical = new History(3, true, 1, 2, 3);
             Assert.Equal(2, cyclical.BackInPast());
             Assert.Equal(1, cyclical.BackInPast());

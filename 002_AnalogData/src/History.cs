@@ -209,8 +209,8 @@ namespace Analog.Data
 			_hasForwardPast		= false;
 			_pastMode				= false;
 			if(inBuffer.Count==0) return;
-			// Keeps only the oldest entry, the queue head.
-			object res = inBuffer.Peek();
+			// Keeps only the most recent entry.
+			object res = mostRecent;
 			inBuffer.Clear();
 			inBuffer.TrimToSize();
 			Update(res,true);

@@ -135,7 +135,7 @@ namespace Analog.Data
             movedInPast = false;
             _hasBackPast = false; _hasForwardPast = false; _pastMode = false;
             if (inBuffer.Count == 0) { return; }
-            T val = inBuffer.Peek(); inBuffer.Clear();
+            T val = (T)mostRecent; inBuffer.Clear();
             inBuffer.TrimExcess(); Update(val, true);
         }
         public void Clear()
