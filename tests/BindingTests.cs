@@ -230,5 +230,42 @@ namespace Tests
             mode.Data = 4;
             Assert.True(box.Checked);
         }
+
+        // A caller's own data source, which keeps no list of its bonds.
+        class PlainSource : IDataSource
+        {
+            public event EventHandler DataChanged;
+            public event EventHandler DataReleased { add { } remove { } }
+            public object Data { get; set; } = 3m;
+            public bool PerformChange(object val, bool force, bool release) { Data = val; DataChanged?.Invoke(this, EventArgs.Empty); return true; }
+            public int CompareToData(object y) => 0;
+            public int CompareTo(object y) => 0;
+            public string Name => "Plain";
+            public bool ReleaseOnChange { get; set; }
+            public RangeData Range { get; set; }
+            public object PresetValue { get; set; }
+            public bool Preset { get; set; }
+            public bool Freeze { get; set; }
+            public bool SuspendEvents { get; set; }
+            public bool UnSuspendEvents { set { } }
+            public Type GridControl => null;
+        }
+
+        [Fact]
+        public void ABondToAPlainDataSourceSuspendsAndEndsWithItsControl()
+        {
+            PlainSource source = new PlainSource();
+            NumericUpDown upDown = new NumericUpDown();
+            UIBinding bond = new UIBinding(upDown, "Value", source, "");
+            bond.Bind(upDown);
+            bond.SuspendCtrl = true;
+            source.PerformChange(4m, false, false);
+            Assert.Equal(3m, upDown.Value);
+            bond.SuspendCtrl = false;
+            Assert.Equal(4m, upDown.Value);
+            upDown.Dispose();
+            source.PerformChange(5m, false, false);
+            Assert.Equal(4m, upDown.Value);
+        }
     }
 }

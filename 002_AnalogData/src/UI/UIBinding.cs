@@ -296,7 +296,9 @@ namespace Analog.Data.UI
 
         public virtual void Unbind(object sender, EventArgs ev)
         {
-            // sender is the disposed control, used as the key into the bond list.
+            // sender is the disposed control, used as the key into the bond list. A bond to a
+            // source with no bond list clears its own events.
+            if(_uiBonds == null) { ClearEvents(); return; }
             UIBinding uibond = _uiBonds[sender];
             if(uibond != null)
             {
@@ -407,7 +409,7 @@ namespace Analog.Data.UI
             }
             set {
                     _name = value;
-                    _uiBonds.PerformBondChanged(this);
+                    if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
             }
         }
         public bool SuspendSource
@@ -425,7 +427,7 @@ namespace Analog.Data.UI
 		        {
 			        UpdateSource(_ctrl,new EventArgs());
 		        }
-                _uiBonds.PerformBondChanged(this);
+                if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
             }
         }
         public bool SuspendCtrl
@@ -443,7 +445,7 @@ namespace Analog.Data.UI
 		        {
 			        UpdateCtrl(_dataSource,new EventArgs());
 		        }
-                _uiBonds.PerformBondChanged(this);
+                if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
 	        }
         }
         public bool Menu
@@ -453,7 +455,7 @@ namespace Analog.Data.UI
             }
 	        set {
                     _menu = value;
-                    _uiBonds.PerformBondChanged(this);
+                    if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
             }
         }
         public bool Tips
@@ -463,7 +465,7 @@ namespace Analog.Data.UI
 	        }
 	        set {
 		            _tips = value;
-                    _uiBonds.PerformBondChanged(this);
+                    if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
             }
         }
 
