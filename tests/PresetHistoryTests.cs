@@ -143,6 +143,9 @@ namespace Tests
             Assert.Equal(Rows(ctrl, tone), list.Items.Cast<string>());
             tree.Nodes[0].Collapse();
             Assert.Equal(Rows(tone), list.Items.Cast<string>());
+            tree.Nodes[0].Expand();
+            tree.Nodes[1].Collapse();
+            Assert.Equal(Rows(ctrl), list.Items.Cast<string>());
         }
     }
 }
