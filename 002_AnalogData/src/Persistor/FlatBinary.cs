@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
@@ -48,7 +50,49 @@ namespace Analog.Data.Persistor
             SurrogateSelector ss = new SurrogateSelector();
             ss.AddSurrogate(nav.GetType(), context, (ISerializationSurrogate)nav);
             BinaryFormatter bin = new BinaryFormatter(ss, context);
+            bin.Binder = new NavigatorBinder(nav);
             bin.Deserialize(stream);
+        }
+
+        /// <summary>
+        ///  Restricts Recall to the types a saved navigator holds: this library's own types, those of
+        ///  the assemblies its items' values come from, and the core library's simple values.
+        /// </summary>
+        private sealed class NavigatorBinder : SerializationBinder
+        {
+            private readonly ArrayList _allowed = new ArrayList();
+
+            public NavigatorBinder(NavigatorBase nav)
+            {
+                _allowed.Add(typeof(FlatBinary).Assembly);
+                foreach (DictionaryEntry entry in nav)
+                {
+                    IUIData item = ((NodeInfo)entry.Value).Node as IUIData;
+                    if (item != null && item.Data != null)
+                        _allowed.Add(item.Data.GetType().Assembly == typeof(object).Assembly ? (object)item.Data.GetType() : item.Data.GetType().Assembly);
+                }
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string simpleName = new AssemblyName(assemblyName).Name;
+                Type found = null;
+                foreach (object allowed in _allowed)
+                {
+                    if (allowed is Assembly && ((Assembly)allowed).GetName().Name == simpleName)
+                        found = ((Assembly)allowed).GetType(typeName, false);
+                    else if (allowed is Type && ((Type)allowed).FullName == typeName)
+                        found = (Type)allowed;
+                    if (found != null)
+                        return found;
+                }
+                Type candidate = simpleName == typeof(object).Assembly.GetName().Name ? typeof(object).Assembly.GetType(typeName, false) : null;
+                // From the core library, simple values and arrays of them, as the header holds.
+                Type element = candidate != null && candidate.IsArray ? candidate.GetElementType() : candidate;
+                if (element != null && (element.IsPrimitive || element == typeof(decimal) || element == typeof(string) || element == typeof(DateTime)))
+                    return candidate;
+                throw new SerializationException("Type not allowed: " + typeName);
+            }
         }
     }
 }
