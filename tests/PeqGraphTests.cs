@@ -122,6 +122,20 @@ namespace Tests
             // The reloaded shelf's handle drags like an added band's.
             Drag(m, (DragPoint)m.dragpoints[2], 300, -3);
             Assert.Equal(-3, m.Boostarray[2], 0.15);
+
+            // The pair's second handle, placed at its second frequency by a host that passes its presses on, drags that frequency.
+            ((DataPoint)g.datapointsfirst[0]).X = ((DataPoint)m.datapointsfirst[0]).X = 50;
+            g.UpdatePoints();
+            m.UpdatePoints();
+            DragPoint gSecond = (DragPoint)g.dragpointsfirst[0], mSecond = (DragPoint)m.dragpointsfirst[0];
+            gSecond.MouseDown += g.dp_MouseDown;
+            gSecond.MouseUp += g.dp_MouseUp;
+            mSecond.MouseDown += m.dp_MouseDown;
+            mSecond.MouseUp += m.dp_MouseUp;
+            Drag(g, gSecond, 400, 0);
+            Drag(m, mSecond, 400, 0);
+            Assert.Equal(400, g.FrequencyNextarray[0], 400 * 0.015);
+            Assert.Equal(400, m.FrequencyNextarray[0], 400 * 0.015);
         }
     }
 }

@@ -442,9 +442,9 @@ namespace WeldeLin
 				if(lastclickedpoint!=null)
 				{		
 					selectedpointindex = bypassedpoints.IndexOf(lastclickedpoint);				
-					// Points in bypassedpoints are not moved. A move is also skipped while
-					// moveflag is set.
-					if(selectedpointindex==-1 && moveflag==false)
+					// Points in bypassedpoints whose slot is marked in bypassedindex are not moved.
+					// A move is also skipped while moveflag is set.
+					if((selectedpointindex==-1 || !bypassedindex[selectedpointindex]) && moveflag==false)
 					{
 						float x1 = e.X;
 						float y1 = e.Y;		

@@ -196,8 +196,8 @@ namespace ParametricEQControl
         }
         /// <summary>
         /// Creates the second handle for every slot. The same DragPoint goes into both
-        /// bypassedpoints and dragpointsfirst, so a second handle is always found in bypassedpoints
-        /// and the main drag path in PEQGraph_MouseMove skips it.
+        /// bypassedpoints and dragpointsfirst; PEQGraph_MouseMove skips it only while bypassedindex
+        /// marks its slot.
         /// </summary>
         public void bypasspontsinit()
         {
@@ -549,7 +549,7 @@ namespace ParametricEQControl
                     if (lastclickedpoint != null)
                     {
                         int index3 = bypassedpoints.IndexOf(lastclickedpoint);
-                        if (index3 == -1 && moveflag == false)
+                        if ((index3 == -1 || !bypassedindex[index3]) && moveflag == false)
                         {
                         float newX = e.X;
                         float newY = e.Y;
