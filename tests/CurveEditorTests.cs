@@ -85,6 +85,34 @@ namespace Tests
             }
         }
 
+        // With the history full (the start and 20 edits), a new edit after three undos is undone to
+        // the curve it was made on, in both compressor curve editors.
+        [Fact]
+        public void AnEditAfterUndoInAFullHistoryUndoesToTheCurveItWasMadeOn()
+        {
+            using (CurveEditorForm form = new CurveEditorForm())
+            using (HiResolutionCurveEditorForm hi = new HiResolutionCurveEditorForm())
+            {
+                EditAfterUndoInAFullHistory(form.CurveEditor, () => form.CurveEditor.BreakPoints);
+                EditAfterUndoInAFullHistory(hi.HiResolutionCurveEditor, () => hi.HiResolutionCurveEditor.BreakPoints);
+            }
+        }
+
+        static void EditAfterUndoInAFullHistory(Graph ed, Func<DataPoint[]> points)
+        {
+            int k = points().Length - 2;
+            double x = points()[k].X, y = points()[k].Y;
+            for (int i = 1; i <= 20; i++)
+                Drag(ed, x, y - 2 * i + 2, x, y - 2 * i);
+            for (int i = 0; i < 3; i++)
+                Key(ed, Keys.Control | Keys.Z);
+            string before = Text(points());
+            Assert.Equal(Math.Round(y - 34), Math.Round(points()[k].Y));
+            Drag(ed, x, y - 34, x, y - 10);
+            Key(ed, Keys.Control | Keys.Z);
+            Assert.Equal(before, Text(points()));
+        }
+
         [Fact]
         public void TheZoomToolZoomsToTheDraggedRectangleAndBack()
         {

@@ -747,13 +747,13 @@ public class CompressorCurveEditor : Graph
 	#region Undo Support
 	/// <summary>
 	/// Saves a copy of the control curve after each finished edit. Saving at undoindex drops any
-	/// redo states above it. Once the list holds more than 20 entries, the oldest is dropped and
+	/// redo states above it. When the new state would go past index 20, the oldest is dropped and
 	/// the index stays at 20, so about 21 states are kept.
 	/// </summary>
 	private void AddState()
 		{
 		undoindex++;
-		if(UndoRedo.Count <= 20)
+		if(undoindex <= 20)
 			{
 			PointF[] p = new PointF[Curves[0].Points.Count];
 			for(int i=0; i < Curves[0].Points.Count;i++)

@@ -883,15 +883,15 @@ namespace WeldeLin.Compressor
 
         /// <summary>
         /// Records the current curve after undoindex and drops any redo entries past it. The
-        /// history holds at most 21 entries; when it is full, the oldest is dropped so the newest
-        /// stays at index 20.
+        /// history holds at most 21 entries; when the new one would go past index 20, the oldest is
+        /// dropped so the newest stays at index 20.
         /// </summary>
         private void AddState()
         {
             //Uses the undo rego list to add the new point to the collection
             //of undos/redos (if there are more than 20 items the first is removed)
             undoindex++;
-            if (UndoRedo.Count <= 20)
+            if (undoindex <= 20)
             {
                 PointF[] points = new PointF[Curves[0].Points.Count];
                 for (int i = 0; i < Curves[0].Points.Count; i++)
