@@ -68,6 +68,22 @@ namespace Tests
             Assert.Equal(new[] { flat }, key.Curves.Cast<MyCurve>());
         }
 
+        // A curve added before its points, or with one point, draws no line; the curves beside it still paint.
+        [Theory]
+        [InlineData(0, 0f)]
+        [InlineData(1, 0f)]
+        [InlineData(1, 0.5f)]
+        public void ACurveOfFewerThanTwoPointsLeavesTheGraphPainting(int count, float tension)
+        {
+            Graph g = LogGraph();
+            PointCollection few = new PointCollection();
+            if (count > 0)
+                few.Add(new DataPoint(100, 0));
+            g.AddCurve(new MyCurve("few", few, MyCurve.PointType.None, Color.Red, default, tension, 3));
+            g.AddCurve(new MyCurve("flat", Line(20, 5, 20000, 5), MyCurve.PointType.None, Color.Blue, default, 0, 3));
+            Assert.True(DrawnAt(Paint(g), g, 632, 5, Color.Blue));
+        }
+
         [Theory]
         [InlineData(scale.Linear, -50.0, 50.0)]
         [InlineData(scale.Log, 20.0, 20000.0)]

@@ -974,11 +974,12 @@ namespace WeldeLin.Graphing
 			}
 			System.Drawing.Pen pen=new Pen(new SolidBrush(curve.CurveColor),curve.Width);
 			// Tension above 0 draws a cardinal spline through the points; otherwise straight
-			// segments are used. DrawLines throws when given fewer than two points.
-			if(curve.Tension>0)
+			// segments are used. Fewer than two points draw no line, as DrawCurve and DrawLines
+			// throw on them.
+			if(curve.Tension>0 && points.Length>1)
 			{
 				g.DrawCurve(pen,points,curve.Tension);
-			}else
+			}else if(points.Length>1)
 			{
 				g.DrawLines(pen,points);
 			}
