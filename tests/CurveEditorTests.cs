@@ -86,15 +86,20 @@ namespace Tests
         }
 
         // With the history full (the start and 20 edits), a new edit after three undos is undone to
-        // the curve it was made on, in both compressor curve editors.
+        // the curve it was made on, in each curve editor.
         [Fact]
         public void AnEditAfterUndoInAFullHistoryUndoesToTheCurveItWasMadeOn()
         {
             using (CurveEditorForm form = new CurveEditorForm())
             using (HiResolutionCurveEditorForm hi = new HiResolutionCurveEditorForm())
+            using (XFaderCurveEditorForm xf = new XFaderCurveEditorForm())
+            using (XFaderCurveEditorSingle single = new XFaderCurveEditorSingle())
             {
                 EditAfterUndoInAFullHistory(form.CurveEditor, () => form.CurveEditor.BreakPoints);
                 EditAfterUndoInAFullHistory(hi.HiResolutionCurveEditor, () => hi.HiResolutionCurveEditor.BreakPoints);
+                EditAfterUndoInAFullHistory(xf.CurveEditor, () => xf.CurveEditor.BreakPoints1);
+                single.XMinimumValue = -90; single.XMaximumValue = 6; single.YMinimumValue = -100; single.YMaximumValue = 0;
+                EditAfterUndoInAFullHistory(single, () => single.BreakPoints1);
             }
         }
 

@@ -1076,15 +1076,15 @@ namespace WeldeLin.Compressor
 		#region undo/redo functions
 		/// <summary>
 		/// Records the current shape of both curves at undoindex and drops any redo entries after it.
-		/// The history is capped: once it is full, the oldest entry is removed and the new one goes
-		/// at index 20.
+		/// The history is capped: when the new entry would go past index 20, the oldest entry is
+		/// removed and the new one goes at index 20.
 		/// </summary>
 		private void AddState()
 		{
 			// set undo index
 			undoindex++;
 
-			if(this.UndoRedo.Count <= 20)
+			if(undoindex <= 20)
 			{
 				PointF[] state = new PointF[Curves[0].Points.Count];
 				// add current data points

@@ -942,15 +942,15 @@ namespace WeldeLin.Compressor
 
 	
 		/// <summary>
-		/// Pushes a snapshot of the control curve's breakpoints. The history holds at most 22
-		/// snapshots (indices 0..21). Once more than 20 are stored, the oldest is dropped and the
-		/// index is pinned at 20.
+		/// Pushes a snapshot of the control curve's breakpoints. The history holds at most 21
+		/// snapshots (indices 0..20). When the new one would go past index 20, the oldest is
+		/// dropped and the index is pinned at 20.
 		/// </summary>
 		private void AddState()
 		{
 			undoindex++;	
 
-			if(UndoRedo.Count<=20)
+			if(undoindex<=20)
 			{
 				PointF[] state = new PointF[this.Curves[0].Points.Count];
 
@@ -971,9 +971,8 @@ namespace WeldeLin.Compressor
 			}
 			else
 			{
-				// When the history is full, the new snapshot goes in at index 20, in front of
-				// whatever sits there now. Redo entries beyond the current position are not
-				// trimmed in this branch.
+				// When the history is full at its last entry, the new snapshot goes in at index 20,
+				// the end of the list.
 				undoindex=20;
 				UndoRedo.RemoveAt(0);
 					
