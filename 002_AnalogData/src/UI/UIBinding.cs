@@ -72,6 +72,9 @@ namespace Analog.Data.UI
 	        _property = property;
 	        _dataSource = dataSource;
 	        if(_dataSource is IUIBindable) _uiBonds = (UIBondList)((IUIBindable)_dataSource).GetBonds();
+	        // A source that keeps no bond list gives the bond a list of its own, so Unbind and the
+	        // setters that report changes work the same for it.
+	        else _uiBonds = new UIBondList();
 
 	        if (_dataMember == string.Empty && !(_dataSource is IDataSource))
 	        {
@@ -296,9 +299,7 @@ namespace Analog.Data.UI
 
         public virtual void Unbind(object sender, EventArgs ev)
         {
-            // sender is the disposed control, used as the key into the bond list. A bond to a
-            // source with no bond list clears its own events.
-            if(_uiBonds == null) { ClearEvents(); return; }
+            // sender is the disposed control, used as the key into the bond list.
             UIBinding uibond = _uiBonds[sender];
             if(uibond != null)
             {
@@ -409,7 +410,7 @@ namespace Analog.Data.UI
             }
             set {
                     _name = value;
-                    if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
+                    _uiBonds.PerformBondChanged(this);
             }
         }
         public bool SuspendSource
@@ -427,7 +428,7 @@ namespace Analog.Data.UI
 		        {
 			        UpdateSource(_ctrl,new EventArgs());
 		        }
-                if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
+                _uiBonds.PerformBondChanged(this);
             }
         }
         public bool SuspendCtrl
@@ -445,7 +446,7 @@ namespace Analog.Data.UI
 		        {
 			        UpdateCtrl(_dataSource,new EventArgs());
 		        }
-                if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
+                _uiBonds.PerformBondChanged(this);
 	        }
         }
         public bool Menu
@@ -455,7 +456,7 @@ namespace Analog.Data.UI
             }
 	        set {
                     _menu = value;
-                    if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
+                    _uiBonds.PerformBondChanged(this);
             }
         }
         public bool Tips
@@ -465,7 +466,7 @@ namespace Analog.Data.UI
 	        }
 	        set {
 		            _tips = value;
-                    if(_uiBonds != null) _uiBonds.PerformBondChanged(this);
+                    _uiBonds.PerformBondChanged(this);
             }
         }
 
