@@ -60,36 +60,39 @@ namespace Analog.Data.Persistor
         /// </summary>
         private sealed class NavigatorBinder : SerializationBinder
         {
-            private readonly ArrayList _allowed = new ArrayList();
+            private readonly ArrayList _assemblies = new ArrayList();
+            private readonly ArrayList _coreTypes = new ArrayList();
 
             public NavigatorBinder(NavigatorBase nav)
             {
-                _allowed.Add(typeof(FlatBinary).Assembly);
+                _assemblies.Add(typeof(FlatBinary).Assembly);
                 foreach (DictionaryEntry entry in nav)
                 {
                     IUIData item = ((NodeInfo)entry.Value).Node as IUIData;
-                    if (item != null && item.Data != null)
-                        _allowed.Add(item.Data.GetType().Assembly == typeof(object).Assembly ? (object)item.Data.GetType() : item.Data.GetType().Assembly);
+                    if (item == null || item.Data == null)
+                        continue;
+                    Type type = item.Data.GetType();
+                    if (type.Assembly == typeof(object).Assembly)
+                        _coreTypes.Add(type);
+                    else
+                        _assemblies.Add(type.Assembly);
                 }
             }
 
             public override Type BindToType(string assemblyName, string typeName)
             {
                 string simpleName = new AssemblyName(assemblyName).Name;
-                Type found = null;
-                foreach (object allowed in _allowed)
+                foreach (Assembly assembly in _assemblies)
                 {
-                    if (allowed is Assembly && ((Assembly)allowed).GetName().Name == simpleName)
-                        found = ((Assembly)allowed).GetType(typeName, false);
-                    else if (allowed is Type && ((Type)allowed).FullName == typeName)
-                        found = (Type)allowed;
+                    Type found = assembly.GetName().Name == simpleName ? assembly.GetType(typeName, false) : null;
                     if (found != null)
                         return found;
                 }
                 Type candidate = simpleName == typeof(object).Assembly.GetName().Name ? typeof(object).Assembly.GetType(typeName, false) : null;
-                // From the core library, simple values and arrays of them, as the header holds.
+                // From the core library, the types the items hold, and simple values and arrays of
+                // them, as the header holds.
                 Type element = candidate != null && candidate.IsArray ? candidate.GetElementType() : candidate;
-                if (element != null && (element.IsPrimitive || element == typeof(decimal) || element == typeof(string) || element == typeof(DateTime)))
+                if (element != null && (_coreTypes.Contains(candidate) || element.IsPrimitive || element == typeof(decimal) || element == typeof(string) || element == typeof(DateTime)))
                     return candidate;
                 throw new SerializationException("Type not allowed: " + typeName);
             }
