@@ -29,6 +29,8 @@ namespace Tests
             Assert.Equal("1.500", box.Text);
             box.Text = "2.5";
             Assert.Equal(2.5, level.Data);
+            box.Text = "2.5x";
+            Assert.Equal(2.5, level.Data);
         }
 
         [Fact]

@@ -40,37 +40,37 @@ namespace Analog.Data.UI
             if (destinationType == typeof(double))
             {
                 double destination = 0;
-                double.TryParse(source, numStyle, provider, out destination);
+                if (!double.TryParse(source, numStyle, provider, out destination)) return null;
                 return destination;
             }
             if (destinationType == typeof(int))
             {
                 int destination = 0;
-                int.TryParse(source, numStyle, provider, out destination);
+                if (!int.TryParse(source, numStyle, provider, out destination)) return null;
                 return destination;
             }
             if (destinationType == typeof(decimal))
             {
                 decimal destination = new decimal(0);
-                decimal.TryParse(source, numStyle, provider, out destination);
+                if (!decimal.TryParse(source, numStyle, provider, out destination)) return null;
                 return destination;
             }
             if (destinationType == typeof(float))
             {
                 float destination = 0;
-                float.TryParse(source, numStyle, provider, out destination);
+                if (!float.TryParse(source, numStyle, provider, out destination)) return null;
                 return destination;
             }
             if (destinationType == typeof(uint))
             {
                 uint destination = 0;
-                uint.TryParse(source, numStyle, provider, out destination);
+                if (!uint.TryParse(source, numStyle, provider, out destination)) return null;
                 return destination;
             }
             if (destinationType == typeof(byte))
             {
                 byte destination = 0;
-                byte.TryParse(source, numStyle, provider, out destination);
+                if (!byte.TryParse(source, numStyle, provider, out destination)) return null;
                 return destination;
             }
             return null;
