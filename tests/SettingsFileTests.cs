@@ -118,6 +118,10 @@ namespace Tests
             shown.Controls.OfType<NumericUpDown>().Last().Value = 2;
             ((Button)shown.AcceptButton).PerformClick();
             Assert.Equal(new[] { "d.bin", "e.bin" }, options.GetHistory());
+            // Options with no history yet take the smaller size too.
+            SettingsFileOptions fresh = new SettingsFileOptions(Path.GetTempPath(), "Amp");
+            fresh.SetMaxHistory(2);
+            Assert.Equal(2, fresh.HistoryMax);
         }
 
         [Fact]

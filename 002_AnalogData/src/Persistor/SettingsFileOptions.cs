@@ -369,9 +369,9 @@ namespace Analog.Data.Persistor
 
 		public void SetMaxHistory(int newLength)
 		{
-			// Only shrinks; a larger value leaves HistoryMax unchanged. _history must be non-null
-			// here.
-			if(newLength<_historyMax | newLength<_history.Length)
+			// Only shrinks; a larger value leaves HistoryMax unchanged. History gives an empty
+			// history where none was set.
+			if(newLength<_historyMax | newLength<History.Length)
 			{
 				_historyMax = newLength;
 				string[] newHistory = new string[Math.Min(newLength,_history.Length)];
