@@ -1,3 +1,4 @@
+using static Tests.UserInput;
 using System.Runtime.Serialization;
 using System.Threading;
 using Analog.Data.Persistor;
@@ -102,6 +103,13 @@ namespace Tests
             Assert.True(recallLast.Enabled);
             recallLast.PerformClick();
             Assert.Equal(1.5, gain.Data);
+            File.WriteAllText(Path.Combine(dir, "Amp_Set0." + extension), "damaged");
+            using (Form f = Host())
+            {
+                System.Windows.Forms.Timer closer = CloseNextDialog(f);
+                files.SettingsSubMenus(new MenuItem("Settings"), root, null).MenuItems.Cast<MenuItem>().First(m => m.Text == "Recall Last").PerformClick();
+                Assert.False(closer.Enabled);
+            }
             Directory.Delete(dir, true);
         }
 

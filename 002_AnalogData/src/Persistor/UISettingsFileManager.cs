@@ -283,7 +283,7 @@ namespace Analog.Data.Persistor {
 					ShowError.DebugRelease(_options.Location,deb,false,
 						"Can't Find Directory for Setting "+uisName);
 				} else {
-					ShowError.DebugRelease("Settings: "+defaultOptions.NameID.Name
+					ShowError.DebugRelease("Settings: "+_options.NameID.Name
 						+"\nIn: "+ _options.Location
 						,deb,false,"Error openning Setting for "+uisName);
 				}
@@ -328,7 +328,7 @@ namespace Analog.Data.Persistor {
 					ShowError.DebugRelease(_options.Location,deb,false,
 						"Can't Find Directory for Setting "+uisName);
 				} else {
-					ShowError.DebugRelease("Setting: "+defaultOptions.NameID.Name
+					ShowError.DebugRelease("Setting: "+_options.NameID.Name
 						+"\nIn: "+ _options.Location
 						,deb,false,"Error openning Setting for "+uisName);
 				}
@@ -360,7 +360,7 @@ namespace Analog.Data.Persistor {
 					ShowError.DebugRelease(_options.Location,deb,false,
 						"Can't Find Directory for Setting "+uisName);
 				} else {
-					ShowError.DebugRelease("Setting: "+defaultOptions.NameID.Name
+					ShowError.DebugRelease("Setting: "+_options.NameID.Name
 						+"\nIn: "+ _options.Location
 						,deb,false,"Error Reading Setting for "+uisName);
 				}
