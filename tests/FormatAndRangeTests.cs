@@ -34,6 +34,7 @@ namespace Tests
             UIConverterHelper.ConvertFromString(ref list, "{3,-4}", null, null);
             Assert.Equal(1.5, number);
             Assert.Equal(new[] { 3, -4 }, list);
+            Assert.Equal("Key=Gain,Value=TBD", new UIData(null, "Entry", new DictionaryEntry("Gain", null)).ToString("", null));
         }
 
         [Fact]

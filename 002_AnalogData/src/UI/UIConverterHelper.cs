@@ -145,6 +145,8 @@ namespace Analog.Data.UI
         public UITypeDescriptor ConvertToString(UITypeDescriptor uiTypeDescParent,
             object source, StringBuilder destination, string format, IFormatProvider provider)
         {
+            if (source == null)
+                return null;
             Type sIn = source.GetType();
             UITypeDescriptor uiTypeDesc = uiTypeDescParent == null ?
                 new UITypeDescriptor(sIn) : uiTypeDescParent.Clone(sIn) ;
@@ -194,6 +196,8 @@ namespace Analog.Data.UI
                     destination.Append('=');
                 }
                 uiTypeDesc = ConvertToString(uiTypeDesc, val, destination, format, provider);
+                if (uiTypeDesc == null)
+                    destination.Append(NotDefine);
             }
             return true;
         }
