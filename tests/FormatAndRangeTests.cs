@@ -28,6 +28,9 @@ namespace Tests
             w.DataString = "b 0101;1100;";
             Assert.Equal(12, a.Data);
             Assert.Equal("W = 0101;1100;", w.ToString("TB;", null));
+            IntField nine = new IntField("N", false, 9);
+            new FixWord("W9", nine).DataString = "W9 = x 01 02";
+            Assert.Equal(0x102, nine.Data);
 
             object number = 0.0, list = new int[2];
             UIConverterHelper.ConvertFromString(ref number, "1.5", null, null);
@@ -55,6 +58,7 @@ namespace Tests
             Assert.Equal("9:2", (r + new RangeInt32(8, 9)).ToString());
             Assert.Equal("5:4", (r - new RangeInt32(4, 9)).ToString());
             Assert.Equal("8:-1", (r * 3).ToString());
+            Assert.Equal("4:0", (new RangeInt32(0, 8) % 2).ToString());
             int used = 0;
             Assert.Equal(new RangeInt32(8, 15), RangeInt32.ConvertFromString("15:8]", 0, 5, ref used, new RangeInt32(0, 31)));
             Assert.Equal(new RangeInt32(3, 31), RangeInt32.ConvertFromString(":3", 0, 2, ref used, new RangeInt32(0, 31)));

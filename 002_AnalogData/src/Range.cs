@@ -580,8 +580,6 @@ namespace Analog.Data
     public static RangeInt32 operator % (RangeInt32 range, double divider)
     {
       int min = 0, max = 0;
-      if(range.Max > 0)
-        max = (range.Max % divider == 0) ? 1 : 0;
       // The int cast truncates toward zero, so a negative Min moves up: Min -5 with divider 2
       // gives -2.
       return new RangeInt32((int)(range.Min / divider) + min, (int)(range.Max / divider) + max);
