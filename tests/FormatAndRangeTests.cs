@@ -74,6 +74,7 @@ namespace Tests
             Assert.False(10.0 >= d);
             Assert.True(-1.5 >= d);
             Assert.Equal(new RangeDouble(-3.5, 4.5), d * 2.0);
+            Assert.Equal(new RangeDouble(-0.5, 3.5), 2.0 - d);
             RangeDouble flipped = new RangeDouble(2.5, -1.5);
             flipped.FlipAuto();
             d.FlipAuto();

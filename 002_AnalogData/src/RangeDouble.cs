@@ -86,7 +86,7 @@ namespace Analog.Data
         }
         public static RangeDouble operator -(double num, RangeDouble range)
         {
-            return new RangeDouble(range.Min - num, range.Max - num);
+            return new RangeDouble(num - range.Max, num - range.Min);
         }
         public static RangeDouble operator -(RangeDouble r1, RangeDouble r2)
         {
