@@ -80,6 +80,31 @@ namespace Tests
         }
 
         [Fact]
+        public void AddsPastTheFifteenthBandAddNoBand()
+        {
+            PEQGraph g = new PEQGraph();
+            MultSelectGraph m = new MultSelectGraph();
+            foreach (Graph graph in new Graph[] { g, m })
+            {
+                graph.XMaximumValue = 20000;
+                graph.Size = new Size(424, 200);
+            }
+            // The host adds a band where the user clicks: fourteen clicks fill the fifteen slots, and a
+            // fifteenth click and a default add find them full.
+            g.filteradded = m.filteradded = true;
+            for (int n = 1; n <= 15; n++)
+            {
+                g.addfilter(n * 1000, 2);
+                m.addfilter(n * 1000, 2);
+            }
+            g.filteradded = m.filteradded = false;
+            g.addfilter(0, 0);
+            m.addfilter(0, 0);
+            Assert.Equal(15, g.dragpoints.Count);
+            Assert.Equal(15, m.dragpoints.Count);
+        }
+
+        [Fact]
         public void SavedBandsOfEveryKindAreReloadedAndDrawn()
         {
             PEQGraph g = new PEQGraph();

@@ -665,8 +665,9 @@ namespace WeldeLin
 				this.Frequency = xpos;
 			}
 			// xpos is only set in the branch without a click. A filter placed by a click relies on
-			// the value left from an earlier add.
-			if(this.xpos!=0)
+			// the value left from an earlier add. Once slot 14 holds a filter, no add of either kind
+			// adds a point.
+			if(this.xpos!=0 && this.indexvalue<14)
 			{
 				datapoints.Add(dp4);
 				this.addedindex = this.datapoints.IndexOf(dp4);

@@ -742,7 +742,8 @@ namespace ParametricEQControl
         /// <summary>
         /// Adds the next band. Without a given point, bands 1 to 10 are placed at 100 to 1000 Hz in
         /// 100 Hz steps, and bands 11 to 15 at 2000 to 6000 Hz (for example, band 12 goes to 3000
-        /// Hz). Beyond that, xpos becomes 0 and no band is created.
+        /// Hz). Beyond that, xpos becomes 0 and no band is created; nor is one, placed or not, once
+        /// the fifteen slots are full.
         /// </summary>
         public void addfilter(double x1, double y1)
         {
@@ -776,8 +777,9 @@ namespace ParametricEQControl
                     Frequency = xpos;
                 }
                 // xpos keeps its last value when filteradded is true, so the positioned path
-                // depends on a prior default add having set it to a nonzero value.
-                if (xpos != 0)
+                // depends on a prior default add having set it to a nonzero value. Once slot 14
+                // holds a band, no add of either kind creates one.
+                if (xpos != 0 && indexvalue < 14)
                 {
                     datapoints.Add(dp1);
                     addedindex = datapoints.IndexOf(dp1);
@@ -785,8 +787,8 @@ namespace ParametricEQControl
                     indexvalue++;
                     DragPoint dp2 = new DragPoint(this, "pointWE", new Size(8, 8));
                     dragpoints.Add(dp2);
-                    // indexvalue indexes the 15-entry color list, so adding a sixteenth band
-                    // throws.
+                    // indexvalue indexes the 15-entry color list, which the check above keeps it
+                    // within.
                     dp2.StartColor = (Color)mycurvecolors[indexvalue];
                     dp2.MouseDown += new MouseEventHandler(dp_MouseDown);
                     dp2.MouseUp += new MouseEventHandler(dp_MouseUp);
