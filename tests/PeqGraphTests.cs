@@ -80,7 +80,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AddsPastTheFifteenthBandAddNoBand()
+        public void AddsPastTheFifteenthBandAddNoBandAndLeaveTheCurvesAlone()
         {
             PEQGraph g = new PEQGraph();
             MultSelectGraph m = new MultSelectGraph();
@@ -102,6 +102,10 @@ namespace Tests
             m.addfilter(0, 0);
             Assert.Equal(15, g.dragpoints.Count);
             Assert.Equal(15, m.dragpoints.Count);
+            FilterCoefficients[] filters = Enumerable.Range(0, 15)
+                .Select(n => FilterMath.Peaking(n == 0 ? 0 : 2, n * 1000, 0.71, 0, 44100)).ToArray();
+            AssertResponses(g, g.curves, g.compositecurve, filters);
+            AssertResponses(m, m.curves, m.compositecurve, filters);
         }
 
         [Fact]

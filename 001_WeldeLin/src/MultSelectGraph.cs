@@ -699,14 +699,14 @@ namespace WeldeLin
 				SecondActive[indexvalue] = false;
 				this.UpdatePoints();			
 								
-			}						
-			removeflg = false;
-			// addflag makes the next compositecalc add this filter's response without subtracting
-			// an old one.
-			addflag=true;						
-			PaintCurves(this.indexvalue);										
-			this.RemoveCurve(compositecurve);
-			composite();
+				removeflg = false;
+				// addflag makes the next compositecalc add this filter's response without subtracting
+				// an old one.
+				addflag=true;						
+				PaintCurves(this.indexvalue);										
+				this.RemoveCurve(compositecurve);
+				composite();
+			}
 		}					
 		public void External_AddFilter(double Frequency,double Boost, int Type,int i)
 		{

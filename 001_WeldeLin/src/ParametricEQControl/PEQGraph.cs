@@ -821,13 +821,13 @@ namespace ParametricEQControl
                     SecondActive[indexvalue] = false;
                     // Update the drag point locations for the current axes
                     UpdatePoints();
+                    removeflg = false;
+                    // Marks the new band so compositecalc adds its response without first subtracting one.
+                    addflag = true;
+                    PaintCurves(indexvalue);
+                    RemoveCurve(compositecurve);
+                    composite();
                 }
-            removeflg = false;
-            // Marks the new band so compositecalc adds its response without first subtracting one.
-            addflag = true;
-            PaintCurves(indexvalue);
-            RemoveCurve(compositecurve);
-            composite();
             
         }
         /// <summary>
