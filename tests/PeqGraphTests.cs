@@ -130,7 +130,16 @@ namespace Tests
             g.Frequencyarray[2] = m.Frequencyarray[2] = 300;
             g.Boostarray[2] = m.Boostarray[2] = 6;
             g.Qarray[2] = m.Qarray[2] = 1;
-            for (int i = 0; i < 3; i++)
+            // And raw coefficients in a slot not drawn before, taken from the stored arrays once loadflg is set.
+            FilterCoefficients raw = FilterMath.Peaking(-5, 8000, 2, 0, 44100);
+            g.Typearray[3] = m.Typearray[3] = 12;
+            g.coeffa1arr[3] = m.coeffa1arr[3] = raw.A1;
+            g.coeffa2arr[3] = m.coeffa2arr[3] = raw.A2;
+            g.coeffb0arr[3] = m.coeffb0arr[3] = raw.B0;
+            g.coeffb1arr[3] = m.coeffb1arr[3] = raw.B1;
+            g.coeffb2arr[3] = m.coeffb2arr[3] = raw.B2;
+            g.loadflg = m.loadflg = true;
+            for (int i = 0; i < 4; i++)
             {
                 g.External_AddFilter(g.Frequencyarray[i], g.Boostarray[i], g.Typearray[i], i);
                 m.External_AddFilter(m.Frequencyarray[i], m.Boostarray[i], m.Typearray[i], i);
@@ -143,7 +152,7 @@ namespace Tests
             FilterCoefficients[] filters =
             {
                 FilterMath.FirstOrderFilters(100, FirstOrderType.lowpass, 50, FirstOrderType.highpass, 0, 0, true, true, 44100),
-                FilterMath.ButterWorthLowPass(2000, 0, 44100), FilterMath.LowShelf(6, 300, 1, 0, 44100),
+                FilterMath.ButterWorthLowPass(2000, 0, 44100), FilterMath.LowShelf(6, 300, 1, 0, 44100), raw,
             };
             AssertResponses(g, g.curves, g.compositecurve, filters);
             AssertResponses(m, m.curves, m.compositecurve, filters);

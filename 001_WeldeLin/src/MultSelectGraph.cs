@@ -296,10 +296,12 @@ namespace WeldeLin
 					// loadflg copies the stored coefficients into fc once and then clears itself.
 					// Every later redraw does the opposite and stores the current fc values. Each
 					// loaded raw-coefficient filter therefore needs its own loadflg set before it
-					// is drawn.
-					if(loadflg == true)
+					// is drawn. A slot not drawn before has no fc yet and takes the stored ones too.
+					if(loadflg == true || fc[i] == null)
 					{
 						loadflg = false;
+						if(fc[i] == null)
+							fc[i] = new FilterCoefficients();
 						fc[i].A1 = coeffa1arr[i];
 						fc[i].A2 = coeffa2arr[i];
 						fc[i].B0 = coeffb0arr[i];

@@ -322,11 +322,16 @@ namespace ParametricEQControl
                     break;
                 // Type 12 keeps raw coefficients. With loadflg set, the stored arrays are pushed
                 // into fc[i] once and the flag is cleared; otherwise the current fc[i] is copied
-                // back into the arrays. In both cases fc[i] must already exist.
+                // back into the arrays. A slot not drawn before has no fc[i] yet and takes the
+                // stored arrays as with loadflg.
                 case 12:
-                    if (loadflg == true)
+                    if (loadflg == true || fc[i] == null)
                     {
                         loadflg = false;
+                        if (fc[i] == null)
+                        {
+                            fc[i] = new WeldeLin.FilterCoefficients();
+                        }
                         fc[i].A1 = coeffa1arr[i];
                         fc[i].A2 = coeffa2arr[i];
                         fc[i].B0 = coeffb0arr[i];
