@@ -80,6 +80,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ABypassedBandDraggedUpStaysFlat()
+        {
+            PEQGraph g = new PEQGraph();
+            MultSelectGraph m = new MultSelectGraph();
+            foreach (Graph graph in new Graph[] { g, m })
+            {
+                graph.XMaximumValue = 20000;
+                graph.Size = new Size(424, 200);
+            }
+            g.addfilter(0, 0);
+            m.addfilter(0, 0);
+            // A multiplier of 0 bypasses the band: drawn with neither its boost nor its gain.
+            g.b[1] = m.b[1] = 0;
+            g.Gainarray[1] = m.Gainarray[1] = 3;
+            Drag(g, (DragPoint)g.dragpoints[1], 1000, 9);
+            Drag(m, (DragPoint)m.dragpoints[1], 1000, 9);
+            Assert.Equal(6, g.Boostarray[1], 0.15);
+            Assert.Equal(6, m.Boostarray[1], 0.15);
+            FilterCoefficients flat = FilterMath.Peaking(0, 1000, 0.71, 0, 44100);
+            AssertResponses(g, g.curves, g.compositecurve, FilterMath.Peaking(0, 0, 0.71, 0, 44100), flat);
+            AssertResponses(m, m.curves, m.compositecurve, FilterMath.Peaking(0, 0, 0.71, 0, 44100), flat);
+        }
+
+        [Fact]
         public void AddsPastTheFifteenthBandAddNoBandAndLeaveTheCurvesAlone()
         {
             PEQGraph g = new PEQGraph();

@@ -544,13 +544,13 @@ namespace WeldeLin
 		{				
 			this.type = this.Typearray[index];
 			// A b value of 0 marks a bypassed filter. Drawing it as type 0 makes it a peaking
-			// filter, and with no boost its curve stays flat.
+			// filter, and with boost and gain multiplied by b its curve stays flat.
 			if(this.b[index]==0)
 			{
 				this.type = 0;
 			}
 			IIR_FirstOrderParams(index);						
-			((MyCurve)this.curves[index]).Points = GetCurvePoints(index,FS,type,this.Frequency,this.Q,this.Boost,Gain);											
+			((MyCurve)this.curves[index]).Points = GetCurvePoints(index,FS,type,this.Frequency,this.Q,this.Boost*b[index],Gain*b[index]);											
 			if(compositeflag==true)
 			{				
 				compositecalc(index);

@@ -123,9 +123,9 @@ namespace ParametricEQControl
         public int Removeindex;
         public double oldxmin;
         /// <summary>
-        /// Per-band multiplier applied to type, boost and gain in Repaintcurves; 0 turns a band
-        /// into a flat type 0 curve with no boost or gain, and 1 leaves it unchanged. It starts at
-        /// 1 for every slot.
+        /// Per-band multiplier applied to type, boost and gain in Repaintcurves and PaintCurves; 0
+        /// turns a band into a flat type 0 curve with no boost or gain, and 1 leaves it unchanged.
+        /// It starts at 1 for every slot.
         /// </summary>
         public double[] b = new double[15];
         
@@ -660,13 +660,13 @@ namespace ParametricEQControl
         public void PaintCurves(int index)
         {
             type = Typearray[index];
-            // A band with multiplier 0 is drawn as a peaking filter.
+            // A band with multiplier 0 is drawn as a peaking filter with no boost or gain, so flat.
             if (b[index] == 0.0)
             {
                 type = 0;
             }
             IIR_FirstOrderParams(index);
-            ((WeldeLin.Graphing.MyCurve)curves[index]).Points = GetCurvePoints(index, FS, type, Frequency, Q, Boost, Gain);
+            ((WeldeLin.Graphing.MyCurve)curves[index]).Points = GetCurvePoints(index, FS, type, Frequency, Q, Boost * b[index], Gain * b[index]);
             if (compositeflag == true)
             {
                 compositecalc(index);
