@@ -167,6 +167,21 @@ namespace Tests
             }
         }
 
+        // In lock mode a point of either curve dragged past its neighbour stops at the neighbour's X.
+        [Fact]
+        public void CrossFaderLockModeKeepsEachCurveInXOrder()
+        {
+            using (XFaderCurveEditorForm form = new XFaderCurveEditorForm())
+            {
+                XFaderCurveEditor ed = form.CurveEditor;
+                ed.SetXMode = XFaderCurveEditor.Mode.Lock;
+                Drag(ed, -72, -72, -30, -72);
+                Assert.Equal("(-90,-90) (-45,-72) (-45,-45)", Text(ed.BreakPoints1.Take(3).ToArray()));
+                Drag(ed, -71, -13, -30, -13);
+                Assert.Equal("(-90,6) (-42,-13) (-42,-42)", Text(ed.BreakPoints2.Take(3).ToArray()));
+            }
+        }
+
         [Fact]
         public void CrossFaderUndoAndRedoRestoreCurveTwoAndItsHandles()
         {

@@ -533,6 +533,17 @@ namespace WeldeLin.Compressor
 							mValue.X = Curves[0].Points[index-1].X;
 						}
 					}
+					if(index2 != -1 && SetXMode == Mode.Lock && (index2 != 0 && index2 != Curves[2].Points.Count-1))
+					{
+						if(mValue.X > Curves[2].Points[index2+1].X)
+						{
+							mValue.X = Curves[2].Points[index2+1].X;
+						}
+						if(mValue.X < Curves[2].Points[index2-1].X)
+						{
+							mValue.X = Curves[2].Points[index2-1].X;
+						}
+					}
 
 					// make sure new point isn't outside the bounds of an adjacent point
 					if(index != -1 && SetYMode == Mode.Lock)
