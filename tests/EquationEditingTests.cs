@@ -56,6 +56,7 @@ namespace Tests
             Assert.Equal("Math.Pow(Math.Sin(variables[0]),2)+Math.Pow(Math.Cos(variables[1]),2)", DumbFunctionParser.ParseEquation("sin(x)^2+cos(y)^2", v));
             Assert.Equal("Math.Pow(2,(variables[0]))+Math.Pow(3,(variables[1]))", DumbFunctionParser.ParseEquation("2^(x)+3^(y)", v));
             Assert.Equal("Math.Pow(variables[0],0.5)*3.5", DumbFunctionParser.ParseEquation("x^.5*3.5", v));
+            Assert.Equal("Math.Sin(variables[0])*0.5+Math.Log(0.25, Math.E)", DumbFunctionParser.ParseEquation("sin(x)*.5+ln(.25)", v));
             Assert.Null(DumbFunctionParser.ParseEquation("2^(x", v));
             using (Form f = Host())
             {

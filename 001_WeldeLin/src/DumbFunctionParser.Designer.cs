@@ -232,7 +232,7 @@ namespace WeldeLin
 					input=input.Replace(m.ToString(),"Math.Log("+m1s+", Math.E)");
 				}
 
-				System.Text.RegularExpressions.Regex fracexp = new System.Text.RegularExpressions.Regex("\\D+\\.\\d");
+				System.Text.RegularExpressions.Regex fracexp = new System.Text.RegularExpressions.Regex("\\D\\.\\d");
 				System.Text.RegularExpressions.Regex numfracexp = new System.Text.RegularExpressions.Regex("^\\.\\d");
 				lnmatch = fracexp.Matches(input);
 				foreach (System.Text.RegularExpressions.Match m in lnmatch)
