@@ -222,8 +222,9 @@ namespace Tests
             Block3D block = new Block3D();
             Pipe3D pipe = new Pipe3D { Look = directions.updown };
             LevelIndicator meter = new LevelIndicator { Width = 10 };
-            block.Height = pipe.Height = meter.Height = 0;   // docked parts of a minimized window
-            block.Height = pipe.Height = meter.Height = 40;
+            Elbow3D elbow = new Elbow3D { Look = mode.upjoin };
+            block.Height = pipe.Height = meter.Height = elbow.Height = 0;   // docked parts of a minimized window
+            block.Height = pipe.Height = meter.Height = elbow.Height = 40;
             block.BorderWidth = 0;
             pipe.CrossWidth = 0;
             meter.Position = 50;
