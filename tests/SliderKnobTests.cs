@@ -147,6 +147,25 @@ namespace Tests
             }
         }
 
+        // A knob left at its default thumb colour, disabled and enabled again, draws its thumb in that colour.
+        [Fact]
+        public void KnobThumbTakesBackItsColourWhenEnabledAgain()
+        {
+            using (Form f = Show(new WindowsApplication2.Form1()))
+            {
+                newknob k = (newknob)f.Controls["newknob1"];
+                int c = k.Width / 2, r = (int)(k.Width * 0.285);
+                k.Enabled = false;
+                k.Enabled = true;
+                using (Bitmap b = new Bitmap(k.Width, k.Height))
+                {
+                    k.DrawToBitmap(b, new Rectangle(0, 0, k.Width, k.Height));
+                    // The thumb's middle at the arc's start, 130 degrees.
+                    Assert.Equal(k.InactiveColor.ToArgb(), b.GetPixel(c - (int)(r * 0.64), c + (int)(r * 0.77)).ToArgb());
+                }
+            }
+        }
+
         [Fact]
         public void DoubleKnobSumsCoarseAndFineAndKnobPlusTextKeepsKnobAndTextInStep()
         {

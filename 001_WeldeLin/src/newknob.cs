@@ -84,7 +84,7 @@ namespace WeldeLin
 		private int gotopos;
 		private int blink;
 		private double degperpos;
-		private System.Drawing.Color savecolor;
+		private System.Drawing.Color savecolor = Color.CornflowerBlue;
 		public double relvalue;
 		public enum ticks
 		{	linear,
