@@ -166,6 +166,14 @@ namespace Tests
             }
         }
 
+        // Major ticks every 0.001 on a knob of 0..0.05, set as a designer would, are drawn and the call returns.
+        [Fact]
+        public void KnobWithAFineMajorTickFrequencyDrawsItsTicks()
+        {
+            newknob k = new newknob { Maximum = 0.05, MajorTickFrequency = 0.001 };
+            Assert.True(System.Threading.Tasks.Task.Run(() => k.MajorTicks = true).Wait(10000));
+        }
+
         [Fact]
         public void DoubleKnobSumsCoarseAndFineAndKnobPlusTextKeepsKnobAndTextInStep()
         {

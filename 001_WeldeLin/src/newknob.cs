@@ -198,9 +198,9 @@ namespace WeldeLin
 			}
 		public double MajorTickFrequency
 		{	get{return tickinterval;}
-			// Rounded to 2 decimals so that repeated addition in the tick loop does not drift past
-			// the range end.
-			set{tickinterval = value;tickinterval = (double)Math.Round((decimal)tickinterval,2);
+			// Rounded to 2 decimals, and kept at 0.01 or more, so that repeated addition in the tick
+			// loop does not drift past the range end and always reaches it.
+			set{tickinterval = value;tickinterval = Math.Max(0.01, (double)Math.Round((decimal)tickinterval,2));
 				updateAndInvalidate();}
 		}
 		public int TickLengthRatio
