@@ -147,9 +147,10 @@ namespace Tests
             }
         }
 
-        // A knob left at its default thumb colour, disabled and enabled again, draws its thumb in that colour.
+        // A knob left at its default thumb colour, disabled and enabled again, draws its thumb in that colour;
+        // resized, it keeps its value.
         [Fact]
-        public void KnobThumbTakesBackItsColourWhenEnabledAgain()
+        public void KnobKeepsItsThumbColourAndValueOverDisableAndResize()
         {
             using (Form f = Show(new WindowsApplication2.Form1()))
             {
@@ -163,6 +164,12 @@ namespace Tests
                     // The thumb's middle at the arc's start, 130 degrees.
                     Assert.Equal(k.InactiveColor.ToArgb(), b.GetPixel(c - (int)(r * 0.64), c + (int)(r * 0.77)).ToArgb());
                 }
+                // Resized after a value was set, the knob keeps the value and raises no change.
+                k.Value = 37;
+                int changes = 0;
+                k.ValueChanged += delegate { changes++; };
+                k.Size = new Size(100, 100);
+                Assert.Equal(new[] { 37.0, 0 }, new[] { k.Value, changes });
             }
         }
 

@@ -352,8 +352,8 @@ namespace WeldeLin
 			g.FillEllipse(lgb,centerpoint-(scalefactor/2),
 				centerpoint-(scalefactor/2), scalefactor,scalefactor);
 			updateAndInvalidate();
-			// Re-placing the thumb at 0 after a resize means the value shown resets to Minimum.
-			Position = 0;
+			// The thumb is re-placed at its current position for the new size; the value is kept.
+			Position = currentpos;
 		}
 		
 		private void newknob_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
