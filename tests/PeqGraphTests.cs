@@ -26,6 +26,18 @@ namespace Tests
         }
 
         // Presses the band's handle, waits for the graph's move timer to tick, and drags the handle to (hz, db).
+        // The two near-copy graphs, each set up as the hosts size them.
+        static void Graphs(out PEQGraph g, out MultSelectGraph m)
+        {
+            g = new PEQGraph();
+            m = new MultSelectGraph();
+            foreach (Graph graph in new Graph[] { g, m })
+            {
+                graph.XMaximumValue = 20000;
+                graph.Size = new Size(424, 200);
+            }
+        }
+
         static void Drag(Graph g, DragPoint handle, double hz, double db)
         {
             Mouse(g, "MouseDown", (int)handle.Center.X, (int)handle.Center.Y);
@@ -82,13 +94,9 @@ namespace Tests
         [Fact]
         public void ABypassedBandDraggedUpStaysFlat()
         {
-            PEQGraph g = new PEQGraph();
-            MultSelectGraph m = new MultSelectGraph();
-            foreach (Graph graph in new Graph[] { g, m })
-            {
-                graph.XMaximumValue = 20000;
-                graph.Size = new Size(424, 200);
-            }
+            PEQGraph g;
+            MultSelectGraph m;
+            Graphs(out g, out m);
             g.addfilter(0, 0);
             m.addfilter(0, 0);
             // A multiplier of 0 bypasses the band: drawn with neither its boost nor its gain.
@@ -106,13 +114,9 @@ namespace Tests
         [Fact]
         public void AddsPastTheFifteenthBandAddNoBandAndLeaveTheCurvesAlone()
         {
-            PEQGraph g = new PEQGraph();
-            MultSelectGraph m = new MultSelectGraph();
-            foreach (Graph graph in new Graph[] { g, m })
-            {
-                graph.XMaximumValue = 20000;
-                graph.Size = new Size(424, 200);
-            }
+            PEQGraph g;
+            MultSelectGraph m;
+            Graphs(out g, out m);
             // The host adds a band where the user clicks: fourteen clicks fill the fifteen slots, and a
             // fifteenth click and a default add find them full.
             g.filteradded = m.filteradded = true;
@@ -135,13 +139,9 @@ namespace Tests
         [Fact]
         public void SavedBandsOfEveryKindAreReloadedAndDrawn()
         {
-            PEQGraph g = new PEQGraph();
-            MultSelectGraph m = new MultSelectGraph();
-            foreach (Graph graph in new Graph[] { g, m })
-            {
-                graph.XMaximumValue = 20000;
-                graph.Size = new Size(424, 200);
-            }
+            PEQGraph g;
+            MultSelectGraph m;
+            Graphs(out g, out m);
             // A low/high pair of first-order sections in the first slot, a Butterworth low pass, a low shelf.
             g.Typearray[0] = m.Typearray[0] = 11;
             g.TypeNextarray[0] = m.TypeNextarray[0] = 1;
